@@ -1,0 +1,87 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+
+namespace ApiSignaturePC
+{
+	public class ApiSignaturePCWrapper : IDisposable
+	{
+		private unsafe ApiSignature* apiSignatureObject;
+
+		private unsafe void FinalCleanup()
+		{
+			Module1.delete((void*)apiSignatureObject);
+		}
+
+		public int SignMem(byte[] donnees, byte[] resultat, byte[] idmessage, int mode, string codeporteur)
+		{
+			return 0;
+		}
+
+		public unsafe int SignMem(sbyte* donnees, sbyte* resultat, sbyte* idmessage, int mode, sbyte* codeporteur)
+		{
+			return apiSignatureObject->SignMem(donnees, resultat, idmessage, mode, codeporteur);
+		}
+
+		public int ApiSIGNVerifySignature(byte[] condensathex, byte[] signbase64, byte[] x509hex)
+		{
+			return 0;
+		}
+
+		public unsafe int ApiSIGNVerifySignature(sbyte* condensathex, sbyte* signbase64, sbyte* x509hex)
+		{
+			return apiSignatureObject->ApiSIGNVerifySignature(condensathex, signbase64, x509hex);
+		}
+
+		public unsafe int initialisation()
+		{
+			return apiSignatureObject->initialisation();
+		}
+
+		public unsafe int getNumSession()
+		{
+			return *(ushort*)apiSignatureObject;
+		}
+
+		public unsafe int GetCondensatModeZero(sbyte* donnees, sbyte* condensat, sbyte* signature)
+		{
+			sbyte* ptr = donnees;
+			if (*donnees != 0)
+			{
+				do
+				{
+					ptr++;
+				}
+				while (*ptr != 0);
+			}
+			sbyte* ptr2 = (sbyte*)((long)ptr - (long)donnees);
+			return Module1.ApiSIGNGetCondensatEtSignature(donnees, ptr2, condensat, signature);
+		}
+
+		public unsafe int getX509Auth(sbyte* auth)
+		{
+			return apiSignatureObject->getX509Auth(auth);
+		}
+
+		public unsafe int auth(sbyte* x509authHex, sbyte* CodePorteur)
+		{
+			return apiSignatureObject->auth(x509authHex, CodePorteur);
+		}
+
+		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				Module1.delete((void*)apiSignatureObject);
+				apiSignatureObject = null;
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize((object)this);
+		}
+	}
+}

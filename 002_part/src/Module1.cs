@@ -1,0 +1,113 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal class Module1
+{
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_GenereDefiAuthen(ushort numeroSession, ushort* infosCPS2HexFormat, byte* defiAuthentif, CPS_StatusService* status);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_PresCodePorteur(ushort numeroSession, byte* codePorteur, CPS_StatusService* status, ushort* carteBloquee);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_InformationsPS2(ushort numeroSession, CPS_InfosPS2* infosPS2CarteCps, CPS_StatusService* status, ushort* carteBloquee);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_VerifSign2(ushort numeroSession, ushort IdConfCert, byte* cadreSignatureHexFormat, ushort reference, byte* condensatSignifHexFormat, ushort IdConfCondensat, byte* chainePkcs7HexFormat, CPS_StatusService* status);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_LectureX509(ushort numeroSession, ushort communication, ushort* x509Taille, byte* x509, CPS_StatusService* status, ushort* carteBloque);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_OuvertureSession(sbyte* codeCarte, sbyte* deviceCarte, CPS_StatusService* status, ushort* handleSession, byte* numSerie);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_CalculSign2(ushort numeroSession, ushort IdConfCert, byte* DefiSignatureHex, ushort* IdConfCondensat, byte* SignatureHexFormatPkcs7, CPS_StatusService* status, ushort* carteBloquee);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_VerifAuthen2(ushort numeroSession, ushort IdConfCert, byte* chaineTex, ushort reference, byte* signatureHexFormat, ushort IdConfCondensat, byte* chainePkcs7HexFormat, CPS_StatusService* status);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_CalculAuthen2(ushort numeroSession, ushort IdConfCert, byte* DefiAuthentifHex, ushort* IdConfCondensat, byte* AuthentifHexFormatPkcs7, CPS_StatusService* status, ushort* carteBloquee);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_IntroductionCarte(ushort numeroSession, ushort tempoMs, CPS_StatusService* status, ushort* numeroSessionOut, ushort* carteBloquee, byte* numSerie);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static extern unsafe void* malloc(uint uiSize_0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public unsafe static extern ushort CPS_FermetureSession(ushort numeroSession, CPS_StatusService* status);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public unsafe static extern void free(void* _0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public unsafe static extern void* @new(uint _0);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public unsafe static extern void delete(void* _0);
+
+	internal unsafe static void Decimalise(byte* data, sbyte* resultat, int* datalen)
+	{
+		int num = 0;
+		int num2 = 0;
+		while (true)
+		{
+			byte* ptr = data;
+			while (*ptr != 0)
+			{
+				ptr++;
+			}
+			long length = ptr - data;
+			if (length == 0 || num >= length - 1)
+			{
+				break;
+			}
+			MySignHexToChar(data[num], data[num + 1], resultat + num2);
+			num2++;
+			num += 2;
+		}
+		resultat[num2] = 0;
+		*datalen = num2;
+	}
+
+	internal unsafe static void MySignHexToChar(byte H, byte L, sbyte* c)
+	{
+		if (H >= 65)
+		{
+			H = (byte)(uint)(H - 55);
+		}
+		else
+		{
+			H = (byte)(uint)(H - 48);
+		}
+		*c = (sbyte)(H * 16);
+		if (L >= 65)
+		{
+			L = (byte)(uint)(L - 55);
+		}
+		else
+		{
+			L = (byte)(uint)(L - 48);
+		}
+		*c = (sbyte)(*c + L);
+	}
+}

@@ -1,0 +1,37 @@
+namespace nsoftware.core;
+
+internal class ipm80co {
+  protected internal string a;
+  protected internal string b;
+  protected internal string uf;
+
+  public ipm80co(string file, string contentId, string contentType) {
+    a = file;
+    b = contentId;
+    uf = contentType;
+  }
+
+  public string e() {
+    return a;
+  }
+
+  public string c() {
+    return b;
+  }
+
+  public string d() {
+    return uf;
+  }
+
+  public void e(string file) {
+    a = file;
+  }
+
+  public void c(string contentId) {
+    b = contentId;
+  }
+
+  public void d(string contentType) {
+    uf = contentType;
+  }
+}
