@@ -8,6 +8,11 @@ namespace JalmeLor
     {
         private unsafe MyCrypt* cryptObj;
 
+        public unsafe MyCryptManaged()
+        {
+            cryptObj = MyCrypt.New();
+        }
+
         private unsafe void DeleteCrypt()
         {
             MyCrypt* p = cryptObj;

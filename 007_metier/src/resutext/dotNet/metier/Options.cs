@@ -270,8 +270,8 @@ namespace Options
 			set {urlParam = value;}
 		}
 
-		private ValueType lastSync;
-		public ValueType LastSync 
+		private DateTime lastSync;
+		public DateTime LastSync 
 		{
 			get { return lastSync;}
 			set {lastSync = value;}
