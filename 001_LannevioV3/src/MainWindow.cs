@@ -10,7 +10,7 @@ using ApiSignaturePC;
 using JalmeLor;
 using ControlLannevioV3;
 using MailStore;
-using MutexDraravo;
+using MutexApicrypt;
 using nsoftware.IPWorks;
 using Options;
 

@@ -83,6 +83,15 @@ namespace ControlLannevioV3
 			return str;
 		}
 
+		// liste des clefs Apicrypt du dossier draravoFolder (dossier clefs)
+		private int getDraravoKeyList (ref ArrayList param_keyList)
+		{
+			using (MailStore.EmailCryptUtilsWindowsWrapper crypt = new MailStore.EmailCryptUtilsWindowsWrapper ()) {
+				crypt.setApicryptFolder (draravoFolder);
+				return crypt.getApicryptKeyList (ref param_keyList);
+			}
+		}
+
 		/// <summary>
 		/// param_keyName: chemin de la clef
 		/// retourne un string md5 de la clef

@@ -2917,5 +2917,72 @@ namespace LannevioV3
         {
 
         }
+
+        // écrit les contrôles dans les options (inverse de OptionWindow_Load) puis enregistre
+        private void saveOptions()
+        {
+            bool nouveau = compteMessagerie == null;
+            if (nouveau)
+                compteMessagerie = new ApiV3EmailParam();
+            compteMessagerie.MailFrom = textBoxAdrEmail.Text;
+            compteMessagerie.NomCompte = textBoxAdrEmail.Text;
+            compteMessagerie.UserPOP = textBoxComptePop.Text;
+            compteMessagerie.PasswordPOP = textBoxPassword.Text;
+            compteMessagerie.ServeurPop = textBoxServerPop.Text;
+            compteMessagerie.ServeurSmtp = textBoxServerSmtp.Text;
+            compteMessagerie.DelayDeleteFromServer = checkBoxKeepOnServer.Checked;
+            if (compteMessagerie.DelayDeleteFromServer == true)
+                compteMessagerie.LeaveOnServerFor = int.Parse(comboBoxDelayDeleteFromSrv.Text);
+            compteMessagerie.SavePopDLDebug = checkBoxRecordDebugPopDL.Checked;
+            if (nouveau)
+                curOption.addEmailAccount(compteMessagerie);
+            else
+                curOption.replaceEmailAccount(0, compteMessagerie);
+
+            ApiV3ExportOptions export = curOption.getExportOptions("biologie");
+            export.ExportPath = textBoxExportPath_biologie.Text;
+            export.AutoExport = checkBoxAutoExport.Checked;
+            export.ExportPreHPRIM = checkBoxExportPreHPRIM_biologie.Checked;
+            export.ExportExt = comboBoxExtension_biologie.Text;
+            export.ExportLastNameFirstName = radioButtonFileNameNomPrenom_biologie.Checked;
+            export.ExportFileName = radioButtonFileNameResuText_biologie.Checked ? "Resutext" : "8char";
+            export = curOption.getExportOptions("autre");
+            export.ExportPath = textBoxExportPath_autre.Text;
+            export.ExportPreHPRIM = checkBoxExportPreHPRIM_autre.Checked;
+            export.ExportExt = comboBoxExtension_autre.Text;
+            export.ExportLastNameFirstName = radioButtonFileNameNomPrenom_autre.Checked;
+            export.ExportFileName = radioButtonFileNameResuText_autre.Checked ? "Resutext" : "8char";
+            export = curOption.getExportOptions("pj");
+            export.ExportPath = textBoxExportPath_PJ.Text;
+            export.AutoExport = checkBoxAutoExport_PJ.Checked;
+
+            globalParam.ShowInTaskBarWhenMinimized = checkBoxShowInTaskBarWhenReduce.Checked;
+            globalParam.CryptMBox = checkBoxCryptMailgest.Checked;
+            globalParam.OpenPJAfterSave = checkBoxOpenPJAfterSave.Checked;
+            globalParam.AskHPRIMHeader = checkBox_askHPRIMHeader.Checked;
+            globalParam.SplitEmailMultiHPRIM = checkBoxSplitHPRIM.Checked;
+            globalParam.AutoCheckDelay = int.Parse(comboBoxAutoCheck.Text);
+            globalParam.AutoCheckMail = globalParam.AutoCheckDelay > 0;
+            globalParam.PopupOnNewMail = radioButtonNewMailShowAlert.Checked;
+            globalParam.NotifyOnNewMail = radioButtonNewMailShowNotification.Checked;
+            globalParam.SendEmailSuivi = checkBoxSendSuivi.Checked;
+            globalParam.DisableCPS = checkBoxDisableCPS.Checked;
+            globalParam.PublicKey = publicKey;
+            globalParam.PasswdPrivateKey = textBoxPasswdPrivateKey.Text;
+            if (changePrivateKeyPath && textBoxSMIMEPrivateKeyPath.Text.Length > 0)
+                globalParam.PrivateKey = System.IO.File.ReadAllText(textBoxSMIMEPrivateKeyPath.Text);
+
+            optionsAnnu.SyncAnnu = checkBoxImportAnnu.Checked;
+            optionsAnnu.UrlParam = String.Format("{0};{1};{2};{3}", textBoxNom.Text, textBoxVille.Text, comboBoxSpe.Text, comboBoxDepartement.Text);
+            optionsAnnu.UseLdap = checkBoxUseLdapApicrypt.Checked;
+            optionsAnnu.LdapAnnu = textBoxLdapSrv.Text;
+            optionsAnnu.BaseDNNoProxy = textBoxBaseDNNoProxy.Text;
+            optionsAnnu.BaseDNProxy = textBoxBaseDNProxy.Text;
+
+            apiParam.KeyPath = textBoxKeyPath.Text;
+            apiParam.ProxyMode = checkBoxProxyMode.Checked;
+            apiParam.DefaultSignApi = checkBoxSignApiDefault.Checked;
+            curOption.save();
+        }
     }
 }

@@ -9,6 +9,7 @@ namespace LannevioV3
 		static void Main()
 		{
 			Application.EnableVisualStyles();
+			Application.Run(new MainWindow());
 		}
 	}
 }

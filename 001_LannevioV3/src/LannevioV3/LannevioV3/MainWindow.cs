@@ -18,7 +18,7 @@ using nsoftware.IPWorksSSL;
 using MutexApicrypt;
 using ControlLannevioV3;
 using Options;
-using HttpDownloader;
+using HttpDownloaderLib;
 using JalmeLor;
 using nsoftware.IPWorksSMIME;
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using SimpleMimeParser;
 using Options;
 using MailStore;
 using System.Threading;

@@ -1,0 +1,533 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ApiSignaturePC;
+using ControlLannevioV3;
+using MailStore;
+using MutexApicrypt;
+using Options;
+
+namespace LannevioV3
+{
+	public partial class MainWindow : Form
+	{
+		#region MainWindow_Load
+		// démarrage : options, premier lancement, CPS, boites, arbre, carnet, journal
+		void MainWindow_Load(object sender, EventArgs e)
+		{
+			resourcesManager = new ComponentResourceManager(typeof(MainWindow));
+			cacheEmailContainer = new Hashtable();
+			arrayListThread = new ArrayList();
+			localMutexPool = new ArrayList();
+			mBoxAutre = new ArrayList();
+			arrayPartEmail = new ArrayList();
+			lockBrowser = new object();
+			fastSearch = true;
+			emailReadFont = Font;
+			emailUnReadFont = new Font(Font, FontStyle.Bold);
+			errWin = new ErrorRetrieveMail();
+
+			// dossier des documents : celui de esoterique.xml, sinon Mes Documents\LannevioV3
+			try
+			{
+				System.Xml.Serialization.XmlSerializer serXML = new System.Xml.Serialization.XmlSerializer(typeof(HiddenOptions));
+				using (FileStream fileXML = new FileStream("./esoterique.xml", FileMode.Open))
+					sysOptions = serXML.Deserialize(fileXML) as HiddenOptions;
+			}
+			catch (Exception)
+			{
+				sysOptions = null;
+			}
+			workFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+			if (sysOptions != null && sysOptions.DocumentFolder.Length > 0)
+				userWorkFolder = sysOptions.DocumentFolder;
+			else
+				userWorkFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "LannevioV3");
+			Directory.CreateDirectory(userWorkFolder);
+			tempRep = Path.GetTempPath();
+			optionFilePath = Path.Combine(userWorkFolder, "LannevioV3.xml");
+			bool premierLancement = !File.Exists(optionFilePath);
+			option = new GestionOption(optionFilePath);
+			option.load();
+
+			// carte CPS, sauf si désactivée
+			if (!option.GlobalOptions.DisableCPS && !File.Exists(Path.Combine(workFolder, "nocps.txt")))
+			{
+				try
+				{
+					apiSignature = new ApiSignaturePCWrapper();
+				}
+				catch (Exception)
+				{
+					apiSignature = null;
+				}
+			}
+
+			if (premierLancement)
+			{
+				string x509 = "", privateKey = "";
+				FrmFirstLaunch frmFirst = new FrmFirstLaunch(apiSignature);
+				frmFirst.getMdp(ref cryptKey);
+				frmFirst.getX509(ref x509);
+				frmFirst.getPrivateKey(ref privateKey);
+				frmFirst.Dispose();
+				if (cryptKey.Length == 0)
+				{
+					Application.Exit();
+					return;
+				}
+				option.GlobalOptions.X509 = x509;
+				option.GlobalOptions.PrivateKey = privateKey == null ? "" : privateKey;
+				option.save();
+			}
+			else
+			{
+				cryptKey = askPassword();
+				if (cryptKey == null)
+				{
+					Application.Exit();
+					return;
+				}
+			}
+
+			unCrypt = new EmailCryptUtilsWindowsWrapper();
+			if (option.ParamApicrypt.KeyPath.Length > 0)
+				unCrypt.setApicryptFolder(option.ParamApicrypt.KeyPath);
+			globalMutex = new ApiMutexWindowsWrapper();
+			guiMutex = new ApiMutexWindowsWrapper();
+
+			// ouverture des boites des options
+			treeViewMboxList.Nodes[0].Nodes.Clear();
+			foreach (Mbox m in option.ListMbox)
+			{
+				if (!openMbox(m))
+				{
+					Application.Exit();
+					return;
+				}
+			}
+
+			string carnet = option.GlobalOptions.AdressBookFilePath;
+			addressBook = new AddressBookWrapper(carnet.Length > 0 ? carnet : Path.Combine(userWorkFolder, "carnet.xml"));
+			string keyFolder = null;
+			unCrypt.getApicryptFolder(ref keyFolder);
+			journalViewer = new ApiJournalViewer(keyFolder);
+			journalViewer.Dock = DockStyle.Fill;
+
+			handlerReceiveFinish = new MailReceiveFinishHandler(newMailReceived);
+			handlerRetrieveFinish = new MailRetrieveFinishHandler(retrieveFinish);
+			handlerError = new MailRetrieveErrorHandler(mailRetrieveError);
+			handlerChangeStatusText = new ChangeStatusTextHandler(changeStatusBarText);
+			cellClickEvent = new DataGridViewCellEventHandler(dataGridViewMailList_CellEnter);
+			initDBufferedDataGridView();
+
+			if (option.GlobalOptions.AutoCheckMail && option.GlobalOptions.AutoCheckDelay > 0)
+			{
+				timerAutoCheckMail.Interval = option.GlobalOptions.AutoCheckDelay * 60000;
+				timerAutoCheckMail.Enabled = true;
+			}
+
+			// dernière boite et dernier message
+			treeViewMboxList.ExpandAll();
+			TreeNode last = treeViewMboxList.Nodes[0].Nodes[0];
+			foreach (TreeNode n in treeViewMboxList.Nodes[0].Nodes)
+			{
+				if (n.Text == option.ParamLastUse.LastMboxName)
+					last = n;
+			}
+			treeViewMboxList.SelectedNode = last;
+			int row = Array.IndexOf(arrayUIDEmail, option.ParamLastUse.LastMessageUniqueID);
+			if (row >= 0)
+				dataGridViewMailList.CurrentCell = dataGridViewMailList.Rows[row].Cells[0];
+		}
+
+		// ouvre une boite comme "Créer une nouvelle boite" et l'ajoute à l'arbre et aux menus
+		private bool openMbox(Mbox m)
+		{
+			int error;
+			MailGestWrapper box = new MailGestWrapper();
+			box.setWorkFolder(userWorkFolder);
+			ApiMutexWindowsWrapper balGestMutex = new ApiMutexWindowsWrapper();
+			localMutexPool.Add(balGestMutex);
+			error = box.setApiMutex(globalMutex, balGestMutex);
+			if (error == 0) error = box.setCryptKey(cryptKey);
+			if (error == 0) error = box.setNomBal(m.Name);
+			if (error == 0) error = box.setEmailCryptUtils(unCrypt);
+			if (error == 0) error = box.loadTocFile();
+			if (error != 0 && error != -2)
+			{
+				errorMailGest(error, m.Name);
+				return false;
+			}
+			TreeNode node = new TreeNode(m.Name);
+			node.Tag = box;
+			switch (m.TypeMbox)
+			{
+				case TypeMbox.TYPE_MBOX_IN: inboxMbox = box; node.ImageIndex = 1; break;
+				case TypeMbox.TYPE_MBOX_OUT: outboxMbox = box; node.ImageIndex = 2; break;
+				case TypeMbox.TYPE_MBOX_CBE: trashMbox = box; node.ImageIndex = 3; break;
+				default: mBoxAutre.Add(box); node.ImageIndex = 4; break;
+			}
+			node.SelectedImageIndex = node.ImageIndex;
+			treeViewMboxList.Nodes[0].Nodes.Add(node);
+			foreach (ToolStripMenuItem menu in new ToolStripMenuItem[] { deplacerVersToolStripMenuItem, menuDeplacerToolStripMenuItem })
+			{
+				ToolStripMenuItem item = new ToolStripMenuItem();
+				item.Text = m.Name;
+				item.Tag = box;
+				item.Click += new EventHandler(moveMessageToolStripMenuItem_Click);
+				menu.DropDown.Items.Add(item);
+			}
+			return true;
+		}
+
+		// mot de passe des boites, demandé à chaque lancement
+		private string askPassword()
+		{
+			Form frm = new Form();
+			Label label = new Label();
+			label.Text = "Mot de passe des boites aux lettres :";
+			label.Location = new Point(10, 12);
+			label.AutoSize = true;
+			TextBox textBoxMdp = new TextBox();
+			textBoxMdp.UseSystemPasswordChar = true;
+			textBoxMdp.Location = new Point(10, 35);
+			textBoxMdp.Width = 260;
+			Button buttonOk = new Button();
+			buttonOk.Text = "OK";
+			buttonOk.Location = new Point(110, 70);
+			buttonOk.DialogResult = DialogResult.OK;
+			Button buttonCancel = new Button();
+			buttonCancel.Text = "Annuler";
+			buttonCancel.Location = new Point(195, 70);
+			buttonCancel.DialogResult = DialogResult.Cancel;
+			frm.Controls.AddRange(new Control[] { label, textBoxMdp, buttonOk, buttonCancel });
+			frm.AcceptButton = buttonOk;
+			frm.CancelButton = buttonCancel;
+			frm.ClientSize = new Size(285, 105);
+			frm.FormBorderStyle = FormBorderStyle.FixedDialog;
+			frm.StartPosition = FormStartPosition.CenterScreen;
+			frm.Text = "LannevioV3";
+			return frm.ShowDialog() == DialogResult.OK ? textBoxMdp.Text : null;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					gs();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+				return;
+			}
+			base.Dispose(false);
+		}
+		#endregion
+
+		#region relève
+		// un message de plus est arrivé dans la boite d'entrée
+		void newMailReceived(int done, int total)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MailReceiveFinishHandler(newMailReceived), new object[] { done, total });
+				return;
+			}
+			toolStripStatusLabelActionRetrieveMail.Text = string.Format("Message {0} sur {1}", done, total);
+			if (curMbox == inboxMbox)
+				refreshCurrentView();
+		}
+
+		// fin de relève : le bouton redevient "vérifier les courriers"
+		void retrieveFinish()
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MailRetrieveFinishHandler(retrieveFinish));
+				return;
+			}
+			toolStripButtonCheckMail.Image = (Image)resourcesManager.GetObject("toolStripButtonCheckMail.Image");
+			toolStripButtonCheckMail.ToolTipText = "vérifier les courriers";
+			toolStripButtonCheckMail.Click -= new EventHandler(toolStripButtonStopDownload_Click);
+			toolStripButtonCheckMail.Click -= new EventHandler(toolStripButtonCheckMail_Click);
+			toolStripButtonCheckMail.Click += new EventHandler(toolStripButtonCheckMail_Click);
+			checkMail = false;
+			toolStripContainerMainContainer.BottomToolStripPanel.Hide();
+			refreshCurrentView();
+		}
+		#endregion
+
+		#region liste des messages
+		public void refreshCurrentView()
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MethodInvoker(refreshCurrentView));
+				return;
+			}
+			if (curMbox == null)
+				return;
+			string[] uids = null;
+			curMbox.getListUniqueID(ref uids);
+			cleanEmailCache();
+			arrayUIDEmail = uids;
+			numberOfMail = uids.Length;
+			dataGridViewMailList.RowCount = 0;
+			dataGridViewMailList.RowCount = numberOfMail;
+			dataGridViewMailList.Invalidate();
+		}
+
+		void cleanEmailCache()
+		{
+			cacheEmailContainer.Clear();
+		}
+
+		private EmailWrapper getEmailFromCache(string uid)
+		{
+			EmailWrapper mail = (EmailWrapper)cacheEmailContainer[uid];
+			if (mail == null)
+			{
+				mail = curMbox.getMailFromUniqueID(uid, 0);
+				if (mail != null)
+					cacheEmailContainer[uid] = mail;
+			}
+			return mail;
+		}
+
+		void dataGridViewMailList_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
+		{
+			if (arrayUIDEmail == null || e.RowIndex >= arrayUIDEmail.Length)
+				return;
+			EmailWrapper mail = getEmailFromCache(arrayUIDEmail[e.RowIndex]);
+			if (mail == null)
+				return;
+			string s = "";
+			int i = 0;
+			switch (dataGridViewMailList.Columns[e.ColumnIndex].Name)
+			{
+				case "Etat":
+					mail.getEmailStatus(ref i);
+					e.Value = imageListEtatEmail.Images[curMbox == outboxMbox ? 2 : (i == 1 ? 0 : 1)];
+					dataGridViewMailList.Rows[e.RowIndex].DefaultCellStyle.Font = i == 1 ? emailReadFont : emailUnReadFont;
+					break;
+				case "Date":
+					DateTime d = DateTime.MinValue;
+					mail.getDate(ref d);
+					e.Value = d.ToString("dd/MM/yyyy HH:mm");
+					break;
+				case "from": mail.getFrom(ref s); e.Value = s; break;
+				case "subject": mail.getSubject(ref s); e.Value = s; break;
+				case "nomPatient": mail.getNomPatient(ref s); e.Value = s; break;
+				case "prenomPatient": mail.getPrenomPatient(ref s); e.Value = s; break;
+				case "type": mail.getTypeEmail(ref s); e.Value = s; break;
+				case "sign":
+					mail.getSignatureState(ref i);
+					e.Value = imageListSignIcon.Images[i == 0 ? 1 : (i == 1 ? 0 : 3)];
+					break;
+				case "size":
+					mail.getSize(ref i);
+					e.Value = string.Format("{0} Ko", (i + 1023) / 1024);
+					break;
+				case "pj":
+					bool pj = false;
+					mail.getHasPJ(ref pj);
+					e.Value = imageListIconPJ.Images[pj ? 1 : 2];
+					break;
+			}
+		}
+
+		// tri par colonne (clic sur l'entête)
+		void dataGridViewMailList_ColumnHeaderMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+		{
+			DataGridViewColumn c = dataGridViewMailList.Columns[e.ColumnIndex];
+			bool ascending = c.HeaderCell.SortGlyphDirection != SortOrder.Ascending;
+			foreach (DataGridViewColumn g in dataGridViewMailList.Columns)
+				g.HeaderCell.SortGlyphDirection = SortOrder.None;
+			c.HeaderCell.SortGlyphDirection = ascending ? SortOrder.Ascending : SortOrder.Descending;
+			curMbox.setSortOrder(c.Name, ascending);
+			refreshCurrentView();
+		}
+
+		// recherche en tâche de fond (entêtes ou corps)
+		void findInMailThr(object searchText)
+		{
+			if (fastSearch)
+				curMbox.findInHeaders((string)searchText);
+			else
+				curMbox.findInBody((string)searchText);
+			BeginInvoke((MethodInvoker)delegate
+			{
+				waitFrm.Hide();
+				refreshCurrentView();
+			});
+		}
+
+		string cleanFileName(string name)
+		{
+			foreach (char c in Path.GetInvalidFileNameChars())
+				name = name.Replace(c, '_');
+			foreach (char c in "\\/:*?\"<>|")
+				name = name.Replace(c, '_');
+			return name;
+		}
+		#endregion
+
+		#region lecture d'un message
+		// affiche le message de la ligne sélectionnée : entêtes, pièces jointes, corps
+		void dataGridViewMailList_CellEnter(object sender, DataGridViewCellEventArgs e)
+		{
+			if (arrayUIDEmail == null || e.RowIndex < 0 || e.RowIndex >= arrayUIDEmail.Length)
+				return;
+			string uid = arrayUIDEmail[e.RowIndex];
+			if (uid == currentUniqueID && curMailContainer != null)
+				return;
+			EmailWrapper mail = curMbox.getMailFromUniqueID(uid);
+			if (mail == null)
+				return;
+			currentUniqueID = uid;
+			curMailContainer = mail;
+
+			string s = "";
+			mail.getSubject(ref s); toolStripLabelSubject.Text = s;
+			mail.getFrom(ref s); toolStripLabelFrom.Text = s;
+			mail.getTo(ref s); toolStripLabelTo.Text = s;
+			DateTime d = DateTime.MinValue;
+			mail.getDate(ref d);
+			toolStripLabelDate.Text = d.ToString("dd/MM/yyyy HH:mm");
+			int i = 0;
+			mail.getSignatureState(ref i);
+			toolStripLabelInfoSignaure.Text = i == 0 ? "Non signé" : (i == 1 ? "Signé" : "Signature invalide");
+			mail.getSecurityType(ref s); toolStripLabelTypeSecuEmail.Text = s;
+			mail.getSize(ref i);
+			toolStripLabelTailleEmail.Text = string.Format("{0} Ko", (i + 1023) / 1024);
+
+			arrayPartEmail = new ArrayList();
+			mail.getPartList(ref arrayPartEmail);
+			toolStripPJList.Items.Clear();
+			MailPartWrapper corps = null;
+			for (int p = 0; p < arrayPartEmail.Count; p++)
+			{
+				MailPartWrapper part = (MailPartWrapper)arrayPartEmail[p];
+				string disposition = "", fileName = "", type = "";
+				part.getContentDisposition(ref disposition);
+				part.getFileName(ref fileName);
+				if (fileName.Length == 0)
+					part.getPjName(ref fileName);
+				part.getContentType(ref type);
+				if (disposition == "attachment" || (disposition == "inline" && fileName.Length > 0))
+				{
+					ToolStripLabel label = new ToolStripLabel(fileName, imageListIconPJ.Images[1]);
+					label.IsLink = true;
+					label.Tag = p;
+					label.Click += new EventHandler(changeMailPart);
+					toolStripPJList.Items.Add(label);
+				}
+				else if (type.StartsWith("text/") && (corps == null || type.StartsWith("text/html")))
+				{
+					corps = part;
+				}
+			}
+			toolStripContainerEmail.BottomToolStripPanelVisible = toolStripPJList.Items.Count > 0;
+			if (corps != null)
+				showPart(corps, arrayPartEmail);
+			else
+				webBrowserShowMailMultiPart.DocumentText = "";
+
+			mail.getEmailStatus(ref i);
+			if (i == 0)
+			{
+				mail.setEmailStatus(1);
+				curMbox.updateEmail(mail);
+				cacheEmailContainer.Remove(uid);
+				dataGridViewMailList.InvalidateRow(e.RowIndex);
+			}
+		}
+
+		// affiche une partie texte ou html dans le navigateur
+		void showPart(MailPartWrapper part, ArrayList parts)
+		{
+			if (InvokeRequired)
+			{
+				Invoke((MethodInvoker)delegate { showPart(part, parts); });
+				return;
+			}
+			string type = "", text = "";
+			part.getContentType(ref type);
+			part.getText(ref text);
+			lock (lockBrowser)
+			{
+				webBrowserShowMailMultiPart.AllowNavigation = true;
+				if (type.StartsWith("text/html"))
+					webBrowserShowMailMultiPart.DocumentText = text;
+				else
+					webBrowserShowMailMultiPart.DocumentText = "<html><body><pre>" + System.Web.HttpUtility.HtmlEncode(text) + "</pre></body></html>";
+			}
+		}
+		#endregion
+
+		#region boites et journal
+		// supprimer : vers la corbeille, ou définitivement depuis la corbeille
+		void toolStripButtonRemove_Click(object sender, EventArgs e)
+		{
+			if (curMbox != trashMbox)
+			{
+				ToolStripMenuItem vers = new ToolStripMenuItem();
+				vers.Tag = trashMbox;
+				moveMessageToolStripMenuItem_Click(vers, e);
+				return;
+			}
+			foreach (DataGridViewRow r in dataGridViewMailList.SelectedRows)
+				curMbox.removeEmail((string)r.Tag);
+			refreshCurrentView();
+		}
+
+		void toolStripButtonJournalEchange_Click(object sender, EventArgs e)
+		{
+			splitContainerMainView.Panel2.Controls.Clear();
+			splitContainerMainView.Panel2.Controls.Add(journalViewer);
+			journalViewer.Visible = true;
+		}
+
+		void journalDesÉchangesToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			toolStripButtonJournalEchange_Click(sender, e);
+		}
+		#endregion
+
+		#region gestionnaires sans action
+		void fichierToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void outilsToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void toolStripMailAction_ItemClicked(object sender, ToolStripItemClickedEventArgs e) { }
+		void toolStripButtonExporter_multiple_Click(object sender, EventArgs e) { }
+		void treeViewMboxList_Click(object sender, EventArgs e) { }
+		void dataGridViewMailList_CellContentClick(object sender, DataGridViewCellEventArgs e) { }
+		void toolStripLabelInfoMailValue_ItemClicked(object sender, ToolStripItemClickedEventArgs e) { }
+		void webBrowserShowMailMultiPart_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e) { }
+		void contextMenuStripWebBrowser_Opening(object sender, CancelEventArgs e) { }
+		#endregion
+
+		#region à compléter (issues suivantes)
+		void toolStripButtonReply_Click(object sender, EventArgs e) { }
+		void transToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void exportAsBiologieToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void ExportAsAutreToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void exportAllPJToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void SendAgainToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void MenuItempChangerSecurityParam_Click(object sender, EventArgs e) { }
+		void reconstruireUneBoiteToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void messageTexteToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void messagesEMLChiffresToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void chercherUneMiseÀJourToolStripMenuItem_Click(object sender, EventArgs e) { }
+		#endregion
+	}
+}
