@@ -9,6 +9,25 @@ namespace ApiSignaturePC
 	{
 		private unsafe ApiSignature* apiSignatureObject;
 
+		public unsafe ApiSignaturePCWrapper()
+		{
+			apiSignatureObject = (ApiSignature*)Module1.@new((uint)sizeof(ApiSignature));
+			*apiSignatureObject = default(ApiSignature);
+		}
+
+		// 0 = carte CPS présente dans le lecteur (la session est ouverte au premier appel)
+		public unsafe int checkIfCPS()
+		{
+			try
+			{
+				return apiSignatureObject->initialisation();
+			}
+			catch (DllNotFoundException)
+			{
+				return -1;
+			}
+		}
+
 		private unsafe void FinalCleanup()
 		{
 			Module1.delete((void*)apiSignatureObject);

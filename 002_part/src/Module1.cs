@@ -1,9 +1,11 @@
+using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
+using System.Security.Cryptography;
 
-internal class Module1
+internal partial class Module1
 {
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -54,7 +56,7 @@ internal class Module1
 	public unsafe static extern ushort CPS_FermetureSession(ushort numeroSession, CPS_StatusService* status);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	public unsafe static extern void free(void* _0);
 
 	[SuppressUnmanagedCodeSecurity]
@@ -109,5 +111,65 @@ internal class Module1
 			L = (byte)(uint)(L - 48);
 		}
 		*c = (sbyte)(*c + L);
+	}
+
+	// session CPS du programme, ouverte par ApiSignature.initialisation et fermée par fp() à la sortie
+	internal static ushort sessionCPS;
+
+	internal unsafe static void Hexadecimalise(byte* data, int datalen, sbyte* resultat)
+	{
+		const string chiffres = "0123456789ABCDEF";
+		for (int i = 0; i < datalen; i++)
+		{
+			resultat[2 * i] = (sbyte)chiffres[data[i] >> 4];
+			resultat[2 * i + 1] = (sbyte)chiffres[data[i] & 15];
+		}
+		resultat[2 * datalen] = 0;
+	}
+
+	// Condensat SHA-256 (hexadécimal) des données et sa signature par la carte de la session CPS (PKCS#7 en base64).
+	internal unsafe static int ApiSIGNGetCondensatEtSignature(sbyte* donnees, sbyte* longueur, sbyte* condensat, sbyte* signature)
+	{
+		byte[] octets = new byte[(long)longueur];
+		Marshal.Copy((IntPtr)donnees, octets, 0, octets.Length);
+		byte[] empreinte = SHA256.Create().ComputeHash(octets);
+		fixed (byte* e = empreinte)
+		{
+			Hexadecimalise(e, empreinte.Length, condensat);
+		}
+		CPS_StatusService status;
+		ushort idCondensat = 0;
+		ushort bloquee = 0;
+		byte* pkcs7Hex = (byte*)malloc(16384u);
+		int ret = CPS_CalculSign2(sessionCPS, 2, (byte*)condensat, &idCondensat, pkcs7Hex, &status, &bloquee);
+		*signature = 0;
+		if (ret == 0)
+		{
+			byte* pkcs7 = (byte*)malloc(8192u);
+			int taille = 0;
+			Decimalise(pkcs7Hex, (sbyte*)pkcs7, &taille);
+			byte[] der = new byte[taille];
+			Marshal.Copy((IntPtr)pkcs7, der, 0, taille);
+			string base64 = Convert.ToBase64String(der);
+			for (int i = 0; i < base64.Length; i++)
+			{
+				signature[i] = (sbyte)base64[i];
+			}
+			signature[base64.Length] = 0;
+			free(pkcs7);
+		}
+		free(pkcs7Hex);
+		return ret;
+	}
+
+	// A la fermeture du programme (MainWindow.gs) : ferme la session CPS encore ouverte.
+	internal unsafe static void fp()
+	{
+		if (sessionCPS != 0)
+		{
+			CPS_StatusService status;
+			CPS_FermetureSession(sessionCPS, &status);
+			sessionCPS = 0;
+		}
 	}
 }

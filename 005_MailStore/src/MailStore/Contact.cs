@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : fiche de contact (MailStore::Contact), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+namespace MailStore
+{
+	[NativeCppClass]
+	internal struct Contact
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : outils de chiffrement Windows (MailStore::EmailCryptUtilsWindows), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+namespace MailStore
+{
+	[NativeCppClass]
+	internal struct EmailCryptUtilsWindows
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : enveloppe PKCS#11 (CWrapper_pkcs11), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+[NativeCppClass]
+internal struct CWrapper_pkcs11
+{
+}

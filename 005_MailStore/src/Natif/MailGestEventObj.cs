@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : récepteur des évènements de MailGest, opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+[NativeCppClass]
+internal struct MailGestEventObj
+{
+}

@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : fichier C (FILE), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+[NativeCppClass]
+internal struct _iobuf
+{
+}

@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : description d'exception MSVC (_ThrowInfo), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+[NativeCppClass]
+internal struct _s__ThrowInfo
+{
+}

@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : base sqlite (sqlite3), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+[NativeCppClass]
+internal struct sqlite3
+{
+}

@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : conteneur STL, opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+namespace std
+{
+	[NativeCppClass]
+	internal struct cl
+	{
+	}
+}
