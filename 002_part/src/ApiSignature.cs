@@ -8,7 +8,7 @@ internal unsafe struct ApiSignature
 	public ushort numSession;
 	public ushort carteBloquee;
 
-	// Ouvre la session si besoin et vérifie la présence de la carte (0 = carte présente).
+	// Prend la session CPS du programme (ouverte au premier appel) et vérifie la présence de la carte (0 = carte présente).
 	public int initialisation()
 	{
 		CPS_StatusService status;
@@ -17,12 +17,15 @@ internal unsafe struct ApiSignature
 		byte* numSerie = stackalloc byte[64];
 		if (numSession == 0)
 		{
-			if (Module1.CPS_OuvertureSession(null, null, &status, &session, numSerie) != 0)
+			if (Module1.sessionCPS == 0)
 			{
-				return -1;
+				if (Module1.CPS_OuvertureSession(null, null, &status, &session, numSerie) != 0)
+				{
+					return -1;
+				}
+				Module1.sessionCPS = session;
 			}
-			numSession = session;
-			Module1.sessionCPS = session;
+			numSession = Module1.sessionCPS;
 		}
 		if (Module1.CPS_IntroductionCarte(numSession, 1000, &status, &session, &bloquee, numSerie) != 0)
 		{
