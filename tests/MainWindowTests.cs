@@ -42,26 +42,39 @@ namespace LannevioV3.Tests
 		{
 			MainWindow mw = new MainWindow();
 			bool affichee = false;
+			Exception erreur = null;
 			mw.Shown += delegate { affichee = true; };
 			Timer t = new Timer();
 			t.Interval = 100;
 			t.Tick += delegate
 			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+				try
 				{
-					if (f != mw && f.Visible)
-						repondre(f);
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					{
+						if (f != mw && f.Visible)
+							repondre(f);
+					}
+					if (affichee)
+					{
+						t.Stop();
+						verifier(mw);
+					}
+				}
+				catch (Exception ex)
+				{
+					erreur = ex;
+					t.Stop();
+					Application.Exit();
 				}
 				if (affichee)
-				{
-					t.Stop();
-					verifier(mw);
 					mw.Close();
-				}
 			};
 			t.Start();
 			Application.Run(mw);
 			t.Dispose();
+			if (erreur != null)
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(erreur).Throw();
 			return affichee;
 		}
 
@@ -104,15 +117,84 @@ namespace LannevioV3.Tests
 			Assert.True(File.Exists(Path.Combine(documents, "Entrée.db")));
 
 			int boites = 0;
-			Assert.True(lancer(motDePasse(MDP, delegate { Assert.True(false, "mot de passe refusé"); }), delegate(MainWindow mw)
+			Assert.True(lancer(motDePasse(MDP, delegate { Assert.Fail("mot de passe refusé"); }), delegate(MainWindow mw)
 			{
 				boites = champ<TreeView>(mw, "treeViewMboxList").Nodes[0].Nodes.Count;
 			}));
 			Assert.Equal(3, boites);
 
 			string erreur = null;
-			Assert.False(lancer(motDePasse("mauvais", delegate(ErrorForm f) { erreur = f.Controls.OfType<TextBox>().First().Text; }), delegate { }));
+			boites = 0;
+			lancer(motDePasse("mauvais", delegate(ErrorForm f) { erreur = f.Controls.OfType<TextBox>().First().Text; }), delegate(MainWindow mw)
+			{
+				boites = champ<TreeView>(mw, "treeViewMboxList").Nodes[0].Nodes.Count;
+			});
+			Assert.Equal(0, boites);
 			Assert.Contains("mauvais mot de passe )\r\nBoite : Entrée code -6", erreur);
+		}
+
+		const string HPRIM = "From: labo@apicrypt.test\r\nTo: dr.martin@apicrypt.test\r\nSubject: Resultats\r\nDate: Mon, 7 Dec 2026 10:00:00 +0000\r\nMessage-ID: <1@labo>\r\nContent-Type: text/plain; charset=utf-8\r\n\r\n" +
+			"123456\r\nDUPONT\r\nJean\r\n1 rue de la Paix\r\n\r\n75001 PARIS\r\n01/02/1960\r\n\r\n\r\n07/12/2026\r\nDr MARTIN\r\nDr MARTIN\r\n****LAB****\r\nGLY|Glycemie|1.02|g/l\r\n****FINLAB****\r\n****FIN****\r\n";
+		const string AVEC_PJ = "From: confrere@apicrypt.test\r\nTo: dr.martin@apicrypt.test\r\nSubject: Compte rendu\r\nDate: Tue, 8 Dec 2026 10:00:00 +0000\r\nMessage-ID: <2@confrere>\r\nMIME-Version: 1.0\r\n" +
+			"Content-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n--b1\r\nContent-Type: text/plain; charset=utf-8\r\n\r\nBonjour, voici le compte rendu.\r\n--b1\r\n" +
+			"Content-Type: application/pdf; name=\"cr.pdf\"\r\nContent-Disposition: attachment; filename=\"cr.pdf\"\r\nContent-Transfer-Encoding: base64\r\n\r\nJVBERi0xLjQK\r\n--b1--\r\n";
+
+		// premier lancement puis deux messages rangés dans la boite d'entrée avec le mot de passe choisi
+		void boiteEntreeAvecDeuxMessages()
+		{
+			lancer(premierLancement, delegate { });
+			MailGestWrapper entree = new MailGestWrapper();
+			entree.setWorkFolder(documents);
+			entree.setCryptKey(MDP);
+			entree.setNomBal("Entrée");
+			Assert.Equal(0, entree.loadTocFile());
+			foreach (string eml in new string[] { HPRIM, AVEC_PJ })
+			{
+				EmailWrapper mail = new EmailWrapper(true);
+				mail.initFromEml(eml, eml.Length);
+				entree.putEmail(mail);
+			}
+			entree.saveAll();
+			entree.destroy();
+		}
+
+		static string heure(int jour)
+		{
+			return new DateTimeOffset(2026, 12, jour, 10, 0, 0, TimeSpan.Zero).LocalDateTime.ToString("dd/MM/yyyy HH:mm");
+		}
+
+		[Fact]
+		public void LaBoiteMontreSesMessagesDansLaListe()
+		{
+			boiteEntreeAvecDeuxMessages();
+			string[][] lignes = null;
+			lancer(motDePasse(MDP, delegate { }), delegate(MainWindow mw)
+			{
+				DataGridView grille = champ<DataGridView>(mw, "dataGridViewMailList");
+				lignes = grille.Rows.Cast<DataGridViewRow>().Select(r => new string[] {
+					(string)r.Cells["from"].Value, (string)r.Cells["subject"].Value, (string)r.Cells["nomPatient"].Value,
+					(string)r.Cells["prenomPatient"].Value, (string)r.Cells["type"].Value, (string)r.Cells["Date"].Value }).ToArray();
+			});
+			Assert.Equal(2, lignes.Length);
+			Assert.Equal(new string[] { "confrere@apicrypt.test", "Compte rendu", "", "", "", heure(8) }, lignes[0]);
+			Assert.Equal(new string[] { "labo@apicrypt.test", "Resultats", "DUPONT", "Jean", "Biologie", heure(7) }, lignes[1]);
+		}
+
+		[Fact]
+		public void ChoisirUnMessageMontreSesEntetesEtSesPiecesJointes()
+		{
+			boiteEntreeAvecDeuxMessages();
+			string[] entetes = null, pj = null;
+			lancer(motDePasse(MDP, delegate { }), delegate(MainWindow mw)
+			{
+				DataGridView grille = champ<DataGridView>(mw, "dataGridViewMailList");
+				grille.CurrentCell = grille.Rows[1].Cells[0];
+				grille.CurrentCell = grille.Rows[0].Cells[0];
+				entetes = new string[] { "toolStripLabelSubject", "toolStripLabelFrom", "toolStripLabelTo" }.Select(n => champ<ToolStripLabel>(mw, n).Text).ToArray();
+				pj = champ<ToolStrip>(mw, "toolStripPJList").Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+			});
+			Assert.Equal(new string[] { "Compte rendu", "confrere@apicrypt.test", "dr.martin@apicrypt.test" }, entetes);
+			Assert.Equal(new string[] { "cr.pdf" }, pj);
 		}
 	}
 }

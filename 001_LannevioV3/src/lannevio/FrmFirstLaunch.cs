@@ -436,7 +436,7 @@ namespace LannevioV3
                 }
             }
 
-            this.Hide();
+            this.Close();
         }
 
         private void FrmFirstLaunch_Load(object sender, EventArgs e)
