@@ -118,6 +118,44 @@ namespace LannevioV3.Tests
 		}
 
 		[Fact]
+		public void MessageApicryptDechiffreALaReceptionPuisRetraite()
+		{
+			string dossier = dossierTemporaire(), clefs = Path.Combine(dossier, "apicrypt"), chiffre = null, securite = null, nom = null, texte = null;
+			Directory.CreateDirectory(Path.Combine(clefs, "clefs"));
+			foreach (string c in new[] { "moi", "dupont" }) {
+				File.WriteAllBytes(Path.Combine(clefs, "clefs", c + ".1" + DateTime.Now.ToString("yy")), Guid.NewGuid().ToByteArray());
+			}
+			EmailCryptUtilsWindowsWrapper crypt = new EmailCryptUtilsWindowsWrapper();
+			crypt.setApicryptFolder(clefs);
+			Assert.Equal(0, crypt.cryptApicrypt(hprim, "moi", "dupont@medical.apicrypt.org", "", "", ref chiffre));
+			string contenu = eml("Résultats", "Tue, 12 Mar 2024 10:00:00 +0100", chiffre);
+			int err = 0;
+			MailGestWrapper bal = ouvrir(dossier, "secret", ref err);
+			bal.setEmailCryptUtils(crypt);
+			string recu = mettre(bal, contenu);
+			crypt.setApicryptFolder(dossier);
+			string sansClef = mettre(bal, contenu);
+			bal.getMailFromUniqueID(sansClef).getSecurityType(ref securite);
+			Assert.Equal("Aucune", securite);
+			crypt.setApicryptFolder(clefs);
+			Assert.Equal(0, bal.reInitEmailFromUniqueID(sansClef));
+
+			foreach (string uid in new[] { recu, sansClef }) {
+				EmailWrapper m = bal.getMailFromUniqueID(uid);
+				ArrayList parts = null;
+				m.getSecurityType(ref securite);
+				m.getNomPatient(ref nom);
+				m.getPartList(ref parts);
+				((MailPartWrapper)parts[0]).getText(ref texte);
+				Assert.Equal(new[] { "Apicrypt", "DUPONT", hprim.Replace("\r", "") }, new[] { securite, nom, texte.Replace("\r", "") });
+				bal.getMailOriginFromUniqueID(uid).getMailContent(ref texte);
+				Assert.Equal(contenu, texte);
+			}
+			bal.destroy();
+			Directory.Delete(dossier, true);
+		}
+
+		[Fact]
 		public void PartiesEtPiecesJointesDunMessageMultipart()
 		{
 			string contenu = "From: a@b.fr\r\nTo: c@d.fr\r\nSubject: PJ\r\nMIME-Version: 1.0\r\n"

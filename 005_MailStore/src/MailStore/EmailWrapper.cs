@@ -161,7 +161,9 @@ namespace MailStore
 		internal static string versTexte(MimeMessage m)
 		{
 			MemoryStream s = new MemoryStream();
-			m.WriteTo(s);
+			FormatOptions f = FormatOptions.Default.Clone();
+			f.NewLineFormat = NewLineFormat.Dos;
+			m.WriteTo(f, s);
 			return versTexte(s.ToArray());
 		}
 	}
