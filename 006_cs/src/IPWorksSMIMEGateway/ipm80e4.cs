@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Text;
-using nsoftware.Sys.Internal.Public;
+using nsoftware.core; using j2cs = nsoftware.core.j2cs;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
-namespace nsoftware.core
+namespace nsoftware.Sys.Internal.Public
 {
     internal class ipm80e4 : ipm80fr
     {
@@ -1258,7 +1258,7 @@ namespace nsoftware.core
             }
             else if (this.storeType == 0 || this.storeType == 1)
             {
-                store = new ipm80a();
+                store = new ipm80is();
             }
             else
             {

@@ -9,7 +9,7 @@ using nsoftware;
 namespace nsoftware.core {
     [ComVisible(false)]
     public class ipm80ih : UITypeEditor {
-        public object EditValue(int A_0, ITypeDescriptorContext A_1, IServiceProvider A_2, object A_3) {
+        public object a(int A_0, ITypeDescriptorContext A_1, IServiceProvider A_2, object A_3) {
             int l = 0;
             String sn = null;
             try {

@@ -83,7 +83,7 @@ namespace nsoftware.core
             catch (ipm80go)
             {
             }
-            base.p = 143;
+            ((ipm80gb)this).p = 143;
         }
 
         public override void dh(object component)
@@ -1108,7 +1108,7 @@ namespace nsoftware.core
             }
             catch (ipm80go ex)
             {
-                g(ex);
+                ((ipm80gb)this).g(ex);
                 ((ipm80cr)this).d(ex);
                 return;
             }
@@ -1125,7 +1125,7 @@ namespace nsoftware.core
                 catch (ipm80go ex)
                 {
                     ((ipm80cr)this).d(ex);
-                    g(ex);
+                    ((ipm80gb)this).g(ex);
                 }
             }
             messageText = ((ipm80cr)this).t.a(data);

@@ -435,9 +435,9 @@ public class Smime : System.ComponentModel.Component, core.ipm80n
   [Description("The fully encoded or decoded S/MIME message.")]
   [DefaultValue("")]
   public String Message {
-    get { return ipm80g.a(obj.v()); }
+    get { return ipm80ca.a(obj.v()); }
     set {
-      try { obj.h(ipm80g.a(value)); }
+      try { obj.h(ipm80ca.f(value)); }
       catch (ipm80go e) { throw new IPWorksSMIMESmimeException(e); }
     }
   }

@@ -63,7 +63,7 @@ namespace nsoftware.core
 				w(rj ? 563 : 119);
 			}
 			catch (ipm80go ex){}
-			base.p = 119;
+			((ipm80gb)this).p = 119;
 			f(ipm80cr.l);
 			resetHeaders();
 		}

@@ -1,4 +1,4 @@
-namespace nsoftware.core;
+namespace nsoftware.core.j2cs;
 
 using nsoftware.core.j2cs;
 
