@@ -191,7 +191,7 @@ namespace LannevioV3.Tests
 				grille.CurrentCell = grille.Rows[1].Cells[0];
 				grille.CurrentCell = grille.Rows[0].Cells[0];
 				entetes = new string[] { "toolStripLabelSubject", "toolStripLabelFrom", "toolStripLabelTo" }.Select(n => champ<ToolStripLabel>(mw, n).Text).ToArray();
-				pj = champ<ToolStrip>(mw, "toolStripPJList").Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+				pj = champ<ToolStrip>(mw, "toolStripPJList").Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).Select(i => i.Text).ToArray();
 			});
 			Assert.Equal(new string[] { "Compte rendu", "confrere@apicrypt.test", "dr.martin@apicrypt.test" }, entetes);
 			Assert.Equal(new string[] { "cr.pdf" }, pj);

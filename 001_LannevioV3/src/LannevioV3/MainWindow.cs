@@ -437,6 +437,8 @@ namespace LannevioV3
 					corps = part;
 				}
 			}
+			// Mono n'agrandit pas seul une ToolStrip posée dans un ToolStripPanel
+			toolStripPJList.Size = toolStripPJList.GetPreferredSize(Size.Empty);
 			toolStripContainerEmail.BottomToolStripPanelVisible = toolStripPJList.Items.Count > 0;
 			if (corps != null)
 				showPart(corps, arrayPartEmail);
