@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Construit puis lance LannevioV3 sous Mono (sous Xvfb quand il n'y a pas d'écran).
 set -euo pipefail
-cd "$(dirname "$0")"
-dotnet build LannevioV3.csproj -v q -nologo
-cd bin/Debug/net48
+ici="$(cd "$(dirname "$0")" && pwd)"
+dotnet build "$ici/LannevioV3.csproj" -v q -nologo
+exe="$ici/bin/Debug/net48/LannevioV3.exe"
 if [ -n "${DISPLAY:-}" ]; then
-	exec mono LannevioV3.exe "$@"
+	exec mono "$exe" "$@"
 else
-	exec xvfb-run -a -s "-screen 0 1280x900x24" mono LannevioV3.exe "$@"
+	exec xvfb-run -a -s "-screen 0 1280x900x24" mono "$exe" "$@"
 fi

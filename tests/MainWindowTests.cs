@@ -195,6 +195,11 @@ namespace LannevioV3.Tests
 			});
 			Assert.Equal(new string[] { "Compte rendu", "confrere@apicrypt.test", "dr.martin@apicrypt.test" }, entetes);
 			Assert.Equal(new string[] { "cr.pdf" }, pj);
+			// en quittant, la boite et le message affichés sont enregistrés dans les options
+			Options.GestionOption options = new Options.GestionOption(Path.Combine(documents, "LannevioV3.xml"));
+			options.load();
+			Assert.Equal("Entrée", options.ParamLastUse.LastMboxName);
+			Assert.NotEmpty(options.ParamLastUse.LastMessageUniqueID);
 		}
 	}
 }
