@@ -201,5 +201,23 @@ namespace LannevioV3.Tests
 			Assert.Equal("Entrée", options.ParamLastUse.LastMboxName);
 			Assert.NotEmpty(options.ParamLastUse.LastMessageUniqueID);
 		}
+
+		[Fact]
+		public void SupprimerEnvoieLeMessageALaCorbeille()
+		{
+			boiteEntreeAvecDeuxMessages();
+			int restants = 0, corbeille = 0;
+			lancer(motDePasse(MDP, delegate { }), delegate(MainWindow mw)
+			{
+				DataGridView grille = champ<DataGridView>(mw, "dataGridViewMailList");
+				grille.ClearSelection();
+				grille.Rows[1].Selected = true;
+				appeler(mw, "toolStripButtonRemove_Click", null, EventArgs.Empty);
+				restants = grille.RowCount;
+				corbeille = champ<MailGestWrapper>(mw, "trashMbox").getEmailCount();
+			});
+			Assert.Equal(1, restants);
+			Assert.Equal(1, corbeille);
+		}
 	}
 }
