@@ -44,9 +44,11 @@ namespace LannevioV3.Tests
 			bool affichee = false;
 			Exception erreur = null;
 			mw.Shown += delegate { affichee = true; };
-			Timer t = new Timer();
-			t.Interval = 100;
-			t.Tick += delegate
+			// deux minuteries : Mono ne relance pas une minuterie pendant son propre top,
+			// et verifier peut ouvrir des dialogues modaux
+			Timer dialogues = new Timer(), verification = new Timer();
+			dialogues.Interval = verification.Interval = 100;
+			dialogues.Tick += delegate
 			{
 				try
 				{
@@ -55,24 +57,33 @@ namespace LannevioV3.Tests
 						if (f != mw && f.Visible)
 							repondre(f);
 					}
-					if (affichee)
-					{
-						t.Stop();
-						verifier(mw);
-					}
 				}
 				catch (Exception ex)
 				{
 					erreur = ex;
-					t.Stop();
 					Application.Exit();
 				}
-				if (affichee)
-					mw.Close();
 			};
-			t.Start();
+			verification.Tick += delegate
+			{
+				if (!affichee)
+					return;
+				verification.Stop();
+				try
+				{
+					verifier(mw);
+				}
+				catch (Exception ex)
+				{
+					erreur = ex;
+				}
+				mw.Close();
+			};
+			dialogues.Start();
+			verification.Start();
 			Application.Run(mw);
-			t.Dispose();
+			dialogues.Dispose();
+			verification.Dispose();
 			if (erreur != null)
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(erreur).Throw();
 			return affichee;
@@ -218,6 +229,34 @@ namespace LannevioV3.Tests
 			});
 			Assert.Equal(1, restants);
 			Assert.Equal(1, corbeille);
+		}
+
+		[Fact]
+		public void CreerUneBoiteLAjouteALArbreEtAuxOptions()
+		{
+			lancer(premierLancement, delegate { });
+			string[] boites = null;
+			lancer(delegate(Form f)
+			{
+				if (f is FrmNewBalName)
+				{
+					f.Controls.OfType<TextBox>().First().Text = "Labo";
+					f.DialogResult = DialogResult.OK;
+				}
+				else
+					motDePasse(MDP, delegate { })(f);
+			}, delegate(MainWindow mw)
+			{
+				appeler(mw, "créerUneNouvelleBoiteToolStripMenuItem_Click", null, EventArgs.Empty);
+				boites = champ<TreeView>(mw, "treeViewMboxList").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+			});
+			Assert.Equal(new string[] { "Entrée", "Sortie", "Corebeille", "Labo" }, boites);
+			Assert.True(File.Exists(Path.Combine(documents, "Labo.db")));
+			Options.Mbox labo = null;
+			Options.GestionOption options = new Options.GestionOption(Path.Combine(documents, "LannevioV3.xml"));
+			options.load();
+			options.getMboxFromName("Labo", ref labo);
+			Assert.Equal(Options.TypeMbox.TYPE_MBOX_OTHER, labo.TypeMbox);
 		}
 	}
 }

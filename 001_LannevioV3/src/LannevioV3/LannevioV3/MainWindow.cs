@@ -280,9 +280,9 @@ namespace LannevioV3
 					}
 					try {
 						mtGest.destroy();
-						if (File.Exists(string.Format("{0}\\{1}.db",userWorkFolder,mBoxName)))
+						if (File.Exists(Path.Combine(userWorkFolder,mBoxName+".db")))
 						{
-							File.Delete(string.Format("{0}\\{1}.db",userWorkFolder,mBoxName));
+							File.Delete(Path.Combine(userWorkFolder,mBoxName+".db"));
 						}
 					} catch (DirectoryNotFoundException d) {
 						Visible=false;
