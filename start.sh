@@ -3,6 +3,7 @@
 set -euo pipefail
 ici="$(cd "$(dirname "$0")" && pwd)"
 dotnet build "$ici/LannevioV3.csproj" -v q -nologo
+"$ici/stubs/servers" start
 exe="$ici/bin/Debug/net48/LannevioV3.exe"
 if [ -n "${DISPLAY:-}" ]; then
 	exec mono "$exe" "$@"
