@@ -13,32 +13,39 @@ namespace LannevioV3.Tests
 	// la fenêtre principale lancée comme par Main, ses dialogues remplis comme par l'utilisateur
 	public class MainWindowTests
 	{
-		const string MDP = "motdepasse1";
+		internal const string MDP = "motdepasse1";
 		string documents;
 
 		public MainWindowTests()
 		{
+			documents = nouveauDossier();
+		}
+
+		// dossier courant neuf dont esoterique.xml désigne le dossier des documents, rendu
+		internal static string nouveauDossier()
+		{
 			string dossier = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-			documents = Path.Combine(dossier, "docs");
+			string documents = Path.Combine(dossier, "docs");
 			Directory.CreateDirectory(dossier);
 			File.WriteAllText(Path.Combine(dossier, "esoterique.xml"),
 				"<HiddenOptions><MultiAccount>false</MultiAccount><DocumentFolder>" + documents + "</DocumentFolder></HiddenOptions>");
 			Directory.SetCurrentDirectory(dossier);
+			return documents;
 		}
 
-		static T champ<T>(object o, string nom)
+		internal static T champ<T>(object o, string nom)
 		{
 			return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
-		static void appeler(object o, string nom, params object[] args)
+		internal static void appeler(object o, string nom, params object[] args)
 		{
 			o.GetType().GetMethod(nom, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 		}
 
 		// lance MainWindow ; chaque dialogue est passé à repondre, la fenêtre chargée à verifier puis fermée.
 		// rend vrai si la fenêtre s'est affichée
-		static bool lancer(Action<Form> repondre, Action<MainWindow> verifier)
+		internal static bool lancer(Action<Form> repondre, Action<MainWindow> verifier)
 		{
 			MainWindow mw = new MainWindow();
 			bool affichee = false;
@@ -89,7 +96,7 @@ namespace LannevioV3.Tests
 			return affichee;
 		}
 
-		static void premierLancement(Form f)
+		internal static void premierLancement(Form f)
 		{
 			FrmFirstLaunch ffl = f as FrmFirstLaunch;
 			if (ffl == null || champ<TextBox>(ffl, "textBoxComCPS").Text != "OK")
@@ -99,7 +106,7 @@ namespace LannevioV3.Tests
 			appeler(ffl, "buttonOk_Click", null, EventArgs.Empty);
 		}
 
-		static Action<Form> motDePasse(string mdp, Action<ErrorForm> erreur)
+		internal static Action<Form> motDePasse(string mdp, Action<ErrorForm> erreur)
 		{
 			return delegate(Form f)
 			{

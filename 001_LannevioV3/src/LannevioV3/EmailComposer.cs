@@ -1,5 +1,8 @@
 using System;
 using System.Windows.Forms;
+using MailKit.Net.Smtp;
+using MailKit.Security;
+using MimeKit;
 using MailStore;
 using Options;
 
@@ -34,6 +37,24 @@ namespace LannevioV3
 		public void setWindowsTitle(string title)
 		{
 			Text = title;
+		}
+
+		// envoi SMTP avec le compte : port 25 par défaut, authentifié quand SmtpAuth ; une erreur lève une exception
+		internal static void envoyer(ApiV3EmailParam compte, MimeMessage message)
+		{
+			using (SmtpClient smtp = new SmtpClient())
+			{
+				smtp.Connect(compte.ServeurSmtp, compte.SmtpPort > 0 ? compte.SmtpPort : 25, SecureSocketOptions.Auto);
+				if (compte.SmtpAuth)
+				{
+					if (compte.UseDiffSmtpLogin)
+						smtp.Authenticate(compte.UserSMTP, compte.PasswordSMTP);
+					else
+						smtp.Authenticate(compte.UserPOP, compte.PasswordPOP);
+				}
+				smtp.Send(message);
+				smtp.Disconnect(true);
+			}
 		}
 	}
 }
