@@ -4,6 +4,8 @@ set -euo pipefail
 ici="$(cd "$(dirname "$0")" && pwd)"
 dotnet build "$ici/LannevioV3.csproj" -v q -nologo
 "$ici/stubs/servers" start
+# services web Apicrypt : le stand-in sert de mandataire
+export http_proxy=http://127.0.0.1:8090
 exe="$ici/bin/Debug/net48/LannevioV3.exe"
 if [ -n "${DISPLAY:-}" ]; then
 	exec mono "$exe" "$@"

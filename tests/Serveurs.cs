@@ -30,6 +30,8 @@ namespace LannevioV3.Tests
 			p.WaitForExit();
 			if (p.ExitCode != 0)
 				throw new Exception("stubs/servers start : " + p.ExitCode);
+			// services web Apicrypt : le stand-in sert de mandataire (lu par Mono à la première requête)
+			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:8090");
 			demarres = true;
 		}
 
