@@ -37,5 +37,32 @@ class Mandataire(http.server.BaseHTTPRequestHandler):
 		self.wfile.write(corps)
 
 
+@route('/annuaire/recherche.php')
+def annuaire(params):
+	# annuaire en ligne : les fiches de stubs/annuaire.ldif qui ont un mail et contiennent chaque critère donné
+	# (nom : sn ou cn, ville : l, specialite : title, departement : début de postalCode), sans tenir compte de la casse
+	import base64
+	import xml.sax.saxutils
+	fiches = []
+	with open(os.path.join(ICI, '..', 'annuaire.ldif'), encoding='utf-8') as f:
+		for bloc in f.read().split('\n\n'):
+			fiche = {}
+			for ligne in bloc.splitlines():
+				if ':' in ligne and not ligne.startswith('#'):
+					nom, valeur = ligne.split(':', 1)
+					fiche[nom] = base64.b64decode(valeur[1:].strip()).decode('utf-8') if valeur.startswith(':') else valeur.strip()
+			if 'mail' in fiche:
+				fiches.append(fiche)
+	criteres = [(('sn', 'cn'), params.get('nom', '')), (('l',), params.get('ville', '')),
+		(('title',), params.get('specialite', ''))]
+	lignes = []
+	for c in fiches:
+		if all(any(v.lower() in c.get(a, '').lower() for a in attrs) for attrs, v in criteres) and \
+				c.get('postalCode', '').startswith(params.get('departement', '')):
+			lignes.append('<contact nom=%s email=%s ville=%s specialite=%s departement=%s />' % tuple(
+				xml.sax.saxutils.quoteattr(c.get(a, '')) for a in ('cn', 'mail', 'l', 'title', 'postalCode')))
+	return '<?xml version="1.0" encoding="utf-8"?>\n<annuaire>\n%s\n</annuaire>\n' % '\n'.join(lignes)
+
+
 if __name__ == '__main__':
 	http.server.ThreadingHTTPServer(('127.0.0.1', int(sys.argv[1])), Mandataire).serve_forever()
