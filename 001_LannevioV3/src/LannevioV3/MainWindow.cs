@@ -114,6 +114,13 @@ namespace LannevioV3
 
 			string carnet = option.GlobalOptions.AdressBookFilePath;
 			addressBook = new AddressBookWrapper(carnet.Length > 0 ? carnet : Path.Combine(userWorkFolder, "carnet.xml"));
+			// synchronisation automatique de l'annuaire Apicrypt quand SyncDelay jours ont passé depuis LastSync (options enregistrées)
+			ApiV3AnnuOptions annu = option.ImportAnnuOptions;
+			if (annu.SyncAnnu && DateTime.Now >= annu.LastSync.AddDays(annu.SyncDelay))
+			{
+				using (FrmImportAnnuaireOnline sync = new FrmImportAnnuaireOnline(addressBook, option, userWorkFolder))
+					sync.synchroniser();
+			}
 			string keyFolder = null;
 			unCrypt.getApicryptFolder(ref keyFolder);
 			journalViewer = new ApiJournalViewer(keyFolder);

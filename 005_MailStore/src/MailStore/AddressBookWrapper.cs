@@ -43,6 +43,13 @@ namespace MailStore
 			return 0;
 		}
 
+		public int setContact(int index, string nom, string email)
+		{
+			if (index < 0 || index >= contacts.Count) return -1;
+			contacts[index] = new string[] { nom ?? "", email ?? "" };
+			return 0;
+		}
+
 		public int removeContact(int index)
 		{
 			if (index < 0 || index >= contacts.Count) return -1;
