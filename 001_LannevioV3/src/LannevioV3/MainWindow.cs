@@ -235,6 +235,9 @@ namespace LannevioV3
 		#endregion
 
 		#region relève
+		// messages arrivés pendant la relève en cours
+		int nbNouveauxMessages;
+
 		// un message de plus est arrivé dans la boite d'entrée
 		void newMailReceived(int done, int total)
 		{
@@ -243,6 +246,7 @@ namespace LannevioV3
 				BeginInvoke(new MailReceiveFinishHandler(newMailReceived), new object[] { done, total });
 				return;
 			}
+			nbNouveauxMessages = done;
 			toolStripStatusLabelActionRetrieveMail.Text = string.Format("Message {0} sur {1}", done, total);
 			if (curMbox == inboxMbox)
 				refreshCurrentView();
@@ -264,6 +268,23 @@ namespace LannevioV3
 			checkMail = false;
 			toolStripContainerMainContainer.BottomToolStripPanel.Hide();
 			refreshCurrentView();
+			if (nbNouveauxMessages > 0)
+			{
+				string texte = string.Format("{0} nouveau(x) message(s)", nbNouveauxMessages);
+				if (option.GlobalOptions.PopupOnNewMail)
+				{
+					if (popupNewMail != null)
+						popupNewMail.Dispose();
+					popupNewMail = new FrmNewMail(texte);
+					popupNewMail.Show();
+				}
+				else if (option.GlobalOptions.NotifyOnNewMail)
+				{
+					notifyIconLannevio.Visible = true;
+					notifyIconLannevio.ShowBalloonTip(10000, "LannevioV3", texte, ToolTipIcon.Info);
+				}
+				nbNouveauxMessages = 0;
+			}
 		}
 		#endregion
 

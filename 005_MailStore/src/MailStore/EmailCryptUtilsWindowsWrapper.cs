@@ -111,6 +111,22 @@ namespace MailStore
 			}
 		}
 
+		// texte de l'accusé typeAccuse (« reception ») du message messageId ; 0 = fait
+		public unsafe int genererAccuse(string typeAccuse, string messageId, ref string accuse)
+		{
+			sbyte* reponse = stackalloc sbyte[1024];
+			int ret;
+			fixed (byte* type = octets(typeAccuse), id = octets(messageId))
+			{
+				ret = Module1.APIGenererAccuse((sbyte*)type, (sbyte*)id, reponse);
+			}
+			if (ret == 0)
+			{
+				accuse = chaine(reponse);
+			}
+			return ret;
+		}
+
 		public void Dispose()
 		{
 			GC.SuppressFinalize(this);

@@ -106,6 +106,12 @@ namespace Options
 			listMbox = lu.listMbox;
 		}
 
+		// fichier des options (les fichiers de l'utilisateur sont à côté)
+		public string getOptionFilePath()
+		{
+			return optionFilePath;
+		}
+
 		public void save()
 		{
 			using (FileStream fileXML = new FileStream(optionFilePath, FileMode.Create))
