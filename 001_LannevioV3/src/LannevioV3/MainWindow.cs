@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -372,7 +373,7 @@ namespace LannevioV3
 			});
 		}
 
-		string cleanFileName(string name)
+		static string cleanFileName(string name)
 		{
 			foreach (char c in Path.GetInvalidFileNameChars())
 				name = name.Replace(c, '_');
@@ -521,14 +522,216 @@ namespace LannevioV3
 		#region à compléter (issues suivantes)
 		void toolStripButtonReply_Click(object sender, EventArgs e) { }
 		void transToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void exportAsBiologieToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void ExportAsAutreToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void exportAllPJToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void exportAsBiologieToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			exporterSelection("biologie");
+		}
+
+		void ExportAsAutreToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			exporterSelection("autre");
+		}
+
+		void exportAllPJToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			exporterSelection("pj");
+		}
+
+		// exporte les messages sélectionnés avec les options d'exportation id
+		void exporterSelection(string id)
+		{
+			ApiV3ExportOptions optE = option.getExportOptions(id);
+			foreach (DataGridViewRow r in dataGridViewMailList.SelectedRows)
+			{
+				if (exporter(curMbox.getMailFromUniqueID((string)r.Tag), optE, option, true) < 0)
+				{
+					MessageBox.Show(string.Format("Le dossier d'exportation n'existe pas\r\nDossier : {0}", optE.ExportPath));
+					return;
+				}
+			}
+		}
+
+		// Exportation d'un message (le message traité, déchiffré) dans optE.ExportPath, qui n'est pas créé.
+		// "pj" : chaque pièce jointe, décodée, sous son nom. "biologie" ou "autre" : le texte du message, un fichier
+		// par résultat HPRIM si SplitEmailMultiHPRIM (découpé après chaque ****FIN****), sans la pré-entête sauf
+		// ExportPreHPRIM ; nommé Resutextxxx_<prenom>_<nom> (ExportLastNameFirstName), Resutextxxx ("Resutext")
+		// ou sur 8 caractères, extension ExportExt. demander (thread de l'interface seulement) : le nom du patient
+		// d'un texte sans entête HPRIM est demandé si AskHPRIMHeader ; sinon le fichier est nommé sans patient.
+		// Rend le nombre de fichiers écrits, -1 si le dossier n'existe pas.
+		internal static int exporter(EmailWrapper mail, ApiV3ExportOptions optE, GestionOption option, bool demander = false)
+		{
+			if (!Directory.Exists(optE.ExportPath))
+				return -1;
+			ArrayList parts = null;
+			string texte = null;
+			int n = 0;
+			mail.getPartList(ref parts);
+			foreach (MailPartWrapper part in parts)
+			{
+				string disposition = "", nom = "", type = "";
+				part.getContentDisposition(ref disposition);
+				part.getFileName(ref nom);
+				if (nom.Length == 0)
+					part.getPjName(ref nom);
+				part.getContentType(ref type);
+				if (disposition == "attachment" || (disposition == "inline" && nom.Length > 0))
+				{
+					byte[] contenu = null;
+					if (optE.Identifiant != "pj" || part.getDecodedContent(ref contenu) != 0)
+						continue;
+					nom = cleanFileName(nom.Length > 0 ? nom : "pj");
+					string f = Path.Combine(optE.ExportPath, nom);
+					if (File.Exists(f))
+						f = fichierLibre(optE.ExportPath, Path.GetFileNameWithoutExtension(nom) + "_", "D", Path.GetExtension(nom));
+					File.WriteAllBytes(f, contenu);
+					n++;
+				}
+				else if (texte == null && type == "text/plain")
+					part.getText(ref texte);
+			}
+			if (optE.Identifiant == "pj" || texte == null)
+				return n;
+
+			List<List<string>> resultats = new List<List<string>>();
+			List<string> courant = new List<string>();
+			foreach (string l in texte.Replace("\r", "").TrimEnd('\n').Split('\n'))
+			{
+				courant.Add(l);
+				if (option.GlobalOptions.SplitEmailMultiHPRIM && l.Trim() == "****FIN****")
+				{
+					courant.Add("****FINFICHIER****");
+					resultats.Add(courant);
+					courant = new List<string>();
+				}
+			}
+			if (resultats.Count == 0)
+				resultats.Add(courant);
+			foreach (List<string> lignes in resultats)
+			{
+				TocEmail toc = new TocEmail();
+				int debut = EmailWrapper.lireHprim(string.Join("\n", lignes), toc);
+				if (debut > 0 && !optE.ExportPreHPRIM)
+					lignes.RemoveRange(0, debut);
+				if (debut < 0 && demander && option.GlobalOptions.AskHPRIMHeader && demanderPatient(mail, toc))
+				{
+					lignes.InsertRange(0, new string[] { "", toc.nomPatient, toc.prenomPatient, "", "", "", "", "", "", "", "", "" });
+					lignes.AddRange(new string[] { "****FIN****", "****FINFICHIER****" });
+				}
+				string ext = optE.ExportExt.Length > 0 ? "." + optE.ExportExt : "";
+				string f;
+				if (optE.ExportLastNameFirstName && toc.nomPatient.Length > 0)
+					f = fichierLibre(optE.ExportPath, "Resutext", "D3", cleanFileName("_" + toc.prenomPatient + "_" + toc.nomPatient) + ext);
+				else if (optE.ExportLastNameFirstName || optE.ExportFileName == "Resutext")
+					f = fichierLibre(optE.ExportPath, "Resutext", "D3", ext);
+				else
+					f = fichierLibre(optE.ExportPath, "", "D8", ext);
+				File.WriteAllText(f, string.Join("\r\n", lignes) + "\r\n", Encoding.GetEncoding(1252));
+				n++;
+			}
+			return n;
+		}
+
+		// debut + le premier numéro qu'aucun fichier du dossier ne porte + fin
+		static string fichierLibre(string dossier, string debut, string format, string fin)
+		{
+			int i = 1;
+			while (Directory.GetFiles(dossier, debut + i.ToString(format) + "*").Length > 0)
+				i++;
+			return Path.Combine(dossier, debut + i.ToString(format) + fin);
+		}
+
+		// demande le nom et le prénom du patient d'un message sans entête HPRIM ; faux si annulé
+		static bool demanderPatient(EmailWrapper mail, TocEmail toc)
+		{
+			string sujet = "";
+			mail.getSubject(ref sujet);
+			Form frm = new Form();
+			Label label = new Label();
+			label.Text = "Patient du message \"" + sujet + "\" :";
+			label.Location = new Point(10, 12);
+			label.AutoSize = true;
+			TextBox textBoxNom = new TextBox(), textBoxPrenom = new TextBox();
+			textBoxNom.Location = new Point(80, 40);
+			textBoxPrenom.Location = new Point(80, 70);
+			textBoxNom.Width = textBoxPrenom.Width = 190;
+			Label labelNom = new Label(), labelPrenom = new Label();
+			labelNom.Text = "Nom :";
+			labelNom.Location = new Point(10, 43);
+			labelPrenom.Text = "Prénom :";
+			labelPrenom.Location = new Point(10, 73);
+			labelNom.AutoSize = labelPrenom.AutoSize = true;
+			Button buttonOk = new Button();
+			buttonOk.Text = "OK";
+			buttonOk.Location = new Point(110, 105);
+			buttonOk.DialogResult = DialogResult.OK;
+			Button buttonCancel = new Button();
+			buttonCancel.Text = "Annuler";
+			buttonCancel.Location = new Point(195, 105);
+			buttonCancel.DialogResult = DialogResult.Cancel;
+			frm.Controls.AddRange(new Control[] { label, labelNom, textBoxNom, labelPrenom, textBoxPrenom, buttonOk, buttonCancel });
+			frm.AcceptButton = buttonOk;
+			frm.CancelButton = buttonCancel;
+			frm.ClientSize = new Size(285, 140);
+			frm.FormBorderStyle = FormBorderStyle.FixedDialog;
+			frm.StartPosition = FormStartPosition.CenterScreen;
+			frm.Text = "Entête HPRIM";
+			if (frm.ShowDialog() != DialogResult.OK || textBoxNom.Text.Trim().Length == 0)
+				return false;
+			toc.nomPatient = textBoxNom.Text.Trim();
+			toc.prenomPatient = textBoxPrenom.Text.Trim();
+			return true;
+		}
 		void SendAgainToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void MenuItempChangerSecurityParam_Click(object sender, EventArgs e) { }
 		void reconstruireUneBoiteToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void messageTexteToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void messagesEMLChiffresToolStripMenuItem_Click(object sender, EventArgs e) { }
+		void messageTexteToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			importerEml(false);
+		}
+
+		void messagesEMLChiffresToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			importerEml(true);
+		}
+
+		// range les fichiers .eml choisis dans la boite courante, comme "Déplacer vers" ; chiffres : chaque partie
+		// texte doit se déchiffrer avec les clefs Apicrypt, sinon le fichier est signalé et laissé
+		void importerEml(bool chiffres)
+		{
+			OpenFileDialog d = new OpenFileDialog();
+			d.Filter = "Message EML | *.eml";
+			d.Multiselect = true;
+			if (d.ShowDialog() != DialogResult.OK)
+				return;
+			foreach (string fichier in d.FileNames)
+			{
+				string eml = EmailWrapper.versTexte(File.ReadAllBytes(fichier));
+				EmailWrapper mail = new EmailWrapper(true);
+				mail.initFromEml(eml, eml.Length);
+				bool dechiffre = true;
+				ArrayList parts = null;
+				if (chiffres)
+					mail.getPartList(ref parts);
+				foreach (MailPartWrapper part in parts ?? new ArrayList())
+				{
+					string texte = null, clair = null, disposition = "";
+					part.getContentDisposition(ref disposition);
+					if (disposition == "attachment" || part.getText(ref texte) != 0)
+						continue;
+					globalMutex.lockMutex();
+					dechiffre &= unCrypt.decryptApicrypt(texte, ref clair) >= 0;
+					globalMutex.unlockMutex();
+				}
+				if (!dechiffre)
+				{
+					MessageBox.Show(string.Format("Aucune clef Apicrypt ne déchiffre le message {0}, il n'est pas importé", fichier));
+					continue;
+				}
+				curMbox.putEmail(mail);
+				mail.Dispose();
+			}
+			refreshCurrentView();
+		}
 		void chercherUneMiseÀJourToolStripMenuItem_Click(object sender, EventArgs e) { }
 		#endregion
 	}

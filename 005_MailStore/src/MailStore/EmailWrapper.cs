@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using MimeKit;
 using MimeKit.Cryptography;
@@ -124,14 +126,20 @@ namespace MailStore
 		// et a une ligne ****FIN**** (suivie de ****FINFICHIER****). Un tel texte donne le nom et le prénom
 		// du patient, et le type "Biologie" s'il a une section de résultats ****LAB****, sinon "Courrier".
 		// Un autre texte ne donne ni patient ni type.
-		internal static void lireHprim(string texte, TocEmail toc)
+		// Une pré-entête (HelloCom) peut précéder l'entête : celle-ci commence alors à la première ligne dont
+		// les 7e et 10e lignes (naissance, dossier) sont des dates jj/mm/aaaa. Rend l'indice de la première
+		// ligne de l'entête, -1 sans entête.
+		internal static int lireHprim(string texte, TocEmail toc)
 		{
 			string[] lignes = texte.Replace("\r", "").Split('\n');
 			toc.nomPatient = toc.prenomPatient = toc.type = "";
-			if (lignes.Length < 13 || Array.FindIndex(lignes, l => l.Trim().StartsWith("****FIN")) < 12) return;
-			toc.nomPatient = lignes[1].Trim();
-			toc.prenomPatient = lignes[2].Trim();
+			Func<int, bool> date = i => i < lignes.Length && DateTime.TryParseExact(lignes[i].Trim(), "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out _);
+			int debut = Enumerable.Range(0, lignes.Length).FirstOrDefault(k => date(k + 6) && date(k + 9));
+			if (lignes.Length - debut < 13 || Array.FindIndex(lignes, debut, l => l.Trim().StartsWith("****FIN")) < debut + 12) return -1;
+			toc.nomPatient = lignes[debut + 1].Trim();
+			toc.prenomPatient = lignes[debut + 2].Trim();
 			toc.type = Array.Exists(lignes, l => l.Trim().StartsWith("****LAB")) ? "Biologie" : "Courrier";
+			return debut;
 		}
 
 		internal static MimeMessage analyser(string eml)

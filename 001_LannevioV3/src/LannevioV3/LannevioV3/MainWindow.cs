@@ -586,7 +586,7 @@ namespace LannevioV3
 				
 				try
 				{
-					s=File.CreateText(path.ToString());
+					s=new StreamWriter(path.ToString(),false,Encoding.GetEncoding(28591));
 					
 				}
 				catch (System.IO.IOException)
