@@ -155,6 +155,24 @@ namespace LannevioV3.Tests
 		}
 
 		[Fact]
+		public void UnResultatReleveEstExporteAutomatiquement()
+		{
+			string sujet = "Auto " + Guid.NewGuid().ToString("N"), dossier = Path.Combine(documents, "export");
+			Directory.CreateDirectory(dossier);
+			envoyer(sujet, "123456\r\nDUPONT\r\nJean\r\n\r\n\r\n\r\n01/02/1960\r\n\r\n\r\n07/12/2026\r\nDr MARTIN\r\nDr MARTIN\r\nGlycemie 1.02 g/l\r\n");
+			compteMedecin(delegate { });
+			GestionOption options = new GestionOption(Path.Combine(documents, "LannevioV3.xml"));
+			options.load();
+			ApiV3ExportOptions bio = options.getExportOptions("biologie");
+			bio.AutoExport = true;
+			bio.ExportPath = dossier;
+			bio.ExportExt = "hpm";
+			options.save();
+			lancer(motDePasse(MDP, delegate { }), delegate(MainWindow mw) { relever(mw, "toolStripButtonCheckMail_Click"); });
+			Assert.Contains(Directory.GetFiles(dossier, "*.hpm"), f => File.ReadAllText(f).Contains("Glycemie 1.02 g/l"));
+		}
+
+		[Fact]
 		public void UnMauvaisMotDePasseRemplitLeJournalDesErreursEtFinitLaReleve()
 		{
 			compteMedecin(delegate(ApiV3EmailParam c, ApiV3GlobalOptions g) { c.PasswordPOP = "mauvais"; });

@@ -100,6 +100,14 @@ namespace LannevioV3
 						int erreur = inbox.putEmail(mail);
 						if (erreur != 0)
 							throw new Exception(string.Format("Boite d'entrée : erreur {0}", erreur));
+						// exportation automatique du message rangé (déchiffré) : biologie et pièces jointes
+						string uid = "";
+						mail.getIDUnique(ref uid);
+						foreach (string type in new string[] { "biologie", "pj" })
+						{
+							if (option.getExportOptions(type).AutoExport)
+								MainWindow.exporter(inbox.getMailFromUniqueID(uid), option.getExportOptions(type), option);
+						}
 						pris[uids[i]] = DateTime.Now;
 						enregistrerUID(fichierUID, uids, pris);
 						if (onNewMail != null)
