@@ -95,9 +95,21 @@ namespace LannevioV3
 				}
 			}
 
+			// certificat oublié (changement de carte CPS) : celui de la carte présente
+			if (!premierLancement && apiSignature != null && option.GlobalOptions.X509.Length == 0 && apiSignature.checkIfCPS() == 0)
+			{
+				unsafe
+				{
+					sbyte* myca = (sbyte*)Module1.malloc(25048 * 2);
+					apiSignature.getX509Auth(myca);
+					option.GlobalOptions.X509 = new string(myca);
+					Module1.free(myca);
+				}
+				option.save();
+			}
+
 			unCrypt = new EmailCryptUtilsWindowsWrapper();
-			if (option.ParamApicrypt.KeyPath.Length > 0)
-				unCrypt.setApicryptFolder(option.ParamApicrypt.KeyPath);
+			appliquerOptions();
 			globalMutex = new ApiMutexWindowsWrapper();
 			guiMutex = new ApiMutexWindowsWrapper();
 
@@ -126,12 +138,6 @@ namespace LannevioV3
 			cellClickEvent = new DataGridViewCellEventHandler(dataGridViewMailList_CellEnter);
 			initDBufferedDataGridView();
 
-			if (option.GlobalOptions.AutoCheckMail && option.GlobalOptions.AutoCheckDelay > 0)
-			{
-				timerAutoCheckMail.Interval = option.GlobalOptions.AutoCheckDelay * 60000;
-				timerAutoCheckMail.Enabled = true;
-			}
-
 			// dernière boite et dernier message
 			treeViewMboxList.ExpandAll();
 			TreeNode last = treeViewMboxList.Nodes[0].Nodes[0];
@@ -144,6 +150,20 @@ namespace LannevioV3
 			int row = Array.IndexOf(arrayUIDEmail, option.ParamLastUse.LastMessageUniqueID);
 			if (row >= 0)
 				dataGridViewMailList.CurrentCell = dataGridViewMailList.Rows[row].Cells[0];
+		}
+
+		// options lues par le programme (au démarrage et après Valider dans les options) :
+		// relève automatique (minutes, 0 = jamais) et dossier des clefs Apicrypt
+		internal void appliquerOptions()
+		{
+			timerAutoCheckMail.Enabled = false;
+			if (option.GlobalOptions.AutoCheckMail && option.GlobalOptions.AutoCheckDelay > 0)
+			{
+				timerAutoCheckMail.Interval = option.GlobalOptions.AutoCheckDelay * 60000;
+				timerAutoCheckMail.Enabled = true;
+			}
+			if (option.ParamApicrypt.KeyPath.Length > 0)
+				unCrypt.setApicryptFolder(option.ParamApicrypt.KeyPath);
 		}
 
 		// ouvre une boite comme "Créer une nouvelle boite" et l'ajoute à l'arbre et aux menus
@@ -506,6 +526,29 @@ namespace LannevioV3
 		}
 		#endregion
 
+		#region paramètres de sécurité
+		// rechiffre chaque boite avec le nouveau mot de passe, demandé dès le prochain lancement
+		internal void changerMotDePasse(string ancien, string nouveau)
+		{
+			if (ancien != cryptKey)
+			{
+				MessageBox.Show("Le mot de passe actuel est incorrect");
+				return;
+			}
+			foreach (TreeNode n in treeViewMboxList.Nodes[0].Nodes)
+			{
+				int err = ((MailGestWrapper)n.Tag).changeCryptKey(nouveau);
+				if (err != 0)
+				{
+					errorMailGest(err, n.Text);
+					return;
+				}
+			}
+			cryptKey = nouveau;
+			MessageBox.Show("Le mot de passe des boites aux lettres a été modifié");
+		}
+		#endregion
+
 		#region gestionnaires sans action
 		void fichierToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void outilsToolStripMenuItem_Click(object sender, EventArgs e) { }
@@ -525,7 +568,13 @@ namespace LannevioV3
 		void ExportAsAutreToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void exportAllPJToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void SendAgainToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void MenuItempChangerSecurityParam_Click(object sender, EventArgs e) { }
+		void MenuItempChangerSecurityParam_Click(object sender, EventArgs e)
+		{
+			FrmAskForNewPassword frmAskPassword = new FrmAskForNewPassword();
+			frmAskPassword.ShowDialog();
+			if (frmAskPassword.IsCancel == false && MessageBox.Show("Attention la modification des paramètres de sécurité va prendre quelques minutes ", "Attention", MessageBoxButtons.YesNo) == DialogResult.Yes)
+				changerMotDePasse(frmAskPassword.AncienMotDePasse, frmAskPassword.NouveauMotDePasse);
+		}
 		void reconstruireUneBoiteToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void messageTexteToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void messagesEMLChiffresToolStripMenuItem_Click(object sender, EventArgs e) { }

@@ -1785,7 +1785,6 @@ namespace LannevioV3
             this.buttonChangeSecurityParam.TabIndex = 23;
             this.buttonChangeSecurityParam.Text = "Modifier les paramètres de sécurité";
             this.buttonChangeSecurityParam.UseVisualStyleBackColor = true;
-            this.buttonChangeSecurityParam.Visible = false;
             this.buttonChangeSecurityParam.Click += new System.EventHandler(this.buttonChangeSecurityParam_Click);
             // 
             // panelDebug
@@ -2032,6 +2031,7 @@ namespace LannevioV3
             else
             {
                 this.saveOptions();
+                ((MainWindow)Owner).appliquerOptions();
                 this.Hide();
             }
 
@@ -2040,22 +2040,23 @@ namespace LannevioV3
 		private void OptionWindow_Load(object sender, System.EventArgs e)
 		{
             this.SuspendLayout();
-            panelDebug.Location = new Point(133, 4);
-            panelMessagerie.Location = new Point(133, 4);
-            panelImportationAnnuaire.Location = new Point(133, 4);
-            panelSecurite.Location = new Point(133, 4);
-            panelApicrypt.Location = new Point(133, 4);
-            panelExportation.Location = new Point(133, 4);
-            panelDivers.Location = new Point(133, 4);
-            panelMultipleAccount.Location = new Point(133, 4);
-            panelDebug.Size = new Size(514, 208);
-            panelMessagerie.Size = new Size(514, 208);
-            panelImportationAnnuaire.Size = new Size(514, 208);
-            panelSecurite.Size = new Size(514, 208);
-            panelApicrypt.Size = new Size(514, 208);
-            panelExportation.Size = new Size(514, 208);
-            panelDivers.Size = new Size(514, 208);
-            panelMultipleAccount.Size = new Size(514, 208);
+            Rectangle place = panelMessagerie.Bounds;
+            panelDebug.Location = place.Location;
+            panelMessagerie.Location = place.Location;
+            panelImportationAnnuaire.Location = place.Location;
+            panelSecurite.Location = place.Location;
+            panelApicrypt.Location = place.Location;
+            panelExportation.Location = place.Location;
+            panelDivers.Location = place.Location;
+            panelMultipleAccount.Location = place.Location;
+            panelDebug.Size = place.Size;
+            panelMessagerie.Size = place.Size;
+            panelImportationAnnuaire.Size = place.Size;
+            panelSecurite.Size = place.Size;
+            panelApicrypt.Size = place.Size;
+            panelExportation.Size = place.Size;
+            panelDivers.Size = place.Size;
+            panelMultipleAccount.Size = place.Size;
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -2250,7 +2251,7 @@ namespace LannevioV3
             this.checkBoxDisableCPS.Checked = curOption.GlobalOptions.DisableCPS;
             this.checkBoxSendSuivi.Checked = curOption.GlobalOptions.SendEmailSuivi;
             this.textBoxPasswdPrivateKey.Text = curOption.GlobalOptions.PasswdPrivateKey;
-            if (System.IO.File.Exists(String.Format("{0}\\nocps.txt",System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location))) == true)
+            if (System.IO.File.Exists(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "nocps.txt")) == true)
             {
                 this.checkBoxDisableCPS.Checked = true;
             }
@@ -2759,7 +2760,7 @@ namespace LannevioV3
             {
                 try
                 {
-                    System.IO.File.Create(String.Format("{0}\\nocps.txt",System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location))).Close();
+                    System.IO.File.Create(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "nocps.txt")).Close();
                 }
                 catch (Exception)
                 {
@@ -2769,7 +2770,7 @@ namespace LannevioV3
             {
                 try
                 {
-                    System.IO.File.Delete(String.Format("{0}\\nocps.txt",System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)));
+                    System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "nocps.txt"));
                 }
                 catch (Exception)
                 {
@@ -2823,7 +2824,8 @@ namespace LannevioV3
             frmAskPassword.ShowDialog();
             if (frmAskPassword.IsCancel == false)
             {
-                MessageBox.Show("Attention la modification des paramètres de séucrité va prendre quelques minutes ", "Attention", MessageBoxButtons.YesNo);
+                if (MessageBox.Show("Attention la modification des paramètres de séucrité va prendre quelques minutes ", "Attention", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    ((MainWindow)Owner).changerMotDePasse(frmAskPassword.AncienMotDePasse, frmAskPassword.NouveauMotDePasse);
             }
             this.Visible = true;
         }
@@ -2921,6 +2923,10 @@ namespace LannevioV3
         // écrit les contrôles dans les options (inverse de OptionWindow_Load) puis enregistre
         private void saveOptions()
         {
+            // MainWindow relit les options juste après avoir affiché la fenêtre : les objets courants
+            globalParam = curOption.GlobalOptions;
+            optionsAnnu = curOption.ImportAnnuOptions;
+            apiParam = curOption.ParamApicrypt;
             bool nouveau = compteMessagerie == null;
             if (nouveau)
                 compteMessagerie = new ApiV3EmailParam();

@@ -447,6 +447,40 @@ namespace MailStore
 		{
 		}
 
+		// rechiffre toute la boite ouverte (messages et vérification) avec la nouvelle clef, en une transaction
+		public int changeCryptKey(string newKey)
+		{
+			if (newKey == null) return -7;
+			MyTripleDes nouveau = new MyTripleDes(newKey);
+			prendre();
+			try {
+				if (connexion == null) return -1;
+				List<object[]> lignes = new List<object[]>();
+				try {
+					executer("BEGIN");
+					using (SqliteCommand c = new SqliteCommand("SELECT uid, toc, origine, contenu FROM email", connexion))
+					using (SqliteDataReader r = c.ExecuteReader()) {
+						while (r.Read()) lignes.Add(new object[] { r[0], r[1], r[2], r[3] });
+					}
+					foreach (object[] l in lignes) {
+						for (int i = 1; i < 4; i++) {
+							if (!(l[i] is DBNull)) l[i] = chiffrer(dechiffrer((byte[])l[i]), nouveau);
+						}
+						executer("UPDATE email SET toc=@toc, origine=@origine, contenu=@contenu WHERE uid=@uid", "@toc", l[1], "@origine", l[2], "@contenu", l[3], "@uid", l[0]);
+					}
+					executer("UPDATE info SET valeur=@v WHERE clef='verif'", "@v", chiffrer(Encoding.ASCII.GetBytes(VERIFICATION), nouveau));
+					executer("COMMIT");
+				} catch (Exception) {
+					try { executer("ROLLBACK"); } catch (Exception) { }
+					return -8;
+				}
+				chiffreur = nouveau;
+				return 0;
+			} finally {
+				rendre();
+			}
+		}
+
 		// ferme la boite (son fichier peut alors être supprimé)
 		public void destroy()
 		{
@@ -496,11 +530,11 @@ namespace MailStore
 			}
 		}
 
-		private unsafe byte[] chiffrer(byte[] clair)
+		private unsafe byte[] chiffrer(byte[] clair, MyTripleDes avec = null)
 		{
 			byte[] res = null;
 			int taille;
-			if (chiffreur.crypt(clair, clair.Length, ref res, &taille) != 0) throw new IOException("chiffrement");
+			if ((avec ?? chiffreur).crypt(clair, clair.Length, ref res, &taille) != 0) throw new IOException("chiffrement");
 			return res;
 		}
 

@@ -26,6 +26,7 @@ namespace LannevioV3
 		void optionsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			OptionWindow op = new OptionWindow(addressBook,option,userWorkFolder);
+			op.Owner = this;
 			op.Show();
 			option.load();
 			
