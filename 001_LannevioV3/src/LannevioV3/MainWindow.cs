@@ -125,6 +125,8 @@ namespace LannevioV3
 			handlerChangeStatusText = new ChangeStatusTextHandler(changeStatusBarText);
 			cellClickEvent = new DataGridViewCellEventHandler(dataGridViewMailList_CellEnter);
 			initDBufferedDataGridView();
+			// Mono prend pour la zone de recherche la largeur de son texte (nulle quand il est vide) : celle du Designer
+			toolStripTextBoxSearch.TextBox.MinimumSize = new Size(150, 0);
 
 			if (option.GlobalOptions.AutoCheckMail && option.GlobalOptions.AutoCheckDelay > 0)
 			{

@@ -540,7 +540,7 @@ namespace LannevioV3
 		{
 			try {
 				Process p=new Process();
-				ProcessStartInfo info=new ProcessStartInfo(string.Format("{0}\\doc\\Doc_LannevioV3.pdf",Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)));
+				ProcessStartInfo info=new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),"doc","Doc_LannevioV3.pdf"));
 				info.UseShellExecute=true;
 				info.CreateNoWindow=true;
 				p.StartInfo=info;
