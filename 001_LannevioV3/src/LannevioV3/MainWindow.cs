@@ -519,12 +519,77 @@ namespace LannevioV3
 		#endregion
 
 		#region à compléter (issues suivantes)
-		void toolStripButtonReply_Click(object sender, EventArgs e) { }
-		void transToolStripMenuItem_Click(object sender, EventArgs e) { }
+		// répondre à l'expéditeur du message sélectionné
+		void toolStripButtonReply_Click(object sender, EventArgs e)
+		{
+			if (curMailContainer == null)
+				return;
+			string de = "";
+			curMailContainer.getFrom(ref de);
+			composerDepuis("Répondre", de, "RE: ", false);
+		}
+
+		// transférer le message sélectionné avec ses pièces jointes
+		void transToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			if (curMailContainer != null)
+				composerDepuis("Transférer", "", "TR: ", true);
+		}
+
+		// fenêtre de rédaction préremplie depuis le message sélectionné : objet, texte cité, pièces jointes
+		void composerDepuis(string titre, string a, string prefixe, bool avecPJ)
+		{
+			option.load();
+			EmailComposer ec = new EmailComposer(unCrypt, option, option.getEmailAccount(0), outboxMbox, addressBook, option.GlobalOptions.SignatureFilePath, userWorkFolder);
+			ec.onEmailSent += refreshCurrentView;
+			ec.setWindowsTitle(titre);
+			string sujet = "", texte = "";
+			curMailContainer.getSubject(ref sujet);
+			ArrayList parts = new ArrayList(), pj = new ArrayList();
+			curMailContainer.getPartList(ref parts);
+			foreach (MailPartWrapper part in parts)
+			{
+				string disposition = "", fileName = "";
+				part.getContentDisposition(ref disposition);
+				part.getFileName(ref fileName);
+				if (fileName.Length == 0)
+					part.getPjName(ref fileName);
+				if (disposition == "attachment" || (disposition == "inline" && fileName.Length > 0))
+				{
+					byte[] contenu = null;
+					if (!avecPJ || part.getDecodedContent(ref contenu) != 0)
+						continue;
+					string dossier = Path.Combine(tempRep, "Lannevio_" + Path.GetRandomFileName());
+					Directory.CreateDirectory(dossier);
+					pj.Add(Path.Combine(dossier, cleanFileName(fileName)));
+					File.WriteAllBytes((string)pj[pj.Count - 1], contenu);
+				}
+				else if (texte.Length == 0)
+					part.getText(ref texte);
+			}
+			ec.setEmail(a, prefixe + sujet, "\r\n> " + texte.TrimEnd().Replace("\r\n", "\n").Replace("\n", "\r\n> "), (string[])pj.ToArray(typeof(string)));
+			ec.Show();
+		}
 		void exportAsBiologieToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void ExportAsAutreToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void exportAllPJToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void SendAgainToolStripMenuItem_Click(object sender, EventArgs e) { }
+		// renvoie tel quel le message de Sortie sélectionné
+		void SendAgainToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			if (curMailContainer == null)
+				return;
+			string eml = "";
+			curMbox.getMailOriginFromUniqueID(currentUniqueID).getMailContent(ref eml);
+			option.load();
+			try
+			{
+				EmailComposer.envoyer(option.getEmailAccount(0), EmailWrapper.analyser(eml));
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Erreur d'envoi : " + ex.Message, "Envoyer à nouveau");
+			}
+		}
 		void MenuItempChangerSecurityParam_Click(object sender, EventArgs e) { }
 		void reconstruireUneBoiteToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void messageTexteToolStripMenuItem_Click(object sender, EventArgs e) { }
