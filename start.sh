@@ -6,6 +6,8 @@ dotnet build "$ici/LannevioV3.csproj" -v q -nologo
 "$ici/stubs/servers" start
 # services web Apicrypt : le stand-in sert de mandataire
 export http_proxy=http://127.0.0.1:8090
+# dossier Apicrypt par défaut (Préconfigurer, clefs quand les options n'en donnent pas) : celui des comptes de test
+export APICRYPT_KEYPATH="${APICRYPT_KEYPATH:-$ici/stubs/run/apicrypt}"
 exe="$ici/bin/Debug/net48/LannevioV3.exe"
 if [ -n "${DISPLAY:-}" ]; then
 	exec mono "$exe" "$@"

@@ -75,6 +75,7 @@ namespace ControlLannevioV3
 				receiveStream = response.GetResponseStream ();
 				reader = new System.IO.StreamReader (receiveStream, System.Text.Encoding.UTF8);
 				str = reader.ReadToEnd ();
+				response.Close ();
 
 			} catch (System.Exception) {
 
@@ -719,7 +720,7 @@ namespace ControlLannevioV3
 
 			if (comboBoxKeyList.Items.Count > 0 && this.Visible == true && comboBoxKeyList.Text.Length > 0) {
 				string md5Value = null;
-				getKeyMd5 (string.Format ("{0}\\clefs\\{1}.1{2}", draravoFolder, comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2)), ref md5Value);
+				getKeyMd5 (Path.Combine (draravoFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
 
 				// on lance le threads en mode synchrone. Si le thread existe on le bute avant .
 				if (refreshThr != null && refreshThr.IsAlive == true)
@@ -760,18 +761,18 @@ namespace ControlLannevioV3
 				if (e.RowIndex > valueTx.Count)
 					return;
 
-				r = dataGridViewMsgReceived.Columns [e.ColumnIndex];
+				r = dataGridViewMsgSend.Columns [e.ColumnIndex];
 				row = (string[])valueTx [e.RowIndex];
 
-				if (r.Name == "dateMsgReceive")
+				if (r.Name == "dateMsgSend")
 					e.Value = row [0];
-				else if (r.Name == "emetteurMsgReceive")
+				else if (r.Name == "destinataireMsgSend")
 					e.Value = row [1];
-				else if (r.Name == "etatMsgReceive")
+				else if (r.Name == "etatMsgSend")
 					e.Value = row [2];
-				else if (r.Name == "suiviMsgReceive")
+				else if (r.Name == "suiviMsgSend")
 					e.Value = row [3];
-				else if (r.Name == "sujetMsgReceive")
+				else if (r.Name == "sujetMsgSend")
 					e.Value = row [4];
 			} catch (Exception e5) {
 
@@ -855,7 +856,7 @@ namespace ControlLannevioV3
 
 			if (comboBoxKeyList.Items.Count > 0) {
 				string md5Value = null;
-				getKeyMd5 (string.Format ("{0}\\clefs\\{1}.1{2}", draravoFolder, comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2)), ref md5Value);
+				getKeyMd5 (Path.Combine (draravoFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
 
 				// on lance le threads en mode synchrone. Si le thread existe on le bute avant .
 				if (refreshThr != null && refreshThr.IsAlive == true)
@@ -889,7 +890,7 @@ namespace ControlLannevioV3
 			if (this.Visible == true && comboBoxKeyList.Text.Length > 0) {
 				if (comboBoxKeyList.Items.Count > 0) {
 					string md5Value = null;
-					getKeyMd5 (string.Format ("{0}\\clefs\\{1}.1{2}", draravoFolder, comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2)), ref md5Value);
+					getKeyMd5 (Path.Combine (draravoFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
 
 					// on lance le threads en mode synchrone. Si le thread existe on le bute avant .
 					if (refreshThr != null && refreshThr.IsAlive == true)

@@ -529,7 +529,21 @@ namespace LannevioV3
 		void reconstruireUneBoiteToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void messageTexteToolStripMenuItem_Click(object sender, EventArgs e) { }
 		void messagesEMLChiffresToolStripMenuItem_Click(object sender, EventArgs e) { }
-		void chercherUneMiseÀJourToolStripMenuItem_Click(object sender, EventArgs e) { }
+		// dernière version publiée, comparée à celle de l'exe
+		void chercherUneMiseÀJourToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			string derniere = "";
+			HttpDownloaderLib.HttpDownloader downloader = new HttpDownloaderLib.HttpDownloader("http://autoconfig.apicrypt.org/miseajour/version.php?produit=LannevioV3");
+			downloader.startDownloadWithText("Recherche d'une mise à jour");
+			downloader.getData(ref derniere);
+			Version installee = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+			if (derniere.Trim().Length == 0)
+				MessageBox.Show("Recherche de mise à jour impossible");
+			else if (new Version(derniere.Trim()) > installee)
+				MessageBox.Show(string.Format("Une nouvelle version de LannevioV3 est disponible : {0} (version installée : {1})", derniere.Trim(), installee));
+			else
+				MessageBox.Show(string.Format("LannevioV3 est à jour (version {0})", installee));
+		}
 		#endregion
 	}
 }
