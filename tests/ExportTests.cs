@@ -30,6 +30,8 @@ namespace LannevioV3.Tests
 		public ExportTests()
 		{
 			documents = nouveauDossier();
+			// les dialogues de fichiers de Mono gardent là leur dernier dossier : disparu, ils ouvrent un MessageBox
+			File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".mono", "mwf_config"));
 		}
 
 		static string eml(string sujet, string corps)
