@@ -134,10 +134,6 @@ namespace LannevioV3
 				using (FrmImportAnnuaireOnline sync = new FrmImportAnnuaireOnline(addressBook, option, userWorkFolder))
 					sync.synchroniser();
 			}
-			string keyFolder = null;
-			unCrypt.getApicryptFolder(ref keyFolder);
-			journalViewer = new ApiJournalViewer(keyFolder);
-			journalViewer.Dock = DockStyle.Fill;
 
 			handlerReceiveFinish = new MailReceiveFinishHandler(newMailReceived);
 			handlerRetrieveFinish = new MailRetrieveFinishHandler(retrieveFinish);
@@ -174,6 +170,13 @@ namespace LannevioV3
 			}
 			if (option.ParamApicrypt.KeyPath.Length > 0)
 				unCrypt.setApicryptFolder(option.ParamApicrypt.KeyPath);
+			// journal des échanges sur les clefs du dossier Apicrypt
+			string keyFolder = null;
+			unCrypt.getApicryptFolder(ref keyFolder);
+			if (journalViewer != null)
+				journalViewer.Dispose();
+			journalViewer = new ApiJournalViewer(keyFolder);
+			journalViewer.Dock = DockStyle.Fill;
 		}
 
 		// ouvre une boite comme "Créer une nouvelle boite" et l'ajoute à l'arbre et aux menus
