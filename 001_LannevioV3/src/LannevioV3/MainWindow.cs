@@ -595,7 +595,7 @@ namespace LannevioV3
 		void contextMenuStripWebBrowser_Opening(object sender, CancelEventArgs e) { }
 		#endregion
 
-		#region à compléter (issues suivantes)
+		#region messages, importation, exportation, sécurité
 		// répondre à l'expéditeur du message sélectionné
 		void toolStripButtonReply_Click(object sender, EventArgs e)
 		{
