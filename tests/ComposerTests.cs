@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ControlLannevioV3;
@@ -109,8 +110,9 @@ namespace LannevioV3.Tests
 			Serveurs.demarrer();
 			options("medecin", 0);
 			string sujet = "Bilan " + Guid.NewGuid().ToString("N");
-			string pj = Path.Combine(Path.GetDirectoryName(documents), "cr.pdf");
+			string pj = Path.Combine(Path.GetDirectoryName(documents), "cr.pdf"), export = Path.Combine(Path.GetDirectoryName(documents), "pj");
 			File.WriteAllText(pj, "%PDF-1.4 compte rendu");
+			Directory.CreateDirectory(export);
 			bool ferme = false, chiffre = false;
 			int sortie = 0;
 			lancer(repondre, delegate(MainWindow mw)
@@ -119,13 +121,23 @@ namespace LannevioV3.Tests
 				EmailComposer ec = composer();
 				chiffre = champ<CheckBox>(ec, "checkBoxApicrypt").Checked;
 				champ<controlEmailFinder>(ec, "controlEmailFinderTo").Text = "labo@apicrypt.test";
+				champ<controlEmailFinder>(ec, "controlEmailFinderCc").Text = "medecin@apicrypt.test";
 				champ<TextBox>(ec, "textBoxSubject").Text = sujet;
 				champ<TextBox>(ec, "textBoxBody").Text = "Bonjour, le bilan de M. Durand.";
 				champ<ListBox>(ec, "listBoxPJ").Items.Add(pj);
 				appeler(ec, "buttonSend_Click", null, EventArgs.Empty);
 				ferme = ec.IsDisposed;
 				sortie = champ<MailGestWrapper>(mw, "outboxMbox").getEmailCount();
+				// relevé par medecin (en copie) : la pièce jointe exportée est en clair
+				Assert.NotNull(recevoir("medecin", sujet));
+				ReleveTests.relever(mw, "toolStripButtonCheckMail_Click");
+				DataGridView grille = champ<DataGridView>(mw, "dataGridViewMailList");
+				grille.ClearSelection();
+				grille.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["subject"].Value == sujet).Selected = true;
+				champ<GestionOption>(mw, "option").getExportOptions("pj").ExportPath = export;
+				appeler(mw, "exportAllPJToolStripMenuItem_Click", null, EventArgs.Empty);
 			});
+			Assert.Equal("%PDF-1.4 compte rendu", File.ReadAllText(Path.Combine(export, "cr.pdf")));
 			Assert.True(chiffre);
 			Assert.Empty(messages);
 			Assert.True(ferme);
@@ -144,17 +156,12 @@ namespace LannevioV3.Tests
 			EmailCryptUtilsWindowsWrapper autre = new EmailCryptUtilsWindowsWrapper();
 			autre.setApicryptFolder(dossierClef("autre", Enumerable.Repeat((byte)7, 1024).ToArray()));
 			Assert.True(autre.decryptApicrypt(corps, ref clair) < 0);
-			// la pièce jointe est chiffrée par cryptPJ avec la clef de l'expéditeur et garde son nom
+			// la pièce jointe part chiffrée par cryptPJ et garde son nom
 			MimePart joint = recu.Attachments.OfType<MimePart>().Single();
 			Assert.Equal("cr.pdf", joint.FileName);
-			string chiffree = Path.Combine(Path.GetDirectoryName(documents), "recu.pdf"), dest = Path.Combine(Path.GetDirectoryName(documents), "pj");
-			using (FileStream f = File.Create(chiffree))
-				joint.Content.DecodeTo(f);
-			Directory.CreateDirectory(dest);
-			EmailCryptUtilsWindowsWrapper cles = new EmailCryptUtilsWindowsWrapper();
-			cles.setApicryptFolder(Serveurs.DossierClefs);
-			Assert.Equal(0, cles.decryptPJ(chiffree, dest));
-			Assert.Equal("%PDF-1.4 compte rendu", File.ReadAllText(Path.Combine(dest, "cr.pdf")));
+			MemoryStream envoyee = new MemoryStream();
+			joint.Content.DecodeTo(envoyee);
+			Assert.StartsWith("-----DEBUT MESSAGE APICRYPT-----", Encoding.ASCII.GetString(envoyee.ToArray()));
 		}
 
 		const string AVEC_PJ = "From: confrere@apicrypt.test\r\nTo: medecin@apicrypt.test\r\nSubject: Compte rendu\r\nDate: Tue, 8 Dec 2026 10:00:00 +0000\r\nMessage-ID: <2@confrere>\r\nMIME-Version: 1.0\r\n" +

@@ -299,8 +299,9 @@ namespace MailStore
 			}
 		}
 
-		// Traitement d'un message reçu : chaque partie texte chiffrée par Apicrypt est déchiffrée par cryptUtils.
-		// Remplit les colonnes de t depuis le message traité ; rend le message traité, ou null s'il est inchangé.
+		// Traitement d'un message reçu : chaque partie texte et chaque pièce jointe chiffrées par Apicrypt sont
+		// déchiffrées par cryptUtils. Remplit les colonnes de t depuis le message traité ; rend le message traité,
+		// ou null s'il est inchangé.
 		private string traiter(string eml, TocEmail t)
 		{
 			t.securite = "Aucune";
@@ -308,8 +309,12 @@ namespace MailStore
 			bool change = false;
 			if (m != null) {
 				foreach (MimeEntity e in m.BodyParts) {
+					if (e.IsAttachment && e is MimePart) {
+						change |= dechiffrerPJ((MimePart)e);
+						continue;
+					}
 					TextPart p = e as TextPart;
-					if (p == null || p.IsAttachment) continue;
+					if (p == null) continue;
 					string clair = null;
 					int err;
 					if (mutexGlobal != null) mutexGlobal.lockMutex();
@@ -332,6 +337,34 @@ namespace MailStore
 			lu.toc = t;
 			lu.entetes();
 			return traite;
+		}
+
+		// pièce jointe chiffrée par Apicrypt : déchiffrée (decryptPJ) dans un dossier temporaire et remise à sa place,
+		// sous son nom ; vrai si elle l'a été
+		private bool dechiffrerPJ(MimePart p)
+		{
+			string dossier = Path.Combine(Path.GetTempPath(), "Lannevio_" + Path.GetRandomFileName()), clair = Path.Combine(dossier, "clair");
+			Directory.CreateDirectory(clair);
+			try {
+				string chiffre = Path.Combine(dossier, "pj");
+				using (FileStream f = File.Create(chiffre)) p.Content.DecodeTo(f);
+				int err;
+				if (mutexGlobal != null) mutexGlobal.lockMutex();
+				try {
+					err = cryptUtils.decryptPJ(chiffre, clair);
+				} finally {
+					if (mutexGlobal != null) mutexGlobal.unlockMutex();
+				}
+				string[] fichiers = Directory.GetFiles(clair);
+				if (err != 0 || fichiers.Length != 1) return false;
+				p.Content = new MimeContent(new MemoryStream(File.ReadAllBytes(fichiers[0])));
+				p.ContentTransferEncoding = ContentEncoding.Base64;
+				return true;
+			} catch (Exception) {
+				return false;
+			} finally {
+				Directory.Delete(dossier, true);
+			}
 		}
 
 		private string lireContenu(string uid, bool origine)
