@@ -115,7 +115,7 @@ namespace LannevioV3
 
         private void setTextTextBoxComCPS(string s)
         {
-            if (this.InvokeRequired == true)
+            if (textBoxComCPS.InvokeRequired == true)
             {
                 ChangeTextBoxCPSHandler cb = new ChangeTextBoxCPSHandler(setTextTextBoxComCPS);
                 object[] param = { s };
@@ -132,7 +132,7 @@ namespace LannevioV3
         private void changeButtonOKState( bool etat)
         {
             bool isOk = true;
-            if (this.InvokeRequired == true)
+            if (buttonOk.InvokeRequired == true)
             {
                 ChangeButtonOkState cb = new ChangeButtonOkState(changeButtonOKState);
                 object[] param = { etat };
