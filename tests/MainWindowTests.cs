@@ -265,5 +265,37 @@ namespace LannevioV3.Tests
 			options.getMboxFromName("Labo", ref labo);
 			Assert.Equal(Options.TypeMbox.TYPE_MBOX_OTHER, labo.TypeMbox);
 		}
+
+		[Fact]
+		public void SupprimerLaBoiteCliqueeDuBoutonDroitPuisMontrerEntree()
+		{
+			lancer(premierLancement, delegate { });
+			Options.GestionOption options = new Options.GestionOption(Path.Combine(documents, "LannevioV3.xml"));
+			options.load();
+			foreach (string nom in new string[] { "Labo", "Archives" })
+				options.addMbox(new Options.Mbox { Name = nom, FileName = nom + ".db", TypeMbox = Options.TypeMbox.TYPE_MBOX_OTHER });
+			options.save();
+			string[] boites = null;
+			bool entree = false;
+			lancer(delegate(Form f)
+			{
+				if (f.GetType().Name == "MessageBoxForm")
+					f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick();
+				else
+					motDePasse(MDP, delegate { })(f);
+			}, delegate(MainWindow mw)
+			{
+				TreeView arbre = champ<TreeView>(mw, "treeViewMboxList");
+				arbre.SelectedNode = arbre.Nodes[0].Nodes[3];
+				appeler(arbre, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(arbre.Nodes[0].Nodes[4], MouseButtons.Right, 1, 0, 0));
+				appeler(mw, "supprimerToolStripMenuItem1_Click", null, EventArgs.Empty);
+				boites = arbre.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+				entree = champ<MailGestWrapper>(mw, "curMbox") == champ<MailGestWrapper>(mw, "inboxMbox");
+			});
+			Assert.Equal(new string[] { "Entrée", "Sortie", "Corebeille", "Labo" }, boites);
+			Assert.False(File.Exists(Path.Combine(documents, "Archives.db")));
+			Assert.True(File.Exists(Path.Combine(documents, "Labo.db")));
+			Assert.True(entree);
+		}
 	}
 }

@@ -312,6 +312,8 @@ namespace LannevioV3
 							break;
 						}
 					}
+					// la boite d'entrée est affichée à la place de la boite supprimée
+					treeViewMboxList_AfterSelect(treeViewMboxList, new TreeViewEventArgs(treeViewMboxList.Nodes[0].Nodes[0]));
 				} catch (System.Exception excep) {
 					Visible=false;
 					MessageBox.Show(string.Format("Impossible de supprimer la bal : {0} \r\n\r\n{1}",mBoxName,excep.ToString()));

@@ -1126,6 +1126,7 @@ namespace LannevioV3
             this.treeViewMboxList.TabIndex = 6;
             this.treeViewMboxList.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewMboxList_AfterSelect);
             this.treeViewMboxList.Click += new System.EventHandler(this.treeViewMboxList_Click);
+            this.treeViewMboxList.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeViewMboxList_NodeMouseClick);
             // 
             // splitContainerMailList
             // 

@@ -381,7 +381,7 @@ namespace LannevioV3
 		#region getMboxlist
 				private void treeViewMboxList_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
 				{
-							
+					treeViewMboxList.SelectedNode = e.Node;
 				}
 						
 				
