@@ -73,7 +73,7 @@ namespace LannevioV3.Tests
 		}
 
 		// appelle le gestionnaire de relève et attend la fin de la relève
-		static void relever(MainWindow mw, string gestionnaire)
+		internal static void relever(MainWindow mw, string gestionnaire)
 		{
 			appeler(mw, gestionnaire, null, EventArgs.Empty);
 			attendreLaFin(mw);
@@ -155,11 +155,12 @@ namespace LannevioV3.Tests
 		}
 
 		[Fact]
-		public void UnResultatReleveEstExporteAutomatiquement()
+		public void UnResultatReleveEstExporteAutomatiquementEtPasUneLettre()
 		{
 			string sujet = "Auto " + Guid.NewGuid().ToString("N"), dossier = Path.Combine(documents, "export");
 			Directory.CreateDirectory(dossier);
-			envoyer(sujet, "123456\r\nDUPONT\r\nJean\r\n\r\n\r\n\r\n01/02/1960\r\n\r\n\r\n07/12/2026\r\nDr MARTIN\r\nDr MARTIN\r\nGlycemie 1.02 g/l\r\n");
+			envoyer(sujet, "123456\r\nDUPONT\r\nJean\r\n\r\n\r\n\r\n01/02/1960\r\n\r\n\r\n07/12/2026\r\nDr MARTIN\r\nDr MARTIN\r\nGlycemie 1.02 g/l\r\n****LAB****\r\n****FIN****\r\n");
+			envoyer(sujet + " lettre", "Cher confrere,\r\nje vous adresse M. DUPONT.\r\n");
 			compteMedecin(delegate { });
 			GestionOption options = new GestionOption(Path.Combine(documents, "LannevioV3.xml"));
 			options.load();
@@ -170,6 +171,7 @@ namespace LannevioV3.Tests
 			options.save();
 			lancer(motDePasse(MDP, delegate { }), delegate(MainWindow mw) { relever(mw, "toolStripButtonCheckMail_Click"); });
 			Assert.Contains(Directory.GetFiles(dossier, "*.hpm"), f => File.ReadAllText(f).Contains("Glycemie 1.02 g/l"));
+			Assert.DoesNotContain(Directory.GetFiles(dossier), f => File.ReadAllText(f).Contains("je vous adresse"));
 		}
 
 		[Fact]

@@ -48,7 +48,7 @@ namespace LannevioV3.Tests
 			m.Body = new TextPart("plain") { Text = "journal" };
 			EmailComposer.envoyer(Serveurs.compte(de), m);
 			string boite = Path.Combine(Serveurs.Depot, "stubs", "run", "dovecot", "vmail", a + "@apicrypt.test");
-			for (int i = 0; i < 100 && !new string[] { "new", "cur" }.SelectMany(d => Directory.GetFiles(Path.Combine(boite, d))).Any(f => File.ReadAllText(f).Contains(sujet)); i++)
+			for (int i = 0; i < 100 && !new string[] { "new", "cur" }.Select(d => Path.Combine(boite, d)).Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d)).Any(f => File.ReadAllText(f).Contains(sujet)); i++)
 				Thread.Sleep(100);
 		}
 

@@ -317,6 +317,10 @@ public partial class MainWindow : Form
 		int nCount;
 		Thread t;
 
+		// l'icône de notification est cachée et libérée ici, pas par le finaliseur (Mono n'a plus d'affichage)
+		notifyIconLannevio.Visible = false;
+		notifyIconLannevio.Dispose();
+
 		// Kill de tous le monde
 		abortAllThread();        
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace LannevioV3
 {
-	// journal des erreurs de relève : Text est le contenu du journal
+	// journal des erreurs de relève : Text est le contenu du journal (le titre reste celui de la fenêtre)
 	public class ErrorRetrieveMail : Form
 	{
 		private TextBox textBoxLog;
@@ -22,10 +22,10 @@ namespace LannevioV3
 			FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = true; Hide(); };
 		}
 
-		public override string Text
+		public new string Text
 		{
-			get { return textBoxLog == null ? base.Text : textBoxLog.Text; }
-			set { if (textBoxLog == null) base.Text = value; else textBoxLog.Text = value; }
+			get { return textBoxLog.Text; }
+			set { textBoxLog.Text = value; }
 		}
 	}
 }

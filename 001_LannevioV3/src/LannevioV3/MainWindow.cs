@@ -173,10 +173,14 @@ namespace LannevioV3
 			// journal des échanges sur les clefs du dossier Apicrypt
 			string keyFolder = null;
 			unCrypt.getApicryptFolder(ref keyFolder);
+			bool montre = journalViewer != null && splitContainerMainView.Panel2.Controls.Contains(journalViewer);
 			if (journalViewer != null)
 				journalViewer.Dispose();
 			journalViewer = new ApiJournalViewer(keyFolder);
 			journalViewer.Dock = DockStyle.Fill;
+			// le journal affiché est remplacé par le nouveau
+			if (montre)
+				toolStripButtonJournalEchange_Click(null, EventArgs.Empty);
 		}
 
 		// ouvre une boite comme "Créer une nouvelle boite" et l'ajoute à l'arbre et aux menus
@@ -797,6 +801,8 @@ namespace LannevioV3
 			frm.AcceptButton = buttonOk;
 			frm.CancelButton = buttonCancel;
 			frm.ClientSize = new Size(285, 140);
+			// la fenêtre s'élargit pour montrer le sujet entier
+			frm.AutoSize = true;
 			frm.FormBorderStyle = FormBorderStyle.FixedDialog;
 			frm.StartPosition = FormStartPosition.CenterScreen;
 			frm.Text = "Entête HPRIM";
@@ -854,7 +860,11 @@ namespace LannevioV3
 			{
 				string eml = EmailWrapper.versTexte(File.ReadAllBytes(fichier));
 				EmailWrapper mail = new EmailWrapper(true);
-				mail.initFromEml(eml, eml.Length);
+				if (mail.initFromEml(eml, eml.Length) != 0)
+				{
+					MessageBox.Show(string.Format("Le fichier {0} n'est pas un message, il n'est pas importé", fichier));
+					continue;
+				}
 				bool dechiffre = true;
 				ArrayList parts = null;
 				if (chiffres)

@@ -100,12 +100,13 @@ namespace LannevioV3
 						int erreur = inbox.putEmail(mail);
 						if (erreur != 0)
 							throw new Exception(string.Format("Boite d'entrée : erreur {0}", erreur));
-						// exportation automatique du message rangé (déchiffré) : biologie et pièces jointes
-						string uid = "";
+						// exportation automatique du message rangé (déchiffré) : biologie (résultats HPRIM seulement) et pièces jointes
+						string uid = "", typeEmail = "";
 						mail.getIDUnique(ref uid);
+						inbox.getMailFromUniqueID(uid).getTypeEmail(ref typeEmail);
 						foreach (string type in new string[] { "biologie", "pj" })
 						{
-							if (option.getExportOptions(type).AutoExport)
+							if (option.getExportOptions(type).AutoExport && (type == "pj" || typeEmail == "Biologie"))
 								MainWindow.exporter(inbox.getMailFromUniqueID(uid), option.getExportOptions(type), option);
 						}
 						pris[uids[i]] = DateTime.Now;
