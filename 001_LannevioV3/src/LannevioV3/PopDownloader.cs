@@ -103,11 +103,12 @@ namespace LannevioV3
 						// exportation automatique du message rangé (déchiffré) : biologie (résultats HPRIM seulement) et pièces jointes
 						string uid = "", typeEmail = "";
 						mail.getIDUnique(ref uid);
-						inbox.getMailFromUniqueID(uid).getTypeEmail(ref typeEmail);
+						EmailWrapper range = inbox.getMailFromUniqueID(uid);
+						range.getTypeEmail(ref typeEmail);
 						foreach (string type in new string[] { "biologie", "pj" })
 						{
 							if (option.getExportOptions(type).AutoExport && (type == "pj" || typeEmail == "Biologie"))
-								MainWindow.exporter(inbox.getMailFromUniqueID(uid), option.getExportOptions(type), option);
+								MainWindow.exporter(range, option.getExportOptions(type), option);
 						}
 						pris[uids[i]] = DateTime.Now;
 						enregistrerUID(fichierUID, uids, pris);

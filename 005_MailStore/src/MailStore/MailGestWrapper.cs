@@ -316,13 +316,7 @@ namespace MailStore
 					TextPart p = e as TextPart;
 					if (p == null) continue;
 					string clair = null;
-					int err;
-					if (mutexGlobal != null) mutexGlobal.lockMutex();
-					try {
-						err = cryptUtils.decryptApicrypt(p.Text, ref clair);
-					} finally {
-						if (mutexGlobal != null) mutexGlobal.unlockMutex();
-					}
+					int err = sousMutexGlobal(() => cryptUtils.decryptApicrypt(p.Text, ref clair));
 					if (err == 0 && clair != null) {
 						p.SetText(Encoding.UTF8, clair);
 						p.ContentTransferEncoding = ContentEncoding.QuotedPrintable;
@@ -348,13 +342,7 @@ namespace MailStore
 			try {
 				string chiffre = Path.Combine(dossier, "pj");
 				using (FileStream f = File.Create(chiffre)) p.Content.DecodeTo(f);
-				int err;
-				if (mutexGlobal != null) mutexGlobal.lockMutex();
-				try {
-					err = cryptUtils.decryptPJ(chiffre, clair);
-				} finally {
-					if (mutexGlobal != null) mutexGlobal.unlockMutex();
-				}
+				int err = sousMutexGlobal(() => cryptUtils.decryptPJ(chiffre, clair));
 				string[] fichiers = Directory.GetFiles(clair);
 				if (err != 0 || fichiers.Length != 1) return false;
 				p.Content = new MimeContent(new MemoryStream(File.ReadAllBytes(fichiers[0])));
@@ -364,6 +352,17 @@ namespace MailStore
 				return false;
 			} finally {
 				Directory.Delete(dossier, true);
+			}
+		}
+
+		// appel de cryptUtils, qui est partagé par toutes les boites
+		private int sousMutexGlobal(Func<int> appel)
+		{
+			if (mutexGlobal != null) mutexGlobal.lockMutex();
+			try {
+				return appel();
+			} finally {
+				if (mutexGlobal != null) mutexGlobal.unlockMutex();
 			}
 		}
 
