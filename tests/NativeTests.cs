@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using ApiSignaturePC;
@@ -31,6 +32,13 @@ namespace LannevioV3.Tests
 					Assert.NotEqual(0, carte.auth(x509, (sbyte*)faux));
 					Assert.Equal(0, carte.auth(x509, (sbyte*)bon));
 				}
+				// signature par la carte puis vérification, par les surcharges à tableaux
+				byte[] donnees = Encoding.ASCII.GetBytes("Resultat de biologie\0"), signature = new byte[8192];
+				Assert.Equal(0, carte.SignMem(donnees, signature, new byte[1], 0, "1234"));
+				byte[] certificat = Encoding.ASCII.GetBytes(hex + "\0");
+				Func<string, byte[]> condensat = t => Encoding.ASCII.GetBytes(BitConverter.ToString(SHA256.Create().ComputeHash(Encoding.ASCII.GetBytes(t))).Replace("-", "") + "\0");
+				Assert.Equal(0, carte.ApiSIGNVerifySignature(condensat("Resultat de biologie"), signature, certificat));
+				Assert.NotEqual(0, carte.ApiSIGNVerifySignature(condensat("Resultat falsifie"), signature, certificat));
 				Module1.free(x509);
 			}
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace ApiSignaturePC
 {
@@ -33,9 +34,12 @@ namespace ApiSignaturePC
 			Module1.delete((void*)apiSignatureObject);
 		}
 
-		public int SignMem(byte[] donnees, byte[] resultat, byte[] idmessage, int mode, string codeporteur)
+		public unsafe int SignMem(byte[] donnees, byte[] resultat, byte[] idmessage, int mode, string codeporteur)
 		{
-			return 0;
+			fixed (byte* d = donnees, r = resultat, i = idmessage, c = Encoding.ASCII.GetBytes(codeporteur + "\0"))
+			{
+				return SignMem((sbyte*)d, (sbyte*)r, (sbyte*)i, mode, (sbyte*)c);
+			}
 		}
 
 		public unsafe int SignMem(sbyte* donnees, sbyte* resultat, sbyte* idmessage, int mode, sbyte* codeporteur)
@@ -43,9 +47,12 @@ namespace ApiSignaturePC
 			return apiSignatureObject->SignMem(donnees, resultat, idmessage, mode, codeporteur);
 		}
 
-		public int ApiSIGNVerifySignature(byte[] condensathex, byte[] signbase64, byte[] x509hex)
+		public unsafe int ApiSIGNVerifySignature(byte[] condensathex, byte[] signbase64, byte[] x509hex)
 		{
-			return 0;
+			fixed (byte* c = condensathex, s = signbase64, x = x509hex)
+			{
+				return ApiSIGNVerifySignature((sbyte*)c, (sbyte*)s, (sbyte*)x);
+			}
 		}
 
 		public unsafe int ApiSIGNVerifySignature(sbyte* condensathex, sbyte* signbase64, sbyte* x509hex)

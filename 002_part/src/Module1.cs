@@ -60,11 +60,11 @@ internal partial class Module1
 	public unsafe static extern void free(void* _0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	public unsafe static extern void* @new(uint _0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	public unsafe static extern void delete(void* _0);
 
 	internal unsafe static void Decimalise(byte* data, sbyte* resultat, int* datalen)
