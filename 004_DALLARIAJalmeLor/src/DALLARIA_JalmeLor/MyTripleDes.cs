@@ -89,25 +89,7 @@ internal class MyTripleDes
                 *outSize = @out.Length;
             }
             catch(  System.Security.Cryptography.CryptographicException  ){
-                desProvide.Padding = System.Security.Cryptography.PaddingMode.ANSIX923;
-                uncryptUtils = desProvide.CreateDecryptor(key, vector);
-                try
-                {
-                    @out = uncryptUtils.TransformFinalBlock(@in, 0, inSize);
-                    *outSize = @out.Length;
-                }
-                catch(  System.Security.Cryptography.CryptographicException  ){
-                    desProvide.Padding = System.Security.Cryptography.PaddingMode.ISO10126;
-                    uncryptUtils = desProvide.CreateDecryptor(key, vector); 
-                    try
-                    {
-                        @out = uncryptUtils.TransformFinalBlock(@in, 0, inSize);
-                        *outSize = @out.Length;
-                    }
-                    catch(  System.Security.Cryptography.CryptographicException  ){
-                        return -1;
-                    }
-                }
+                return -1;
             }
         }
         return 0;

@@ -83,27 +83,7 @@ internal class MyTripleDes
 			}
 			catch (CryptographicException)
 			{
-				desProvide.Padding = PaddingMode.ANSIX923;
-				uncryptUtils = desProvide.CreateDecryptor(key, vector);
-				try
-				{
-					byte[] array3 = (output = uncryptUtils.TransformFinalBlock(input, 0, inSize));
-					*outSize = array3.Length;
-				}
-				catch (CryptographicException)
-				{
-					desProvide.Padding = PaddingMode.ISO10126;
-					uncryptUtils = desProvide.CreateDecryptor(key, vector);
-					try
-					{
-						byte[] array4 = (output = uncryptUtils.TransformFinalBlock(input, 0, inSize));
-						*outSize = array4.Length;
-					}
-					catch (CryptographicException)
-					{
-						return -1;
-					}
-				}
+				return -1;
 			}
 		}
 		return 0;
