@@ -32,7 +32,7 @@ namespace MailStore
 				}
 				sbyte* myca = (sbyte*)Module1.malloc(25048 * 2);
 				int ret = apiSignature.getX509Auth(myca);
-				string certificat = new string(myca);
+				string certificat = (ret == 0) ? new string(myca) : "";
 				if (ret == 0)
 				{
 					fixed (byte* code = Encoding.ASCII.GetBytes(codePorteur + "\0"))

@@ -1385,9 +1385,13 @@ internal partial class Module1
 
 	internal unsafe static sbyte* MailPartFindNoCase(MailPart* part, sbyte* originalString, sbyte* substring)
 	{
-		sbyte* str = _strlwr(originalString);
-		sbyte* str2 = _strlwr(substring);
-		return strstr(str, str2);
+		sbyte* str = _strlwr(_strdup(originalString));
+		sbyte* str2 = _strlwr(_strdup(substring));
+		sbyte* found = strstr(str, str2);
+		sbyte* result = (found == null) ? null : (originalString + (found - str));
+		free(str);
+		free(str2);
+		return result;
 	}
 
 	internal unsafe static int MailPartCompareNoCase(MailPart* part, sbyte* first, sbyte* last, int count)
