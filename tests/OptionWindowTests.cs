@@ -174,6 +174,29 @@ namespace LannevioV3.Tests
 		}
 
 		[Fact]
+		public void UneClefPriveeIntrouvableEstSignaleeEtLesAutresOptionsEnregistrees()
+		{
+			lancer(premierLancement, delegate { });
+			List<string> messages = new List<string>();
+			lancer(dialogues(MDP, delegate(Form f)
+			{
+				if (texte(f) == null)
+					return false;
+				messages.Add(texte(f));
+				cliquer(f, "OK");
+				return true;
+			}), delegate(MainWindow mw)
+			{
+				OptionWindow ow = ouvrirOptions(mw);
+				remplirMessagerie(ow);
+				champ<TextBox>(ow, "textBoxSMIMEPrivateKeyPath").Text = Path.Combine(documents, "absente.key");
+				appeler(ow, "buttonValider_Click", null, EventArgs.Empty);
+			});
+			Assert.Equal(new string[] { "Impossible de charger la clef privée " }, messages);
+			Assert.Equal("medecin@apicrypt.test", optionsDuFichier().getEmailAccount(0).UserPOP);
+		}
+
+		[Fact]
 		public void LeSmtpAvanceEstEnregistreEtUtiliseParLEnvoi()
 		{
 			lancer(premierLancement, delegate { });

@@ -2976,7 +2976,10 @@ namespace LannevioV3
             globalParam.PublicKey = publicKey;
             globalParam.PasswdPrivateKey = textBoxPasswdPrivateKey.Text;
             if (changePrivateKeyPath && textBoxSMIMEPrivateKeyPath.Text.Length > 0)
-                globalParam.PrivateKey = System.IO.File.ReadAllText(textBoxSMIMEPrivateKeyPath.Text);
+            {
+                try { globalParam.PrivateKey = System.IO.File.ReadAllText(textBoxSMIMEPrivateKeyPath.Text); }
+                catch (Exception) { MessageBox.Show("Impossible de charger la clef privée "); }
+            }
 
             optionsAnnu.SyncAnnu = checkBoxImportAnnu.Checked;
             optionsAnnu.UrlParam = String.Format("{0};{1};{2};{3}", textBoxNom.Text, textBoxVille.Text, comboBoxSpe.Text, comboBoxDepartement.Text);
