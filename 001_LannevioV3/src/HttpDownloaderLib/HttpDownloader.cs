@@ -12,6 +12,7 @@ namespace HttpDownloaderLib
 	{
 		private string url;
 		private string data;
+		private int erreur;
 
 		public HttpDownloader(string param_url)
 		{
@@ -41,6 +42,8 @@ namespace HttpDownloaderLib
 			{
 				if (e.Error == null)
 					data = e.Result;
+				else
+					erreur = -1;
 				fini = true;
 			};
 			client.DownloadStringAsync(new Uri(url));
@@ -55,7 +58,7 @@ namespace HttpDownloaderLib
 		public int getData(ref string param_data)
 		{
 			param_data = data;
-			return 0;
+			return erreur;
 		}
 	}
 }
