@@ -48,9 +48,9 @@ namespace LannevioV3
 
           mdpMailGest="";
 
-          ShowDialog();
           isCancel = false;
           cpsOK = false;
+          ShowDialog();
         }
 
         /// <summary>
