@@ -2403,15 +2403,15 @@ namespace LannevioV3
         private void buttonSelectKeyPath_Click(object sender, System.EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin des clefs :"; 
-            folderBrowserDialogSelectExportPath.ShowDialog();
-            this.textBoxKeyPath.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+                this.textBoxKeyPath.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void buttonSelectExportPath_Click(object sender, System.EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin d\'exportation :";
-            folderBrowserDialogSelectExportPath.ShowDialog();
-			this.textBoxExportPath_biologie.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+				this.textBoxExportPath_biologie.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void checkBoxKeepOnServer_CheckedChanged(object sender, System.EventArgs e)
@@ -2436,9 +2436,11 @@ namespace LannevioV3
         {
             this.openFileDialog.Title = "Chemin de la clef privée :";
             this.openFileDialog.Filter = "fichier clef (*.key)|*.key";
-            this.openFileDialog.ShowDialog();
-            this.textBoxSMIMEPrivateKeyPath.Text = this.openFileDialog.FileName;
-            changePrivateKeyPath = true;
+            if (this.openFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.textBoxSMIMEPrivateKeyPath.Text = this.openFileDialog.FileName;
+                changePrivateKeyPath = true;
+            }
             MessageBox.Show("Il est nécessaire de relancer LannevioV3 après avoir modifié les paramètres S/MIME");
         }
 
@@ -2843,15 +2845,15 @@ namespace LannevioV3
         private void buttonSelectExportPath_autre_Click(object sender, EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin d\'exportation :";
-            folderBrowserDialogSelectExportPath.ShowDialog();
-            this.textBoxExportPath_autre.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+                this.textBoxExportPath_autre.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void buttonSelectExportPath_PJ_Click(object sender, EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin d\'exportation :";
-            folderBrowserDialogSelectExportPath.ShowDialog();
-            this.textBoxExportPath_PJ.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+                this.textBoxExportPath_PJ.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)

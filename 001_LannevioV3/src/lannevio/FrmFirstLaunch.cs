@@ -460,9 +460,8 @@ namespace LannevioV3
         {
             openFileDialog.Title = "Chemin de la clef privée :";
             openFileDialog.Filter = "fichier clef (*.key)|*.key";
-            openFileDialog.ShowDialog();
-
-            textBoxPrivateKey.Text = openFileDialog.FileName;
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
+                textBoxPrivateKey.Text = openFileDialog.FileName;
         }
 
     }
