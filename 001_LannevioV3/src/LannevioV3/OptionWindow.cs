@@ -168,9 +168,8 @@ namespace LannevioV3
             try
             {
                 System.Xml.Serialization.XmlSerializer serXML = new System.Xml.Serialization.XmlSerializer(typeof(HiddenOptions));
-                System.IO.FileStream fileXML = new System.IO.FileStream("./esoterique.xml", System.IO.FileMode.Open);
-                sysOptions = serXML.Deserialize(fileXML) as HiddenOptions;
-                fileXML.Close();
+                using (System.IO.FileStream fileXML = new System.IO.FileStream("./esoterique.xml", System.IO.FileMode.Open))
+                    sysOptions = serXML.Deserialize(fileXML) as HiddenOptions;
             }
             catch (Exception)
             {
