@@ -58,7 +58,7 @@ namespace LannevioV3
 
 		private void textBoxNom_TextChanged(object sender, EventArgs e)
 		{
-			textBoxDossier.Text = Path.Combine(documentFolder, textBoxNom.Text.Trim());
+			textBoxDossier.Text = textBoxNom.Text.IndexOfAny(Path.GetInvalidPathChars()) < 0 ? Path.Combine(documentFolder, textBoxNom.Text.Trim()) : "";
 		}
 
 		private void buttonOk_Click(object sender, EventArgs e)
