@@ -174,6 +174,27 @@ namespace LannevioV3.Tests
 		}
 
 		[Fact]
+		public void ValiderRefuseUnDelaiQuiNEstPasUnNombre()
+		{
+			lancer(premierLancement, delegate { });
+			bool visible = false;
+			string erreur = null;
+			lancer(dialogues(MDP, f => false), delegate(MainWindow mw)
+			{
+				OptionWindow ow = ouvrirOptions(mw);
+				remplirMessagerie(ow);
+				champ<ComboBox>(ow, "comboBoxAutoCheck").Text = "dix";
+				appeler(ow, "buttonValider_Click", null, EventArgs.Empty);
+				visible = ow.Visible;
+				erreur = champ<ErrorProvider>(ow, "errorProvider").GetError(champ<ComboBox>(ow, "comboBoxAutoCheck"));
+				ow.Close();
+			});
+			Assert.True(visible);
+			Assert.Equal("Le champ doit être un nombre", erreur);
+			Assert.Null(optionsDuFichier().getEmailAccount(0));
+		}
+
+		[Fact]
 		public void UneClefPriveeIntrouvableEstSignaleeEtLesAutresOptionsEnregistrees()
 		{
 			lancer(premierLancement, delegate { });

@@ -2027,6 +2027,17 @@ namespace LannevioV3
                 this.panelDivers.Hide();
                 errorProvider.SetError(comboBoxExtension_biologie, "Le champ ne peut pas être vide");
             }
+            else if (!int.TryParse(comboBoxAutoCheck.Text, out int nombre) || (checkBoxKeepOnServer.Checked && !int.TryParse(comboBoxDelayDeleteFromSrv.Text, out nombre)))
+            {
+                this.panelDebug.Hide();
+                this.panelMessagerie.Show();
+                this.panelImportationAnnuaire.Hide();
+                this.panelSecurite.Hide();
+                this.panelApicrypt.Hide();
+                this.panelExportation.Hide();
+                this.panelDivers.Hide();
+                errorProvider.SetError(int.TryParse(comboBoxAutoCheck.Text, out nombre) ? comboBoxDelayDeleteFromSrv : comboBoxAutoCheck, "Le champ doit être un nombre");
+            }
             else
             {
                 this.saveOptions();
@@ -2593,8 +2604,8 @@ namespace LannevioV3
 				compteMessagerie.ServeurPop = textBoxServerPop.Text;
 				compteMessagerie.ServeurSmtp = textBoxServerSmtp.Text;
 				compteMessagerie.DelayDeleteFromServer = this.checkBoxKeepOnServer.Checked;
-				if (compteMessagerie.DelayDeleteFromServer == true)
-					compteMessagerie.LeaveOnServerFor = int.Parse(this.comboBoxDelayDeleteFromSrv.Text);
+				if (compteMessagerie.DelayDeleteFromServer == true && int.TryParse(this.comboBoxDelayDeleteFromSrv.Text, out int jours))
+					compteMessagerie.LeaveOnServerFor = jours;
 				curOption.addEmailAccount(compteMessagerie);
 			}
 			else
@@ -2606,8 +2617,8 @@ namespace LannevioV3
 				compteMessagerie.ServeurPop = textBoxServerPop.Text;
 				compteMessagerie.ServeurSmtp = textBoxServerSmtp.Text;
 				compteMessagerie.DelayDeleteFromServer = this.checkBoxKeepOnServer.Checked;
-				if (compteMessagerie.DelayDeleteFromServer == true)
-					compteMessagerie.LeaveOnServerFor = int.Parse(this.comboBoxDelayDeleteFromSrv.Text);
+				if (compteMessagerie.DelayDeleteFromServer == true && int.TryParse(this.comboBoxDelayDeleteFromSrv.Text, out int jours))
+					compteMessagerie.LeaveOnServerFor = jours;
 				curOption.replaceEmailAccount(0, compteMessagerie);
 			}
 			FrmAdvancedSMTP fas = new FrmAdvancedSMTP(compteMessagerie);
