@@ -168,9 +168,8 @@ namespace LannevioV3
             try
             {
                 System.Xml.Serialization.XmlSerializer serXML = new System.Xml.Serialization.XmlSerializer(typeof(HiddenOptions));
-                System.IO.FileStream fileXML = new System.IO.FileStream("./esoterique.xml", System.IO.FileMode.Open);
-                sysOptions = serXML.Deserialize(fileXML) as HiddenOptions;
-                fileXML.Close();
+                using (System.IO.FileStream fileXML = new System.IO.FileStream("./esoterique.xml", System.IO.FileMode.Open))
+                    sysOptions = serXML.Deserialize(fileXML) as HiddenOptions;
             }
             catch (Exception)
             {
@@ -2028,6 +2027,17 @@ namespace LannevioV3
                 this.panelDivers.Hide();
                 errorProvider.SetError(comboBoxExtension_biologie, "Le champ ne peut pas être vide");
             }
+            else if (!int.TryParse(comboBoxAutoCheck.Text, out int nombre) || (checkBoxKeepOnServer.Checked && !int.TryParse(comboBoxDelayDeleteFromSrv.Text, out nombre)))
+            {
+                this.panelDebug.Hide();
+                this.panelMessagerie.Show();
+                this.panelImportationAnnuaire.Hide();
+                this.panelSecurite.Hide();
+                this.panelApicrypt.Hide();
+                this.panelExportation.Hide();
+                this.panelDivers.Hide();
+                errorProvider.SetError(int.TryParse(comboBoxAutoCheck.Text, out nombre) ? comboBoxDelayDeleteFromSrv : comboBoxAutoCheck, "Le champ doit être un nombre");
+            }
             else
             {
                 this.saveOptions();
@@ -2403,15 +2413,15 @@ namespace LannevioV3
         private void buttonSelectKeyPath_Click(object sender, System.EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin des clefs :"; 
-            folderBrowserDialogSelectExportPath.ShowDialog();
-            this.textBoxKeyPath.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+                this.textBoxKeyPath.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void buttonSelectExportPath_Click(object sender, System.EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin d\'exportation :";
-            folderBrowserDialogSelectExportPath.ShowDialog();
-			this.textBoxExportPath_biologie.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+				this.textBoxExportPath_biologie.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void checkBoxKeepOnServer_CheckedChanged(object sender, System.EventArgs e)
@@ -2436,9 +2446,11 @@ namespace LannevioV3
         {
             this.openFileDialog.Title = "Chemin de la clef privée :";
             this.openFileDialog.Filter = "fichier clef (*.key)|*.key";
-            this.openFileDialog.ShowDialog();
-            this.textBoxSMIMEPrivateKeyPath.Text = this.openFileDialog.FileName;
-            changePrivateKeyPath = true;
+            if (this.openFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.textBoxSMIMEPrivateKeyPath.Text = this.openFileDialog.FileName;
+                changePrivateKeyPath = true;
+            }
             MessageBox.Show("Il est nécessaire de relancer LannevioV3 après avoir modifié les paramètres S/MIME");
         }
 
@@ -2592,8 +2604,8 @@ namespace LannevioV3
 				compteMessagerie.ServeurPop = textBoxServerPop.Text;
 				compteMessagerie.ServeurSmtp = textBoxServerSmtp.Text;
 				compteMessagerie.DelayDeleteFromServer = this.checkBoxKeepOnServer.Checked;
-				if (compteMessagerie.DelayDeleteFromServer == true)
-					compteMessagerie.LeaveOnServerFor = int.Parse(this.comboBoxDelayDeleteFromSrv.Text);
+				if (compteMessagerie.DelayDeleteFromServer == true && int.TryParse(this.comboBoxDelayDeleteFromSrv.Text, out int jours))
+					compteMessagerie.LeaveOnServerFor = jours;
 				curOption.addEmailAccount(compteMessagerie);
 			}
 			else
@@ -2605,8 +2617,8 @@ namespace LannevioV3
 				compteMessagerie.ServeurPop = textBoxServerPop.Text;
 				compteMessagerie.ServeurSmtp = textBoxServerSmtp.Text;
 				compteMessagerie.DelayDeleteFromServer = this.checkBoxKeepOnServer.Checked;
-				if (compteMessagerie.DelayDeleteFromServer == true)
-					compteMessagerie.LeaveOnServerFor = int.Parse(this.comboBoxDelayDeleteFromSrv.Text);
+				if (compteMessagerie.DelayDeleteFromServer == true && int.TryParse(this.comboBoxDelayDeleteFromSrv.Text, out int jours))
+					compteMessagerie.LeaveOnServerFor = jours;
 				curOption.replaceEmailAccount(0, compteMessagerie);
 			}
 			FrmAdvancedSMTP fas = new FrmAdvancedSMTP(compteMessagerie);
@@ -2843,15 +2855,15 @@ namespace LannevioV3
         private void buttonSelectExportPath_autre_Click(object sender, EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin d\'exportation :";
-            folderBrowserDialogSelectExportPath.ShowDialog();
-            this.textBoxExportPath_autre.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+                this.textBoxExportPath_autre.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void buttonSelectExportPath_PJ_Click(object sender, EventArgs e)
         {
             folderBrowserDialogSelectExportPath.Description = "Chemin d\'exportation :";
-            folderBrowserDialogSelectExportPath.ShowDialog();
-            this.textBoxExportPath_PJ.Text = folderBrowserDialogSelectExportPath.SelectedPath;
+            if (folderBrowserDialogSelectExportPath.ShowDialog() == DialogResult.OK)
+                this.textBoxExportPath_PJ.Text = folderBrowserDialogSelectExportPath.SelectedPath;
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
@@ -2976,7 +2988,10 @@ namespace LannevioV3
             globalParam.PublicKey = publicKey;
             globalParam.PasswdPrivateKey = textBoxPasswdPrivateKey.Text;
             if (changePrivateKeyPath && textBoxSMIMEPrivateKeyPath.Text.Length > 0)
-                globalParam.PrivateKey = System.IO.File.ReadAllText(textBoxSMIMEPrivateKeyPath.Text);
+            {
+                try { globalParam.PrivateKey = System.IO.File.ReadAllText(textBoxSMIMEPrivateKeyPath.Text); }
+                catch (Exception) { MessageBox.Show("Impossible de charger la clef privée "); }
+            }
 
             optionsAnnu.SyncAnnu = checkBoxImportAnnu.Checked;
             optionsAnnu.UrlParam = String.Format("{0};{1};{2};{3}", textBoxNom.Text, textBoxVille.Text, comboBoxSpe.Text, comboBoxDepartement.Text);
