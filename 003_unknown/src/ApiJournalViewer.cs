@@ -75,10 +75,12 @@ namespace ControlLannevioV3
 				receiveStream = response.GetResponseStream ();
 				reader = new System.IO.StreamReader (receiveStream, System.Text.Encoding.UTF8);
 				str = reader.ReadToEnd ();
-				response.Close ();
 
 			} catch (System.Exception) {
 
+			} finally {
+				if (response != null)
+					response.Close ();
 			}
 
 			return str;
@@ -129,6 +131,9 @@ namespace ControlLannevioV3
 			} catch (System.Exception) {
 				System.Windows.Forms.MessageBox.Show ("Impossible d'acceder a la clef ");
 				return -1;
+			} finally {
+				if (f != null)
+					f.Close ();
 			}
 			return 0;
 		}
