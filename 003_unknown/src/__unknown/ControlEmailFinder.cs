@@ -128,6 +128,7 @@ namespace ControlLannevioV3
             {
                 frmLdap.Hide();
             }
+            frmLdap.Dispose();
         }
 
         protected override void Dispose(bool disposing)
@@ -244,15 +245,12 @@ namespace ControlLannevioV3
         /* Move Autocomplete form when controle is move */
         public void windowMove()
         {
-            if (!frmLdap.Visible)
-            {
-                Point curLocation;
-                curLocation = this.PointToScreen(new Point(0,0));
-                curLocation.Y += (this.Height+1);
+            Point curLocation;
+            curLocation = this.PointToScreen(new Point(0,0));
+            curLocation.Y += (this.Height+1);
 
-                frmLdap.Location = curLocation;
-                frmLdap.setWidth(this.Size.Width);
-            }
+            frmLdap.Location = curLocation;
+            frmLdap.setWidth(this.Size.Width);
         }
 
         /* Called by the parent form
