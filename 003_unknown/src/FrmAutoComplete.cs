@@ -72,14 +72,17 @@ namespace ControlLannevioV3
 			{
 				int schema = ldapServer.IndexOf("://");
 				string serveur = (schema >= 0 ? ldapServer.Substring(schema + 3) : ldapServer).TrimEnd('/');
-				DirectoryEntry racine = new DirectoryEntry("LDAP://" + serveur + "/" + baseDn, null, null, AuthenticationTypes.Anonymous);
-				DirectorySearcher recherche = new DirectorySearcher(racine, string.Format("(|(cn=*{0}*)(sn=*{0}*)(givenName=*{0}*)(mail=*{0}*))", text), new string[] { "cn", "mail" });
-				foreach (SearchResult r in recherche.FindAll())
+				using (DirectoryEntry racine = new DirectoryEntry("LDAP://" + serveur + "/" + baseDn, null, null, AuthenticationTypes.Anonymous))
+				using (DirectorySearcher recherche = new DirectorySearcher(racine, string.Format("(|(cn=*{0}*)(sn=*{0}*)(givenName=*{0}*)(mail=*{0}*))", text), new string[] { "cn", "mail" }))
+				using (SearchResultCollection resultats = recherche.FindAll())
 				{
-					if (r.Properties["mail"].Count == 0)
-						continue;
-					emails.Add(r.Properties["mail"][0].ToString());
-					listBoxResult.Items.Add(string.Format("{0} <{1}>", r.Properties["cn"].Count > 0 ? r.Properties["cn"][0] : "", r.Properties["mail"][0]));
+					foreach (SearchResult r in resultats)
+					{
+						if (r.Properties["mail"].Count == 0)
+							continue;
+						emails.Add(r.Properties["mail"][0].ToString());
+						listBoxResult.Items.Add(string.Format("{0} <{1}>", r.Properties["cn"].Count > 0 ? r.Properties["cn"][0] : "", r.Properties["mail"][0]));
+					}
 				}
 			}
 			catch (Exception)
