@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using System.Windows.Forms;
 using nsoftware.IPWorksSMIME;
 using Xunit;
 
@@ -37,6 +39,27 @@ namespace LannevioV3.Tests
 			Refusee<IPWorksSMIMESsmtpException>(new Ssmtp().Send);
 			Refusee<IPWorksSMIMESpopException>(new Spop().Connect);
 			Refusee<IPWorksSMIMESfilemailerException>(new Sfilemailer().Send);
+		}
+
+		[Fact]
+		public void AbonnementDansUnEvenementRelayeParLInterface()
+		{
+			// un fil d'interface avec sa boucle de messages, un autre qui lève l'événement par InvokeThrough
+			Control interfaceUtilisateur = null;
+			ManualResetEvent prete = new ManualResetEvent(false);
+			Thread filInterface = new Thread(() => { interfaceUtilisateur = new Control(); interfaceUtilisateur.CreateControl(); prete.Set(); Application.Run(); });
+			filInterface.IsBackground = true;
+			filInterface.Start();
+			Assert.True(prete.WaitOne(10000));
+			Sfilemailer mailer = new Sfilemailer();
+			mailer.InvokeThrough = interfaceUtilisateur;
+			mailer.OnStartTransfer += (s, e) => mailer.OnEndTransfer += (s2, e2) => { };
+			Thread filTravail = new Thread(() => ((nsoftware.core.ipm80dz)mailer).a(0));
+			filTravail.IsBackground = true;
+			filTravail.Start();
+			bool fini = filTravail.Join(10000);
+			interfaceUtilisateur.BeginInvoke(new Action(Application.ExitThread));
+			Assert.True(fini, "interblocage entre le fil de travail et l'interface");
 		}
 
 		static void Refusee<T>(Action methode) where T : IPWorksSMIMEException

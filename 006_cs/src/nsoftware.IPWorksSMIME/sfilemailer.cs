@@ -206,6 +206,7 @@ namespace nsoftware.IPWorksSMIME {
     }
 
     private System.Windows.Forms.Control invoker;
+    private readonly object invokeLock = new object(); // not this: the Synchronized event accessors lock it
     [Description("If set to a valid Control, all event calls are synchronized through it.")]
     [DefaultValue(null)]
     [Browsable(true)]
@@ -239,7 +240,7 @@ namespace nsoftware.IPWorksSMIME {
         e._Description = description;
         try {
           if (invoker != null && invoker.InvokeRequired) {
-            lock (this) {
+            lock (invokeLock) {
               IAsyncResult cs = invoker.BeginInvoke(connectionStatusHandler, new object[]{this, e});
               while (!cs.IsCompleted)
                 ipm80dq.a(this, 10);
@@ -267,7 +268,7 @@ namespace nsoftware.IPWorksSMIME {
         e._Direction = direction;
         try {
           if (invoker != null && invoker.InvokeRequired) {
-            lock (this) {
+            lock (invokeLock) {
               IAsyncResult cs = invoker.BeginInvoke(endTransferHandler, new object[]{this, e});
               while (!cs.IsCompleted)
                 ipm80dq.a(this, 10);
@@ -296,7 +297,7 @@ namespace nsoftware.IPWorksSMIME {
         e._Description = description;
         try {
           if (invoker != null && invoker.InvokeRequired) {
-            lock (this) {
+            lock (invokeLock) {
               IAsyncResult cs = invoker.BeginInvoke(errorHandler, new object[]{this, e});
               while (!cs.IsCompleted)
                 ipm80dq.a(this, 10);
@@ -319,7 +320,7 @@ namespace nsoftware.IPWorksSMIME {
         e._Message = message;
         try {
           if (invoker != null && invoker.InvokeRequired) {
-            lock (this) {
+            lock (invokeLock) {
               IAsyncResult cs = invoker.BeginInvoke(piTrailHandler, new object[]{this, e});
               while (!cs.IsCompleted)
                 ipm80dq.a(this, 10);
@@ -347,7 +348,7 @@ namespace nsoftware.IPWorksSMIME {
         e._Direction = direction;
         try {
           if (invoker != null && invoker.InvokeRequired) {
-            lock (this) {
+            lock (invokeLock) {
               IAsyncResult cs = invoker.BeginInvoke(startTransferHandler, new object[]{this, e});
               while (!cs.IsCompleted)
                 ipm80dq.a(this, 10);
@@ -377,7 +378,7 @@ namespace nsoftware.IPWorksSMIME {
         e._PercentDone = percentDone;
         try {
           if (invoker != null && invoker.InvokeRequired) {
-            lock (this) {
+            lock (invokeLock) {
               IAsyncResult cs = invoker.BeginInvoke(transferHandler, new object[]{this, e});
               while (!cs.IsCompleted)
                 ipm80dq.a(this, 10);
