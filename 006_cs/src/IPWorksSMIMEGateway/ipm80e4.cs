@@ -276,7 +276,7 @@ namespace nsoftware.Sys.Internal.Public
                                 }
                                 else if (((ipm80ga)this.certificate.al()).d() == 2)
                                 {
-                                    keyBlob.a("");
+                                    keyBlob.a("ssh-dss");
                                     ipm80an dsaKey = (ipm80an)((ipm80ga)this.certificate.al()).b();
                                     keyBlob.b(dsaKey.dm().cl().l());
                                     keyBlob.b(dsaKey.dm().cm().l());
@@ -301,7 +301,7 @@ namespace nsoftware.Sys.Internal.Public
                                     }
                                     else if (((ipm80ga)this.certificate.al()).d() == 2)
                                     {
-                                        line = "ssh-dsa ";
+                                        line = "ssh-dss ";
                                     }
                                     line += ipm80ca.b(ipm80ca.f(keyBlob.k())).Replace("\r\n", "");
                                     if (this.certComment.Length > 0)
@@ -387,7 +387,7 @@ namespace nsoftware.Sys.Internal.Public
                                 }
                                 else if (this.certificate.aj() == 2)
                                 {
-                                    keyBlob.a("");
+                                    keyBlob.a("ssh-dss");
                                     ipm80an dsaKey = (ipm80an)this.certificate.c();
                                     keyBlob.b(dsaKey.dm().cl().l());
                                     keyBlob.b(dsaKey.dm().cm().l());
@@ -412,7 +412,7 @@ namespace nsoftware.Sys.Internal.Public
                                     }
                                     else if (this.certificate.aj() == 2)
                                     {
-                                        line = "ssh-dsa ";
+                                        line = "ssh-dss ";
                                     }
                                     line += ipm80ca.b(ipm80ca.f(keyBlob.k())).Replace("\r\n", "");
                                     if (this.certComment.Length > 0)
@@ -570,6 +570,7 @@ namespace nsoftware.Sys.Internal.Public
                     {
                         throw new ipm80go(ex, 283, ex.Message);
                     }
+                    Array.Resize(ref encoded, size);
                 }
                 else
                 {
@@ -685,6 +686,7 @@ namespace nsoftware.Sys.Internal.Public
                 ipm80ga store = (ipm80ga)this.certificate.al();
                 if (!ipm80j.a(memoryStore, store.a(this.certificate.am(), this.certificate.ao()), 3))
                 {
+                    ipm80j.a(memoryStore, 0);
                     throw new ipm80go(282, "Can't add certificate to store.");
                 }
                 j2cs.ipm80o file = null;
@@ -768,7 +770,7 @@ namespace nsoftware.Sys.Internal.Public
                         string msg = "Could not generate key: a key with that name already exists.";
                         throw new ipm80go(221, msg);
                     }
-                    if (!ipm80j.aof(provider, this.keyType, (uint)((this.generatedKeyLength << 16) | 1), ref key))
+                    if (!ipm80j.aof(provider, this.keyType, (uint)((this.keyLength << 16) | 1), ref key))
                     {
                         string error = ipm80d.b();
                         throw new ipm80go(222, "Could not generate key: " + error);
@@ -798,7 +800,7 @@ namespace nsoftware.Sys.Internal.Public
                 var parameters = new CspParameters(1, this.cspName, containerName);
                 parameters.KeyNumber = this.keyType;
                 // Create the RSA Crypto Service Provider and create a key.
-                var rsa = new RSACryptoServiceProvider(parameters);
+                var rsa = new RSACryptoServiceProvider(this.keyLength, parameters);
             }
         }
 
@@ -932,6 +934,7 @@ namespace nsoftware.Sys.Internal.Public
                 ipm80ac certInfo = this.CreateCertInfo(requestInfo.b, serialNumber);
                 certInfo.h = requestInfo.c;
                 byte[] encoded = this.SignWithIssuer(certInfo);
+                Marshal.FreeHGlobal(certInfo.b.b);
                 byte[] pem = ipm80ca.c(encoded, "CERTIFICATE");
                 return ipm80ca.b(pem);
             }
@@ -950,19 +953,19 @@ namespace nsoftware.Sys.Internal.Public
                 ipm80f5 cert = new ipm80f5();
                 cert.a.a.agq = version;
                 cert.a.b.a = new ipm80am(1, ipm80ca.a(serialNumber)).l();
-                cert.a.c.a.a = ipm80h5.f;
+                cert.a.c.a.a = "1.2.840.113549.1.1.11";
                 cert.a.d.a = ipm80fr.d(this.certificate.am());
                 cert.a.e.a.ms = ipm80fr.a(System.DateTime.UtcNow);
                 cert.a.e.b.ms = ipm80fr.a(System.DateTime.UtcNow.AddDays(this.validityDays));
                 cert.a.f = csr.a.b;
                 cert.a.g.a.a.a = ipm80h5.c;
                 cert.a.g.b = csr.a.c.b;
-                cert.b.a.a = ipm80h5.f;
+                cert.b.a.a = "1.2.840.113549.1.1.11";
                 RSAParameters key = (RSAParameters)ipm80fr.b(this.certificate);
                 ipm80bu signer = new ipm80bu();
                 signer.ImportParameters(key);
-                byte[] signature = signer.a(cert.a.c(), new SHA1CryptoServiceProvider());
-                if (signature != null && signature.Length > 0 && signature[0] != 0)
+                byte[] signature = signer.a(cert.a.c(), new SHA256CryptoServiceProvider());
+                if (signature != null && signature.Length > 0)
                 {
                     byte[] signatureBits = new byte[signature.Length + 1];
                     j2cs.ipm80m.a(signature, 0, signatureBits, 1, signature.Length);
@@ -1063,6 +1066,7 @@ namespace nsoftware.Sys.Internal.Public
                     {
                         this.a(containerName, 0, "", 0);
                     }
+                    length = buffer.Length - 1;
                 }
                 return this.output.ToString();
             }
@@ -1141,9 +1145,9 @@ namespace nsoftware.Sys.Internal.Public
 
         internal string i()
         {
+            output = new StringWriter();
             if (!ipm80cr.q)
             {
-                output = new StringWriter();
                 if (!ipm80j.a(131072, System.IntPtr.Zero, System.IntPtr.Zero, storeEnumerated))
                 {
                     dw();
@@ -1175,6 +1179,7 @@ namespace nsoftware.Sys.Internal.Public
                 result += (result.Length > 0 ? "\r\n" : ipm80cr.ny) + name;
                 index++;
             }
+            key.Close();
             return result;
         }
 
