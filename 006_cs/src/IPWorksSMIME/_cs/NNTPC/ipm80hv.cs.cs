@@ -494,7 +494,7 @@ namespace nsoftware.core
 				throw new ipm80go(187, "Busy performing current action.");
 			}
 			x();
-			if (!c0() && A_0 != 1 && A_0 != 2)
+			if (!c0() && A_0 != 1 && A_0 != 2 && A_0 != 10)
 			{
 			    connect();
 			}
