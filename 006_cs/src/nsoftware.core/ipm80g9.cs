@@ -589,7 +589,7 @@ namespace nsoftware.core
         }
         public void s(string value)
         {
-            if (value.IndexOf(' ') > 0)
+            if (value != null && value.IndexOf(' ') > 0)
             {
                 if (!value.StartsWith("\"")) value = "\"" + value;
                 if (!value.EndsWith("\"")) value += "\"";
@@ -1359,7 +1359,7 @@ namespace nsoftware.core
                                 ck();
                                 greeted = true;
                                 d2(1, rn);
-                                SendCommand("");
+                                SendCommand("STARTTLS");
                                 dc();
                             }
                             else if (state == 0 || state == 1)
