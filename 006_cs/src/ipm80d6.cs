@@ -263,10 +263,11 @@ namespace nsoftware.core
 				{
 					h();
 					this.amh = new nsoftware.core.j2cs.ipm80d(inputFile);
-					this.ami = new nsoftware.core.j2cs.ipm80o(outputFile);
+					this.ami = null;
 
 					try
 					{
+						this.ami = new nsoftware.core.j2cs.ipm80o(outputFile);
 						DecryptStream(false);
 					}
 					finally
@@ -502,6 +503,8 @@ namespace nsoftware.core
 						byte[] buffer = new byte[0x10000];
 						while ((count = amh.ds(buffer)) > 0)
 						{
+							if (hashes[0] != null) hashes[0].TransformBlock(buffer, 0, count, null, 0);
+							if (hashes[1] != null) hashes[1].TransformBlock(buffer, 0, count, null, 0);
 							output.c9(buffer, 0, count);
 						}
 						output.dq();
@@ -957,7 +960,7 @@ namespace nsoftware.core
                     if (buffer[0] == ipm80cr.j[0])
                     {
                         headerBuffer.e((int)buffer[0]);
-                        count += decrypted.d3(buffer, 0, 1);
+                        count = decrypted.d3(buffer, 0, 1);
                         
                         if (count <= 0)
                         {
@@ -1360,7 +1363,7 @@ namespace nsoftware.core
                     throw new ipm80go(192, "Length of initialization vector must be 16.");
                 }
                 
-                if (this.aly.Equals(ipm80h5.af) && iv.Length != 8)
+                if (this.aly.Equals(ipm80h5.ag) && iv.Length != 8)
                 {
                     throw new ipm80go(192, "Length of initialization vector must be 8.");
                 }
