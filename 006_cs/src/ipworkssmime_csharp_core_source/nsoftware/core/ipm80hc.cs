@@ -110,11 +110,12 @@ internal class ipm80hc : ipm80it, ipm80cg {
     message = new ipm80hi(null, ((ipm80cr)this).x);
     partCount = 1 + images.c() + attachments.c() + relatedParts.c();
     if (partCount == 1 && htmlText.a() == 0) {
+      partHeaders = ipm80cr.ny;
       base.d(plainText.b());
       ac(dk());
     }
     else {
-      message.@as("MaxParts=" + partCount + 3);
+      message.@as("MaxParts=" + (partCount + 3));
       message.u().Clear();
       for (index = 0; index < partCount; index++) {
         message.u().Add(new ipm80g5());
@@ -301,7 +302,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
   // unknown names are passed on to the base class.
   protected internal override string dt(ipm80w setting) {
     if (setting.a("CurrentDirectory")) {
-      if (!setting.a()) {
+      if (setting.a()) {
         return o();
       }
       else {
@@ -309,7 +310,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
       }
     }
     else if (setting.a("TempFilePath")) {
-      if (!setting.a()) {
+      if (setting.a()) {
         return v();
       }
       else {
@@ -317,7 +318,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
       }
     }
     else if (setting.a("OuterMimeContentType")) {
-      if (!setting.a()) {
+      if (setting.a()) {
         return y();
       }
       else {
@@ -515,7 +516,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
     }
 
     if (index == (-1)) {
-      string extension = file.IndexOf(".") >= 0 ? ipm80ca.a(file, file.IndexOf(".")) : "";
+      string extension = file.LastIndexOf(".") >= 0 ? ipm80ca.a(file, file.LastIndexOf(".")) : "";
       if (ipm80ca.b(extension, ".GIF")) {
         parts.Add(new ipm80c4(file, makeContentId(file), "image/gif"));
       }
@@ -653,7 +654,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
         case '\u0004':
           plainText.a(' ');
           lastWasSpace = true;
-          htmlText.a("");
+          htmlText.a("&nbsp;");
           break;
         case '\u0005':
           plainText.a('"');
@@ -720,7 +721,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
       if (value.Length > 0) {
         // add value like
         bool isUrl = value.IndexOf("://") >= 0; // HREF & SRC attributes that have keyword "://" are considered complete URL forms
-        char quote = value.IndexOf("\"") > 0 ? '\'' : '"';
+        char quote = value.IndexOf("\"") >= 0 ? '\'' : '"';
         htmlText.a("=" + quote);
         if (isImage && !isUrl && ipm80ca.b(name, "SRC")) {
           htmlText.a("cid:" + getImageContentId(-1, value));
@@ -746,7 +747,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
                 htmlText.a("&amp;");
                 break;
               case '\u0004':
-                htmlText.a("");
+                htmlText.a("&nbsp;");
                 break;
               case '\u0005':
                 htmlText.a("&quot;");
