@@ -47,7 +47,14 @@ namespace LannevioV3.Tests
 			// un fil d'interface avec sa boucle de messages, un autre qui lève l'événement par InvokeThrough
 			Control interfaceUtilisateur = null;
 			ManualResetEvent prete = new ManualResetEvent(false);
-			Thread filInterface = new Thread(() => { interfaceUtilisateur = new Control(); interfaceUtilisateur.CreateControl(); prete.Set(); Application.Run(); });
+			bool arret = false;
+			Thread filInterface = new Thread(() => {
+				interfaceUtilisateur = new Control();
+				interfaceUtilisateur.CreateControl();
+				prete.Set();
+				while (!arret) { Application.DoEvents(); Thread.Sleep(10); }
+				interfaceUtilisateur.Dispose();
+			});
 			filInterface.IsBackground = true;
 			filInterface.Start();
 			Assert.True(prete.WaitOne(10000));
@@ -58,8 +65,9 @@ namespace LannevioV3.Tests
 			filTravail.IsBackground = true;
 			filTravail.Start();
 			bool fini = filTravail.Join(10000);
-			interfaceUtilisateur.BeginInvoke(new Action(Application.ExitThread));
+			arret = true;
 			Assert.True(fini, "interblocage entre le fil de travail et l'interface");
+			filInterface.Join(10000);
 		}
 
 		static void Refusee<T>(Action methode) where T : IPWorksSMIMEException
