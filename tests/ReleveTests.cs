@@ -195,6 +195,19 @@ namespace LannevioV3.Tests
 		}
 
 		[Fact]
+		public void SansCompteLeBoutonResteVerifierLesCourriers()
+		{
+			lancer(premierLancement, delegate { });
+			string bouton = null;
+			lancer(motDePasse(MDP, delegate { }), delegate(MainWindow mw)
+			{
+				relever(mw, "toolStripButtonCheckMail_Click");
+				bouton = champ<ToolStripButton>(mw, "toolStripButtonCheckMail").ToolTipText;
+			});
+			Assert.Equal("vérifier les courriers", bouton);
+		}
+
+		[Fact]
 		public void LeBoutonArreteLaReleveEnCoursSansErreur()
 		{
 			// Dovecot fait attendre un mauvais mot de passe : la relève est encore en cours quand on l'arrête

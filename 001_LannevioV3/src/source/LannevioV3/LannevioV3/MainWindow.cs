@@ -105,6 +105,11 @@ namespace LannevioV3
 						toolStripContainerMainContainer.BottomToolStripPanel.Show();
 					}
 				}	
+				// aucune relève lancée (pas de compte, dossier d'exportation absent) : le bouton redevient "vérifier les courriers"
+				if ( checkMail == false )
+				{
+					retrieveFinish();
+				}
 				
 
 							
