@@ -578,6 +578,9 @@ namespace LannevioV3
 				int err = ((MailGestWrapper)n.Tag).changeCryptKey(nouveau);
 				if (err != 0)
 				{
+					// les boites déjà rechiffrées reprennent l'ancien mot de passe, qui reste celui des boites
+					for (int i = n.Index - 1; i >= 0; i--)
+						((MailGestWrapper)treeViewMboxList.Nodes[0].Nodes[i].Tag).changeCryptKey(ancien);
 					errorMailGest(err, n.Text);
 					return;
 				}
