@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using ApiSignaturePC;
 using ControlLannevioV3;
 using MailStore;
+using MimeKit.Text;
 using MutexApicrypt;
 using Options;
 
@@ -528,10 +529,30 @@ namespace LannevioV3
 			{
 				webBrowserShowMailMultiPart.AllowNavigation = true;
 				if (type.StartsWith("text/html"))
-					webBrowserShowMailMultiPart.DocumentText = text;
+					webBrowserShowMailMultiPart.DocumentText = filtrerHtml(text);
 				else
 					webBrowserShowMailMultiPart.DocumentText = "<html><body><pre>" + System.Web.HttpUtility.HtmlEncode(text) + "</pre></body></html>";
 			}
+		}
+
+		// HTML d'un message reçu sans rien qui s'exécute ni se charge : scripts, commentaires et styles retirés,
+		// des attributs seuls ceux de mise en page (ni événement, ni lien, ni adresse d'image ou de cadre)
+		static string filtrerHtml(string html)
+		{
+			string[] miseEnPage = { "align", "valign", "width", "height", "border", "cellpadding", "cellspacing", "colspan", "rowspan", "bgcolor", "color", "face", "size", "alt", "title" };
+			HtmlToHtml filtre = new HtmlToHtml();
+			filtre.FilterHtml = filtre.FilterComments = true;
+			filtre.HtmlTagCallback = delegate(HtmlTagContext ctx, HtmlWriter w)
+			{
+				ctx.DeleteTag = ctx.DeleteEndTag = ctx.SuppressInnerContent = ctx.TagId == HtmlTagId.Style;
+				if (ctx.DeleteTag)
+					return;
+				ctx.WriteTag(w, false);
+				foreach (HtmlAttribute a in ctx.Attributes)
+					if (Array.IndexOf(miseEnPage, a.Name.ToLowerInvariant()) >= 0)
+						w.WriteAttribute(a);
+			};
+			return filtre.Convert(html);
 		}
 		#endregion
 
