@@ -920,10 +920,11 @@ namespace LannevioV3
 			HttpDownloaderLib.HttpDownloader downloader = new HttpDownloaderLib.HttpDownloader("http://autoconfig.apicrypt.org/miseajour/version.php?produit=LannevioV3");
 			downloader.startDownloadWithText("Recherche d'une mise à jour");
 			downloader.getData(ref derniere);
-			Version installee = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-			if (derniere.Trim().Length == 0)
+			Version installee = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version, publiee;
+			// réponse vide ou qui n'est pas un numéro de version (page d'erreur du serveur ou d'un mandataire)
+			if (!Version.TryParse(derniere.Trim(), out publiee))
 				MessageBox.Show("Recherche de mise à jour impossible");
-			else if (new Version(derniere.Trim()) > installee)
+			else if (publiee > installee)
 				MessageBox.Show(string.Format("Une nouvelle version de LannevioV3 est disponible : {0} (version installée : {1})", derniere.Trim(), installee));
 			else
 				MessageBox.Show(string.Format("LannevioV3 est à jour (version {0})", installee));
