@@ -254,7 +254,7 @@ public partial class MainWindow : Form
 		try {
 			Object[] o = (Object[])e;
 			showPart((MailPartWrapper)o[0], (ArrayList)o[1]);
-		} catch (Exception) { }
+		} catch (Exception ex) { MessageBox.Show("Impossible d'afficher cette partie du message\r\n" + ex.Message); }
 	}
 
 	void mailRetrieveError(string e) {
