@@ -367,14 +367,14 @@ public partial class MainWindow : Form
 			// On sauve tout
 			option.save();
 			this.addressBook.save();
+		}
 
-			cleanTmpFile();
+		cleanTmpFile();
 
-			// On termine la fenêtre
-			if(components != null)
-			{
-				components.Dispose();
-			}
+		// On termine la fenêtre
+		if(components != null)
+		{
+			components.Dispose();
 		}
 
 		Module1.fp();
