@@ -360,6 +360,10 @@ namespace LannevioV3
 									}
 									catch ( Exception e1)
 									{
+										if ( leFile != null )
+										{
+											leFile.Close();
+										}
 										this.Visible = false;
 									
 										MessageBox.Show(string.Format("Impossible de sauvegarder le fichier {0}",save.FileName));
