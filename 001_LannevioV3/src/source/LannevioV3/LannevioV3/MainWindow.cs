@@ -643,7 +643,7 @@ namespace LannevioV3
 			
 			} catch ( Exception ex)
 			{
-				
+				MessageBox.Show(string.Format("Impossible de créer le message\r\n{0}",ex.Message));
 			};
 			
 		}
