@@ -731,7 +731,7 @@ namespace LannevioV3
 			}
 			if ( dgvs.Count > 5 )
 			{
-				fw.Hide();
+				fw.Close();
 			}
 	
 			this.cleanEmailCache();
@@ -987,7 +987,7 @@ namespace LannevioV3
 			}
 			if ( dgvs.Count > 5 )
 			{
-				fw.Hide();
+				fw.Close();
 			}
 			this.cleanEmailCache();
 			this.dataGridViewMailList.Refresh();
