@@ -75,7 +75,7 @@ namespace LannevioV3
 			}
 			GC.Collect();
 			this.Enabled=true;
-			frm.Hide();
+			frm.Close();
 			refreshCurrentView();
 		}
 		private void selectionnerToutToolStripMenuItem_Click(object sender, System.EventArgs e)
