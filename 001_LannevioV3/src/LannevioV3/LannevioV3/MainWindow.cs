@@ -527,8 +527,11 @@ namespace LannevioV3
 						g.Width+=interWidth;
 					}
 				}
+			} catch (System.Exception) {
+			} finally {
+				// largeur refusée ou non : le gestionnaire est remis
 				dataGridViewMailList.ColumnWidthChanged+=new DataGridViewColumnEventHandler(dataGridViewMailList_ColumnWidthChanged);
-			} catch (System.Exception) {}
+			}
 		}
 		void splitContainerMainView_SplitterMoved(object sender, SplitterEventArgs e)
 		{
