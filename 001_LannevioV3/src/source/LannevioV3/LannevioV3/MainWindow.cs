@@ -890,7 +890,12 @@ namespace LannevioV3
 				  }
 			}
 			catch (Exception excpt ) {
-				
+				// largeur refusée (grille trop étroite) : la grille reprend ses gestionnaires et la fenêtre sa mise en page
+				this.dataGridViewMailList.ColumnWidthChanged -= new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridViewMailList_ColumnWidthChanged);
+				this.dataGridViewMailList.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridViewMailList_ColumnWidthChanged);
+				this.dataGridViewMailList.CellValueNeeded -= new System.Windows.Forms.DataGridViewCellValueEventHandler(this.dataGridViewMailList_CellValueNeeded);
+				this.dataGridViewMailList.CellValueNeeded += new System.Windows.Forms.DataGridViewCellValueEventHandler(this.dataGridViewMailList_CellValueNeeded);
+				this.ResumeLayout(false);
 			}
 		}
 		#endregion
