@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using ApiSignaturePC;
 using ControlLannevioV3;
 using MailStore;
+using MimeKit.Text;
 using MutexApicrypt;
 using Options;
 
@@ -528,10 +529,30 @@ namespace LannevioV3
 			{
 				webBrowserShowMailMultiPart.AllowNavigation = true;
 				if (type.StartsWith("text/html"))
-					webBrowserShowMailMultiPart.DocumentText = text;
+					webBrowserShowMailMultiPart.DocumentText = filtrerHtml(text);
 				else
 					webBrowserShowMailMultiPart.DocumentText = "<html><body><pre>" + System.Web.HttpUtility.HtmlEncode(text) + "</pre></body></html>";
 			}
+		}
+
+		// HTML d'un message reçu sans rien qui s'exécute ni se charge : scripts, commentaires et styles retirés,
+		// des attributs seuls ceux de mise en page (ni événement, ni lien, ni adresse d'image ou de cadre)
+		static string filtrerHtml(string html)
+		{
+			string[] miseEnPage = { "align", "valign", "width", "height", "border", "cellpadding", "cellspacing", "colspan", "rowspan", "bgcolor", "color", "face", "size", "alt", "title" };
+			HtmlToHtml filtre = new HtmlToHtml();
+			filtre.FilterHtml = filtre.FilterComments = true;
+			filtre.HtmlTagCallback = delegate(HtmlTagContext ctx, HtmlWriter w)
+			{
+				ctx.DeleteTag = ctx.DeleteEndTag = ctx.SuppressInnerContent = ctx.TagId == HtmlTagId.Style;
+				if (ctx.DeleteTag)
+					return;
+				ctx.WriteTag(w, false);
+				foreach (HtmlAttribute a in ctx.Attributes)
+					if (Array.IndexOf(miseEnPage, a.Name.ToLowerInvariant()) >= 0)
+						w.WriteAttribute(a);
+			};
+			return filtre.Convert(html);
 		}
 		#endregion
 
@@ -578,6 +599,9 @@ namespace LannevioV3
 				int err = ((MailGestWrapper)n.Tag).changeCryptKey(nouveau);
 				if (err != 0)
 				{
+					// les boites déjà rechiffrées reprennent l'ancien mot de passe, qui reste celui des boites
+					for (int i = n.Index - 1; i >= 0; i--)
+						((MailGestWrapper)treeViewMboxList.Nodes[0].Nodes[i].Tag).changeCryptKey(ancien);
 					errorMailGest(err, n.Text);
 					return;
 				}
@@ -896,10 +920,11 @@ namespace LannevioV3
 			HttpDownloaderLib.HttpDownloader downloader = new HttpDownloaderLib.HttpDownloader("http://autoconfig.apicrypt.org/miseajour/version.php?produit=LannevioV3");
 			downloader.startDownloadWithText("Recherche d'une mise à jour");
 			downloader.getData(ref derniere);
-			Version installee = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-			if (derniere.Trim().Length == 0)
+			Version installee = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version, publiee;
+			// réponse vide ou qui n'est pas un numéro de version (page d'erreur du serveur ou d'un mandataire)
+			if (!Version.TryParse(derniere.Trim(), out publiee))
 				MessageBox.Show("Recherche de mise à jour impossible");
-			else if (new Version(derniere.Trim()) > installee)
+			else if (publiee > installee)
 				MessageBox.Show(string.Format("Une nouvelle version de LannevioV3 est disponible : {0} (version installée : {1})", derniere.Trim(), installee));
 			else
 				MessageBox.Show(string.Format("LannevioV3 est à jour (version {0})", installee));

@@ -75,7 +75,7 @@ namespace LannevioV3
 			}
 			GC.Collect();
 			this.Enabled=true;
-			frm.Hide();
+			frm.Close();
 			refreshCurrentView();
 		}
 		private void selectionnerToutToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -527,8 +527,11 @@ namespace LannevioV3
 						g.Width+=interWidth;
 					}
 				}
+			} catch (System.Exception) {
+			} finally {
+				// largeur refusée ou non : le gestionnaire est remis
 				dataGridViewMailList.ColumnWidthChanged+=new DataGridViewColumnEventHandler(dataGridViewMailList_ColumnWidthChanged);
-			} catch (System.Exception) {}
+			}
 		}
 		void splitContainerMainView_SplitterMoved(object sender, SplitterEventArgs e)
 		{

@@ -105,6 +105,11 @@ namespace LannevioV3
 						toolStripContainerMainContainer.BottomToolStripPanel.Show();
 					}
 				}	
+				// aucune relève lancée (pas de compte, dossier d'exportation absent) : le bouton redevient "vérifier les courriers"
+				if ( checkMail == false )
+				{
+					retrieveFinish();
+				}
 				
 
 							
@@ -355,6 +360,10 @@ namespace LannevioV3
 									}
 									catch ( Exception e1)
 									{
+										if ( leFile != null )
+										{
+											leFile.Close();
+										}
 										this.Visible = false;
 									
 										MessageBox.Show(string.Format("Impossible de sauvegarder le fichier {0}",save.FileName));
@@ -634,7 +643,7 @@ namespace LannevioV3
 			
 			} catch ( Exception ex)
 			{
-				
+				MessageBox.Show(string.Format("Impossible de créer le message\r\n{0}",ex.Message));
 			};
 			
 		}
@@ -722,7 +731,7 @@ namespace LannevioV3
 			}
 			if ( dgvs.Count > 5 )
 			{
-				fw.Hide();
+				fw.Close();
 			}
 	
 			this.cleanEmailCache();
@@ -881,7 +890,12 @@ namespace LannevioV3
 				  }
 			}
 			catch (Exception excpt ) {
-				
+				// largeur refusée (grille trop étroite) : la grille reprend ses gestionnaires et la fenêtre sa mise en page
+				this.dataGridViewMailList.ColumnWidthChanged -= new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridViewMailList_ColumnWidthChanged);
+				this.dataGridViewMailList.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridViewMailList_ColumnWidthChanged);
+				this.dataGridViewMailList.CellValueNeeded -= new System.Windows.Forms.DataGridViewCellValueEventHandler(this.dataGridViewMailList_CellValueNeeded);
+				this.dataGridViewMailList.CellValueNeeded += new System.Windows.Forms.DataGridViewCellValueEventHandler(this.dataGridViewMailList_CellValueNeeded);
+				this.ResumeLayout(false);
 			}
 		}
 		#endregion
@@ -978,7 +992,7 @@ namespace LannevioV3
 			}
 			if ( dgvs.Count > 5 )
 			{
-				fw.Hide();
+				fw.Close();
 			}
 			this.cleanEmailCache();
 			this.dataGridViewMailList.Refresh();
