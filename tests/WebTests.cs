@@ -48,8 +48,14 @@ namespace LannevioV3.Tests
 			m.Body = new TextPart("plain") { Text = "journal" };
 			EmailComposer.envoyer(Serveurs.compte(de), m);
 			string boite = Path.Combine(Serveurs.Depot, "stubs", "run", "dovecot", "vmail", a + "@apicrypt.test");
-			for (int i = 0; i < 100 && !new string[] { "new", "cur" }.Select(d => Path.Combine(boite, d)).Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d)).Any(f => File.ReadAllText(f).Contains(sujet)); i++)
+			for (int i = 0; i < 100 && !new string[] { "new", "cur" }.Select(d => Path.Combine(boite, d)).Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d)).Any(f => contient(f, sujet)); i++)
 				Thread.Sleep(100);
+		}
+
+		// Dovecot peut déplacer le fichier de new vers cur pendant la lecture
+		static bool contient(string fichier, string sujet)
+		{
+			try { return File.ReadAllText(fichier).Contains(sujet); } catch (IOException) { return false; }
 		}
 
 		// attend la fin de la récupération du journal (le fil de fond rend la main à la fenêtre)
