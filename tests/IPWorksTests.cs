@@ -48,6 +48,9 @@ namespace LannevioV3.Tests
 			Control interfaceUtilisateur = null;
 			ManualResetEvent prete = new ManualResetEvent(false);
 			bool arret = false;
+			// Mono fait passer la synchronisation des formulaires (fin d'un WebClient...) par le fil qui l'a créée
+			// le premier : ce doit être celui des tests, qui dure, et non le fil d'interface qui s'arrête
+			new WindowsFormsSynchronizationContext();
 			Thread filInterface = new Thread(() => {
 				interfaceUtilisateur = new Control();
 				interfaceUtilisateur.CreateControl();
