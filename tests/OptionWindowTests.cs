@@ -152,8 +152,9 @@ namespace LannevioV3.Tests
 			Assert.Equal(0, optionsDuFichier().GlobalOptions.AutoCheckDelay);
 		}
 
-		[Fact]
-		public void ValiderRefuseUnCompteSansAdresse()
+		// Valider avec la messagerie remplie et le champ nommé mis à valeur : la fenêtre reste ouverte,
+		// le champ porte l'erreur et aucun compte n'est enregistré
+		void validerRefuse(string nom, string valeur, string erreurAttendue)
 		{
 			lancer(premierLancement, delegate { });
 			bool visible = false;
@@ -162,36 +163,27 @@ namespace LannevioV3.Tests
 			{
 				OptionWindow ow = ouvrirOptions(mw);
 				remplirMessagerie(ow);
-				champ<TextBox>(ow, "textBoxAdrEmail").Text = "";
+				champ<Control>(ow, nom).Text = valeur;
 				appeler(ow, "buttonValider_Click", null, EventArgs.Empty);
 				visible = ow.Visible;
-				erreur = champ<ErrorProvider>(ow, "errorProvider").GetError(champ<TextBox>(ow, "textBoxAdrEmail"));
+				erreur = champ<ErrorProvider>(ow, "errorProvider").GetError(champ<Control>(ow, nom));
 				ow.Close();
 			});
 			Assert.True(visible);
-			Assert.Equal("Le champ ne peut pas être vide", erreur);
+			Assert.Equal(erreurAttendue, erreur);
 			Assert.Null(optionsDuFichier().getEmailAccount(0));
+		}
+
+		[Fact]
+		public void ValiderRefuseUnCompteSansAdresse()
+		{
+			validerRefuse("textBoxAdrEmail", "", "Le champ ne peut pas être vide");
 		}
 
 		[Fact]
 		public void ValiderRefuseUnDelaiQuiNEstPasUnNombre()
 		{
-			lancer(premierLancement, delegate { });
-			bool visible = false;
-			string erreur = null;
-			lancer(dialogues(MDP, f => false), delegate(MainWindow mw)
-			{
-				OptionWindow ow = ouvrirOptions(mw);
-				remplirMessagerie(ow);
-				champ<ComboBox>(ow, "comboBoxAutoCheck").Text = "dix";
-				appeler(ow, "buttonValider_Click", null, EventArgs.Empty);
-				visible = ow.Visible;
-				erreur = champ<ErrorProvider>(ow, "errorProvider").GetError(champ<ComboBox>(ow, "comboBoxAutoCheck"));
-				ow.Close();
-			});
-			Assert.True(visible);
-			Assert.Equal("Le champ doit être un nombre", erreur);
-			Assert.Null(optionsDuFichier().getEmailAccount(0));
+			validerRefuse("comboBoxAutoCheck", "dix", "Le champ doit être un nombre");
 		}
 
 		[Fact]
