@@ -1,7 +1,7 @@
 /*
  * Stand-in de portesdll.dll : le lecteur de carte CPS avec une carte de test dedans (un périphérique,
  * voir README, « Stand-ins (stubs/) »). Bibliothèque native libportesdll.so (dllmap "portesdll.dll" de
- * App.config) qui répond aux appels CPS_* que fait ApiSignature (002_part/src/ApiSignature.cs).
+ * App.config) qui répond aux appels CPS_* que fait ApiSignature (ApiSignaturePC/ApiSignature.cs).
  * La carte : son certificat et sa clef privée dans carte_cps.pem, son code porteur dans carte_cps.pin
  * (première ligne hors commentaire « # » ; dossier CARTE_DIR, fixé à la construction) ; sans ces fichiers le lecteur est vide.
  * Un code porteur faux est refusé ; signer demande le bon code présenté dans la session.
