@@ -113,7 +113,7 @@ internal partial class Module1
 		*c = (sbyte)(*c + L);
 	}
 
-	// session CPS du programme, ouverte par ApiSignature.initialisation et fermée par fp() à la sortie
+	// session CPS du programme, ouverte par ApiSignature.initialisation et fermée par FermerSessionCPS() à la sortie
 	internal static ushort sessionCPS;
 
 	internal unsafe static void Hexadecimalise(byte* data, int datalen, sbyte* resultat)
@@ -163,7 +163,7 @@ internal partial class Module1
 	}
 
 	// A la fermeture du programme (MainWindow.gs) : ferme la session CPS encore ouverte.
-	internal unsafe static void fp()
+	internal unsafe static void FermerSessionCPS()
 	{
 		if (sessionCPS != 0)
 		{

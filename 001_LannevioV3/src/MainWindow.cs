@@ -377,7 +377,7 @@ public partial class MainWindow : Form
 			components.Dispose();
 		}
 
-		Module1.fp();
+		Module1.FermerSessionCPS();
 
 		IDisposable d = this.arrayPartEmail as IDisposable;
 		if(d != null)
