@@ -49,7 +49,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public static extern unsafe void* malloc(uint uiSize_0);
+	public static extern unsafe void* malloc(uint taille);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -57,58 +57,58 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public unsafe static extern void free(void* _0);
+	public unsafe static extern void free(void* bloc);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public unsafe static extern void* @new(uint _0);
+	public unsafe static extern void* @new(uint taille);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public unsafe static extern void delete(void* _0);
+	public unsafe static extern void delete(void* bloc);
 
 	internal unsafe static void Decimalise(byte* data, sbyte* resultat, int* datalen)
 	{
-		int num = 0;
-		int num2 = 0;
+		int i = 0;
+		int n = 0;
 		while (true)
 		{
-			byte* ptr = data;
-			while (*ptr != 0)
+			byte* fin = data;
+			while (*fin != 0)
 			{
-				ptr++;
+				fin++;
 			}
-			long length = ptr - data;
-			if (length == 0 || num >= length - 1)
+			long length = fin - data;
+			if (length == 0 || i >= length - 1)
 			{
 				break;
 			}
-			MySignHexToChar(data[num], data[num + 1], resultat + num2);
-			num2++;
-			num += 2;
+			MySignHexToChar(data[i], data[i + 1], resultat + n);
+			n++;
+			i += 2;
 		}
-		resultat[num2] = 0;
-		*datalen = num2;
+		resultat[n] = 0;
+		*datalen = n;
 	}
 
 	internal unsafe static void MySignHexToChar(byte H, byte L, sbyte* c)
 	{
 		if (H >= 65)
 		{
-			H = (byte)(uint)(H - 55);
+			H = (byte)(H - 55);
 		}
 		else
 		{
-			H = (byte)(uint)(H - 48);
+			H = (byte)(H - 48);
 		}
 		*c = (sbyte)(H * 16);
 		if (L >= 65)
 		{
-			L = (byte)(uint)(L - 55);
+			L = (byte)(L - 55);
 		}
 		else
 		{
-			L = (byte)(uint)(L - 48);
+			L = (byte)(L - 48);
 		}
 		*c = (sbyte)(*c + L);
 	}
