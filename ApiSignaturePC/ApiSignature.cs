@@ -91,7 +91,7 @@ internal unsafe struct ApiSignature
 		{
 			fin++;
 		}
-		return Module1.ApiSIGNGetCondensatEtSignature(donnees, (sbyte*)(fin - donnees), condensat, resultat);
+		return Module1.ApiSIGNGetCondensatEtSignature(donnees, fin - donnees, condensat, resultat);
 	}
 
 	// Vérifie la signature base64 du condensat hexadécimal avec le certificat x509hex (0 = valide).

@@ -72,17 +72,16 @@ namespace ApiSignaturePC
 
 		public unsafe int GetCondensatModeZero(sbyte* donnees, sbyte* condensat, sbyte* signature)
 		{
-			sbyte* ptr = donnees;
+			sbyte* fin = donnees;
 			if (*donnees != 0)
 			{
 				do
 				{
-					ptr++;
+					fin++;
 				}
-				while (*ptr != 0);
+				while (*fin != 0);
 			}
-			sbyte* ptr2 = (sbyte*)((long)ptr - (long)donnees);
-			return Module1.ApiSIGNGetCondensatEtSignature(donnees, ptr2, condensat, signature);
+			return Module1.ApiSIGNGetCondensatEtSignature(donnees, fin - donnees, condensat, signature);
 		}
 
 		public unsafe int getX509Auth(sbyte* auth)

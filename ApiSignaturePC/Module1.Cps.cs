@@ -128,9 +128,9 @@ internal partial class Module1
 	}
 
 	// Condensat SHA-256 (hexadécimal) des données et sa signature par la carte de la session CPS (PKCS#7 en base64).
-	internal unsafe static int ApiSIGNGetCondensatEtSignature(sbyte* donnees, sbyte* longueur, sbyte* condensat, sbyte* signature)
+	internal unsafe static int ApiSIGNGetCondensatEtSignature(sbyte* donnees, long longueur, sbyte* condensat, sbyte* signature)
 	{
-		byte[] octets = new byte[(long)longueur];
+		byte[] octets = new byte[longueur];
 		Marshal.Copy((IntPtr)donnees, octets, 0, octets.Length);
 		byte[] empreinte = SHA256.Create().ComputeHash(octets);
 		fixed (byte* e = empreinte)
