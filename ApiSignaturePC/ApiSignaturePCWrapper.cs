@@ -31,7 +31,7 @@ namespace ApiSignaturePC
 
 		private unsafe void FinalCleanup()
 		{
-			Module1.delete((void*)apiSignatureObject);
+			Module1.delete(apiSignatureObject);
 		}
 
 		public unsafe int SignMem(byte[] donnees, byte[] resultat, byte[] idmessage, int mode, string codeporteur)
@@ -67,7 +67,7 @@ namespace ApiSignaturePC
 
 		public unsafe int getNumSession()
 		{
-			return *(ushort*)apiSignatureObject;
+			return apiSignatureObject->numSession;
 		}
 
 		public unsafe int GetCondensatModeZero(sbyte* donnees, sbyte* condensat, sbyte* signature)
@@ -98,7 +98,7 @@ namespace ApiSignaturePC
 		{
 			if (disposing)
 			{
-				Module1.delete((void*)apiSignatureObject);
+				Module1.delete(apiSignatureObject);
 				apiSignatureObject = null;
 			}
 		}
@@ -106,7 +106,7 @@ namespace ApiSignaturePC
 		public void Dispose()
 		{
 			Dispose(true);
-			GC.SuppressFinalize((object)this);
+			GC.SuppressFinalize(this);
 		}
 	}
 }
