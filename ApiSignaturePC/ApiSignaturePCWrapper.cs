@@ -31,7 +31,7 @@ namespace ApiSignaturePC
 
 		private unsafe void FinalCleanup()
 		{
-			Module1.delete((void*)apiSignatureObject);
+			Module1.delete(apiSignatureObject);
 		}
 
 		public unsafe int SignMem(byte[] donnees, byte[] resultat, byte[] idmessage, int mode, string codeporteur)
@@ -67,22 +67,21 @@ namespace ApiSignaturePC
 
 		public unsafe int getNumSession()
 		{
-			return *(ushort*)apiSignatureObject;
+			return apiSignatureObject->numSession;
 		}
 
 		public unsafe int GetCondensatModeZero(sbyte* donnees, sbyte* condensat, sbyte* signature)
 		{
-			sbyte* ptr = donnees;
+			sbyte* fin = donnees;
 			if (*donnees != 0)
 			{
 				do
 				{
-					ptr++;
+					fin++;
 				}
-				while (*ptr != 0);
+				while (*fin != 0);
 			}
-			sbyte* ptr2 = (sbyte*)((long)ptr - (long)donnees);
-			return Module1.ApiSIGNGetCondensatEtSignature(donnees, ptr2, condensat, signature);
+			return Module1.ApiSIGNGetCondensatEtSignature(donnees, fin - donnees, condensat, signature);
 		}
 
 		public unsafe int getX509Auth(sbyte* auth)
@@ -99,7 +98,7 @@ namespace ApiSignaturePC
 		{
 			if (disposing)
 			{
-				Module1.delete((void*)apiSignatureObject);
+				Module1.delete(apiSignatureObject);
 				apiSignatureObject = null;
 			}
 		}
@@ -107,7 +106,7 @@ namespace ApiSignaturePC
 		public void Dispose()
 		{
 			Dispose(true);
-			GC.SuppressFinalize((object)this);
+			GC.SuppressFinalize(this);
 		}
 	}
 }

@@ -49,7 +49,7 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public static extern unsafe void* malloc(uint uiSize_0);
+	public static extern unsafe void* malloc(uint taille);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("portesdll.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -57,63 +57,63 @@ internal partial class Module1
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public unsafe static extern void free(void* _0);
+	public unsafe static extern void free(void* bloc);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public unsafe static extern void* @new(uint _0);
+	public unsafe static extern void* @new(uint taille);
 
 	[SuppressUnmanagedCodeSecurity]
 	[DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	public unsafe static extern void delete(void* _0);
+	public unsafe static extern void delete(void* bloc);
 
 	internal unsafe static void Decimalise(byte* data, sbyte* resultat, int* datalen)
 	{
-		int num = 0;
-		int num2 = 0;
+		int i = 0;
+		int n = 0;
 		while (true)
 		{
-			byte* ptr = data;
-			while (*ptr != 0)
+			byte* fin = data;
+			while (*fin != 0)
 			{
-				ptr++;
+				fin++;
 			}
-			long length = ptr - data;
-			if (length == 0 || num >= length - 1)
+			long length = fin - data;
+			if (length == 0 || i >= length - 1)
 			{
 				break;
 			}
-			MySignHexToChar(data[num], data[num + 1], resultat + num2);
-			num2++;
-			num += 2;
+			MySignHexToChar(data[i], data[i + 1], resultat + n);
+			n++;
+			i += 2;
 		}
-		resultat[num2] = 0;
-		*datalen = num2;
+		resultat[n] = 0;
+		*datalen = n;
 	}
 
 	internal unsafe static void MySignHexToChar(byte H, byte L, sbyte* c)
 	{
 		if (H >= 65)
 		{
-			H = (byte)(uint)(H - 55);
+			H = (byte)(H - 55);
 		}
 		else
 		{
-			H = (byte)(uint)(H - 48);
+			H = (byte)(H - 48);
 		}
 		*c = (sbyte)(H * 16);
 		if (L >= 65)
 		{
-			L = (byte)(uint)(L - 55);
+			L = (byte)(L - 55);
 		}
 		else
 		{
-			L = (byte)(uint)(L - 48);
+			L = (byte)(L - 48);
 		}
 		*c = (sbyte)(*c + L);
 	}
 
-	// session CPS du programme, ouverte par ApiSignature.initialisation et fermée par fp() à la sortie
+	// session CPS du programme, ouverte par ApiSignature.initialisation et fermée par FermerSessionCPS() à la sortie
 	internal static ushort sessionCPS;
 
 	internal unsafe static void Hexadecimalise(byte* data, int datalen, sbyte* resultat)
@@ -128,9 +128,9 @@ internal partial class Module1
 	}
 
 	// Condensat SHA-256 (hexadécimal) des données et sa signature par la carte de la session CPS (PKCS#7 en base64).
-	internal unsafe static int ApiSIGNGetCondensatEtSignature(sbyte* donnees, sbyte* longueur, sbyte* condensat, sbyte* signature)
+	internal unsafe static int ApiSIGNGetCondensatEtSignature(sbyte* donnees, long longueur, sbyte* condensat, sbyte* signature)
 	{
-		byte[] octets = new byte[(long)longueur];
+		byte[] octets = new byte[longueur];
 		Marshal.Copy((IntPtr)donnees, octets, 0, octets.Length);
 		byte[] empreinte = SHA256.Create().ComputeHash(octets);
 		fixed (byte* e = empreinte)
@@ -163,7 +163,7 @@ internal partial class Module1
 	}
 
 	// A la fermeture du programme (MainWindow.gs) : ferme la session CPS encore ouverte.
-	internal unsafe static void fp()
+	internal unsafe static void FermerSessionCPS()
 	{
 		if (sessionCPS != 0)
 		{
