@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Options
 {
@@ -76,14 +75,12 @@ namespace Options
 			get { return defaultOutBox;}
 			set {defaultOutBox = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool smtpAuth;
 		public bool SmtpAuth 
 		{
 			get { return smtpAuth;}
 			set {smtpAuth = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool deleteFromServer;
 		public bool DelayDeleteFromServer 
 		{
@@ -97,7 +94,6 @@ namespace Options
 			set {leaveOnServerFor = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool defaultAccount;
 		public bool DefaultAccount 
 		{
@@ -119,7 +115,6 @@ namespace Options
 			set {popPort = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool  useDiffSmtpLogin;
 		public bool UseDiffSmtpLogin 
 		{
@@ -127,7 +122,6 @@ namespace Options
 			set {useDiffSmtpLogin = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool savePopDLDebug;
 
 		public bool SavePopDLDebug 
@@ -194,7 +188,6 @@ namespace Options
 			set {keyPath = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool defaultSignApi;
 		public bool DefaultSignApi 
 		{
@@ -202,7 +195,6 @@ namespace Options
 			set {defaultSignApi = value;}
 		}
 	
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool proxyMode;
 		public bool ProxyMode 
 		{
@@ -229,7 +221,6 @@ namespace Options
 			get { return ldapAnnu;}
 			set {ldapAnnu = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool useLdap;
 		public bool UseLdap 
 		{
@@ -249,7 +240,6 @@ namespace Options
 			set {baseDNProxy = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool syncAnnu;
 		public bool SyncAnnu 
 		{
@@ -361,7 +351,6 @@ namespace Options
 			get { return exportFileName;}
 			set {exportFileName = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool autoExport;
 		public bool AutoExport 
 		{
@@ -370,7 +359,6 @@ namespace Options
 		}
 
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool exportPreHPRIM;
 		public bool ExportPreHPRIM
 		{
@@ -378,7 +366,6 @@ namespace Options
 			set {exportPreHPRIM = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool exportLastNameFirstName;
 		public bool ExportLastNameFirstName
 		{
@@ -460,7 +447,6 @@ namespace Options
 			set {publicKey = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool debug;
 		public bool Debug 
 		{
@@ -468,7 +454,6 @@ namespace Options
 			set {debug = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool keepInBackground;
 		public bool KeepInBackground 
 		{
@@ -476,7 +461,6 @@ namespace Options
 			set {keepInBackground = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool showInTaskBarWhenMinimized;
 		public bool ShowInTaskBarWhenMinimized 
 		{
@@ -486,14 +470,12 @@ namespace Options
 
 
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool splitEmailMultiHPRIM;
 		public bool SplitEmailMultiHPRIM 
 		{
 			get { return splitEmailMultiHPRIM;}
 			set {splitEmailMultiHPRIM = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool useDefaultFolder;
 		public bool UseDefaultFolder 
 		{
@@ -502,7 +484,6 @@ namespace Options
 		}
 
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool sendEmailSuivi;
 		public bool SendEmailSuivi 
 		{
@@ -510,7 +491,6 @@ namespace Options
 			set {sendEmailSuivi = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool notifyOnNewMail;
 		public bool NotifyOnNewMail 
 		{
@@ -518,7 +498,6 @@ namespace Options
 			set {notifyOnNewMail = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool disableCPS;
 		public bool DisableCPS 
 		{
@@ -526,7 +505,6 @@ namespace Options
 			set {disableCPS = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool autoCheckMail;
 		public bool AutoCheckMail 
 		{
@@ -534,7 +512,6 @@ namespace Options
 			set {autoCheckMail = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool popupOnNewMail;
 		public bool PopupOnNewMail 
 		{
@@ -548,7 +525,6 @@ namespace Options
 			set {autoCheckDelay = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool openPJAfterSave;
 		public bool OpenPJAfterSave 
 		{
@@ -557,7 +533,6 @@ namespace Options
 		}
 	
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool askHPRIMHeader;
 		public bool AskHPRIMHeader 
 		{
@@ -565,7 +540,6 @@ namespace Options
 			set {askHPRIMHeader = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool cryptMBox;
 		public bool CryptMBox 
 		{
