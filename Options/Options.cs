@@ -81,11 +81,11 @@ namespace Options
 			get { return smtpAuth;}
 			set {smtpAuth = value;}
 		}
-		private bool deleteFromServer;
+		private bool delayDeleteFromServer;
 		public bool DelayDeleteFromServer 
 		{
-			get { return deleteFromServer;}
-			set {deleteFromServer = value;}
+			get { return delayDeleteFromServer;}
+			set {delayDeleteFromServer = value;}
 		}
 		private int leaveOnServerFor;
 		public int LeaveOnServerFor 
@@ -145,7 +145,7 @@ namespace Options
 		defaultInBox="";
 		defaultOutBox="";
 		smtpAuth = false;
-		deleteFromServer=false;
+		delayDeleteFromServer=false;
 		leaveOnServerFor = 0;
 		defaultAccount=false;
 		useDiffSmtpLogin=false;
