@@ -381,7 +381,6 @@ namespace Options
 			autoExport=false;
 			exportExt="";
 			exportFileName = "resutext";
-			exportPreHPRIM=false;
 			exportLastNameFirstName=false;
 		}
 
