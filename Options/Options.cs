@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Options
 {
@@ -76,19 +75,17 @@ namespace Options
 			get { return defaultOutBox;}
 			set {defaultOutBox = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool smtpAuth;
 		public bool SmtpAuth 
 		{
 			get { return smtpAuth;}
 			set {smtpAuth = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
-		private bool deleteFromServer;
+		private bool delayDeleteFromServer;
 		public bool DelayDeleteFromServer 
 		{
-			get { return deleteFromServer;}
-			set {deleteFromServer = value;}
+			get { return delayDeleteFromServer;}
+			set {delayDeleteFromServer = value;}
 		}
 		private int leaveOnServerFor;
 		public int LeaveOnServerFor 
@@ -97,7 +94,6 @@ namespace Options
 			set {leaveOnServerFor = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool defaultAccount;
 		public bool DefaultAccount 
 		{
@@ -119,7 +115,6 @@ namespace Options
 			set {popPort = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool  useDiffSmtpLogin;
 		public bool UseDiffSmtpLogin 
 		{
@@ -127,7 +122,6 @@ namespace Options
 			set {useDiffSmtpLogin = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool savePopDLDebug;
 
 		public bool SavePopDLDebug 
@@ -151,7 +145,7 @@ namespace Options
 		defaultInBox="";
 		defaultOutBox="";
 		smtpAuth = false;
-		deleteFromServer=false;
+		delayDeleteFromServer=false;
 		leaveOnServerFor = 0;
 		defaultAccount=false;
 		useDiffSmtpLogin=false;
@@ -194,7 +188,6 @@ namespace Options
 			set {keyPath = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool defaultSignApi;
 		public bool DefaultSignApi 
 		{
@@ -202,7 +195,6 @@ namespace Options
 			set {defaultSignApi = value;}
 		}
 	
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool proxyMode;
 		public bool ProxyMode 
 		{
@@ -229,7 +221,6 @@ namespace Options
 			get { return ldapAnnu;}
 			set {ldapAnnu = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool useLdap;
 		public bool UseLdap 
 		{
@@ -249,7 +240,6 @@ namespace Options
 			set {baseDNProxy = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool syncAnnu;
 		public bool SyncAnnu 
 		{
@@ -361,7 +351,6 @@ namespace Options
 			get { return exportFileName;}
 			set {exportFileName = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool autoExport;
 		public bool AutoExport 
 		{
@@ -370,7 +359,6 @@ namespace Options
 		}
 
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool exportPreHPRIM;
 		public bool ExportPreHPRIM
 		{
@@ -378,7 +366,6 @@ namespace Options
 			set {exportPreHPRIM = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool exportLastNameFirstName;
 		public bool ExportLastNameFirstName
 		{
@@ -394,7 +381,6 @@ namespace Options
 			autoExport=false;
 			exportExt="";
 			exportFileName = "resutext";
-			exportPreHPRIM=false;
 			exportLastNameFirstName=false;
 		}
 
@@ -460,7 +446,6 @@ namespace Options
 			set {publicKey = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool debug;
 		public bool Debug 
 		{
@@ -468,7 +453,6 @@ namespace Options
 			set {debug = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool keepInBackground;
 		public bool KeepInBackground 
 		{
@@ -476,7 +460,6 @@ namespace Options
 			set {keepInBackground = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool showInTaskBarWhenMinimized;
 		public bool ShowInTaskBarWhenMinimized 
 		{
@@ -486,14 +469,12 @@ namespace Options
 
 
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool splitEmailMultiHPRIM;
 		public bool SplitEmailMultiHPRIM 
 		{
 			get { return splitEmailMultiHPRIM;}
 			set {splitEmailMultiHPRIM = value;}
 		}
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool useDefaultFolder;
 		public bool UseDefaultFolder 
 		{
@@ -502,7 +483,6 @@ namespace Options
 		}
 
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool sendEmailSuivi;
 		public bool SendEmailSuivi 
 		{
@@ -510,7 +490,6 @@ namespace Options
 			set {sendEmailSuivi = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool notifyOnNewMail;
 		public bool NotifyOnNewMail 
 		{
@@ -518,7 +497,6 @@ namespace Options
 			set {notifyOnNewMail = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool disableCPS;
 		public bool DisableCPS 
 		{
@@ -526,7 +504,6 @@ namespace Options
 			set {disableCPS = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool autoCheckMail;
 		public bool AutoCheckMail 
 		{
@@ -534,7 +511,6 @@ namespace Options
 			set {autoCheckMail = value;}
 		}
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool popupOnNewMail;
 		public bool PopupOnNewMail 
 		{
@@ -548,7 +524,6 @@ namespace Options
 			set {autoCheckDelay = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool openPJAfterSave;
 		public bool OpenPJAfterSave 
 		{
@@ -557,7 +532,6 @@ namespace Options
 		}
 	
 		
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool askHPRIMHeader;
 		public bool AskHPRIMHeader 
 		{
@@ -565,7 +539,6 @@ namespace Options
 			set {askHPRIMHeader = value;}
 		}
 
-		[MarshalAsAttribute(UnmanagedType.U1)]
 		private bool cryptMBox;
 		public bool CryptMBox 
 		{
