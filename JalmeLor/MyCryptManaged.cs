@@ -15,10 +15,9 @@ namespace JalmeLor
 
         private unsafe void DeleteCrypt()
         {
-            MyCrypt* p = cryptObj;
-            if (p != null)
+            if (cryptObj != null)
             {
-                MyCrypt.Delete(p);
+                MyCrypt.Delete(cryptObj);
             }
             
             Debug.Print("my crypt managed delete \n");
@@ -26,10 +25,9 @@ namespace JalmeLor
 
         private unsafe void DeleteCryptOnFinalize()
         {
-            MyCrypt* p = cryptObj;
-            if (p != null)
+            if (cryptObj != null)
             {
-                MyCrypt.Delete(p);
+                MyCrypt.Delete(cryptObj);
             }
             
             Debug.Print("my crypt managed delete2 \n");
@@ -37,23 +35,12 @@ namespace JalmeLor
         
         public unsafe int getPassword(ref string pwd)
         {
-        	
-        	int result;
-        	result =cryptObj->getPassword(ref pwd);
-        	
-        	return result;
+            return cryptObj->getPassword(ref pwd);
         }
         
         public unsafe int generateKey()
         {
-        	
-        	int result;
-
-        	
-        	result =cryptObj->generateKey();
-        	
-        	
-        	return result;
+            return cryptObj->generateKey();
         }
         
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
