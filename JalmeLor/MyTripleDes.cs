@@ -11,7 +11,7 @@ internal class MyTripleDes
     private int blockSize;
     private byte[] key;
     private byte[] vector;
-    private RijndaelManaged desProvide;
+    private RijndaelManaged aesProvider;
     private ICryptoTransform cryptUtils;
     private ICryptoTransform uncryptUtils;
     
@@ -21,9 +21,9 @@ internal class MyTripleDes
         SHA1 sha=null;
         byte[] keytmp = null;
         
-        desProvide = new RijndaelManaged();
+        aesProvider = new RijndaelManaged();
         keySize = 128;
-        blockSize = desProvide.BlockSize;
+        blockSize = aesProvider.BlockSize;
         
         ae = new ASCIIEncoding();
         sha = new SHA1CryptoServiceProvider();
@@ -40,9 +40,9 @@ internal class MyTripleDes
         
         try
         {
-            desProvide.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            cryptUtils = desProvide.CreateEncryptor(key, vector);
-            uncryptUtils = desProvide.CreateDecryptor(key, vector);
+            aesProvider.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+            cryptUtils = aesProvider.CreateEncryptor(key, vector);
+            uncryptUtils = aesProvider.CreateDecryptor(key, vector);
             
         }    
         catch(  Exception  ){                               
@@ -58,8 +58,8 @@ internal class MyTripleDes
      public unsafe int crypt(byte [] @in,int inSize,ref byte[] @out,int* outSize)  {
         try
         {
-            desProvide.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            cryptUtils = desProvide.CreateEncryptor(key, vector); 
+            aesProvider.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+            cryptUtils = aesProvider.CreateEncryptor(key, vector); 
             @out = cryptUtils.TransformFinalBlock(@in, 0, inSize);
             *outSize =  @out.Length;
             
@@ -81,8 +81,8 @@ internal class MyTripleDes
             *outSize = @out.Length;
         }
         catch(  System.Security.Cryptography.CryptographicException  ){
-            desProvide.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            uncryptUtils = desProvide.CreateDecryptor(key, vector);
+            aesProvider.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+            uncryptUtils = aesProvider.CreateDecryptor(key, vector);
             try
             {
                 @out = uncryptUtils.TransformFinalBlock(@in, 0, inSize);
