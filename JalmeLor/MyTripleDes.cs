@@ -17,17 +17,13 @@ internal class MyTripleDes
     
     public MyTripleDes(string password)
     {
-        ASCIIEncoding ae=null;
-        SHA1 sha=null;
         byte[] keytmp = null;
         
         aesProvider = new RijndaelManaged();
         keySize = 128;
         blockSize = aesProvider.BlockSize;
         
-        ae = new ASCIIEncoding();
-        sha = new SHA1CryptoServiceProvider();
-        keytmp = sha.ComputeHash(ae.GetBytes(password));
+        keytmp = new SHA1CryptoServiceProvider().ComputeHash(new ASCIIEncoding().GetBytes(password));
         
         keySize = keySize/8;
         blockSize = blockSize/8;
