@@ -11,23 +11,19 @@ internal class MyTripleDes
     private int blockSize;
     private byte[] key;
     private byte[] vector;
-    private RijndaelManaged desProvide;
+    private RijndaelManaged aesProvider;
     private ICryptoTransform cryptUtils;
     private ICryptoTransform uncryptUtils;
     
     public MyTripleDes(string password)
     {
-        ASCIIEncoding ae=null;
-        SHA1 sha=null;
         byte[] keytmp = null;
         
-        desProvide = new RijndaelManaged();
+        aesProvider = new RijndaelManaged();
         keySize = 128;
-        blockSize = desProvide.BlockSize;
+        blockSize = aesProvider.BlockSize;
         
-        ae = new ASCIIEncoding();
-        sha = new SHA1CryptoServiceProvider();
-        keytmp = sha.ComputeHash(ae.GetBytes(password));
+        keytmp = new SHA1CryptoServiceProvider().ComputeHash(new ASCIIEncoding().GetBytes(password));
         
         keySize = keySize/8;
         blockSize = blockSize/8;
@@ -40,9 +36,9 @@ internal class MyTripleDes
         
         try
         {
-            desProvide.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            cryptUtils = desProvide.CreateEncryptor(key, vector);
-            uncryptUtils = desProvide.CreateDecryptor(key, vector);
+            aesProvider.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+            cryptUtils = aesProvider.CreateEncryptor(key, vector);
+            uncryptUtils = aesProvider.CreateDecryptor(key, vector);
             
         }    
         catch(  Exception  ){                               
@@ -58,8 +54,8 @@ internal class MyTripleDes
      public unsafe int crypt(byte [] @in,int inSize,ref byte[] @out,int* outSize)  {
         try
         {
-            desProvide.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            cryptUtils = desProvide.CreateEncryptor(key, vector); 
+            aesProvider.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+            cryptUtils = aesProvider.CreateEncryptor(key, vector); 
             @out = cryptUtils.TransformFinalBlock(@in, 0, inSize);
             *outSize =  @out.Length;
             
@@ -81,8 +77,8 @@ internal class MyTripleDes
             *outSize = @out.Length;
         }
         catch(  System.Security.Cryptography.CryptographicException  ){
-            desProvide.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            uncryptUtils = desProvide.CreateDecryptor(key, vector);
+            aesProvider.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+            uncryptUtils = aesProvider.CreateDecryptor(key, vector);
             try
             {
                 @out = uncryptUtils.TransformFinalBlock(@in, 0, inSize);
