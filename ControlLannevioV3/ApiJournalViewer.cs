@@ -21,17 +21,17 @@ namespace ControlLannevioV3
 
 	public partial class ApiJournalViewer : System.Windows.Forms.UserControl
 	{
-		public ApiJournalViewer (string param_draravoKeyFolder)
+		public ApiJournalViewer (string param_apicryptKeyFolder)
 		{
 			try {
 
 				InitializeComponent ();
 				this.Visible = false;
 
-				draravoFolder = param_draravoKeyFolder;
+				apicryptFolder = param_apicryptKeyFolder;
 
 				ArrayList keyFileList = new ArrayList ();
-				getDraravoKeyList (ref keyFileList);
+				getApicryptKeyList (ref keyFileList);
 
 				// on peuple la combobox des clefs
 				for (int i = 0; i < keyFileList.Count; i++)
@@ -86,11 +86,11 @@ namespace ControlLannevioV3
 			return str;
 		}
 
-		// liste des clefs Apicrypt du dossier draravoFolder (dossier clefs)
-		private int getDraravoKeyList (ref ArrayList param_keyList)
+		// liste des clefs Apicrypt du dossier apicryptFolder (dossier clefs)
+		private int getApicryptKeyList (ref ArrayList param_keyList)
 		{
 			using (MailStore.EmailCryptUtilsWindowsWrapper crypt = new MailStore.EmailCryptUtilsWindowsWrapper ()) {
-				crypt.setApicryptFolder (draravoFolder);
+				crypt.setApicryptFolder (apicryptFolder);
 				return crypt.getApicryptKeyList (ref param_keyList);
 			}
 		}
@@ -694,7 +694,7 @@ namespace ControlLannevioV3
 
 		Label labelInfo;
 		System.Windows.Forms.Timer timerRefresh;
-		string draravoFolder;
+		string apicryptFolder;
 		Thread refreshThr;
 		ArrayList valueRx;
 		ArrayList valueTx;
@@ -725,7 +725,7 @@ namespace ControlLannevioV3
 
 			if (comboBoxKeyList.Items.Count > 0 && this.Visible == true && comboBoxKeyList.Text.Length > 0) {
 				string md5Value = null;
-				getKeyMd5 (Path.Combine (draravoFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
+				getKeyMd5 (Path.Combine (apicryptFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
 
 				// on lance le threads en mode synchrone. Si le thread existe on le bute avant .
 				if (refreshThr != null && refreshThr.IsAlive == true)
@@ -861,7 +861,7 @@ namespace ControlLannevioV3
 
 			if (comboBoxKeyList.Items.Count > 0) {
 				string md5Value = null;
-				getKeyMd5 (Path.Combine (draravoFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
+				getKeyMd5 (Path.Combine (apicryptFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
 
 				// on lance le threads en mode synchrone. Si le thread existe on le bute avant .
 				if (refreshThr != null && refreshThr.IsAlive == true)
@@ -890,12 +890,12 @@ namespace ControlLannevioV3
 
 		private void ApiJournalViewer_VisibleChanged (object sender, EventArgs e)
 		{
-			// si aucun draravo ouvert ne pas fetcher
+			// si aucun dossier Apicrypt ouvert ne pas fetcher
 
 			if (this.Visible == true && comboBoxKeyList.Text.Length > 0) {
 				if (comboBoxKeyList.Items.Count > 0) {
 					string md5Value = null;
-					getKeyMd5 (Path.Combine (draravoFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
+					getKeyMd5 (Path.Combine (apicryptFolder, "clefs", string.Format ("{0}.1{1}", comboBoxKeyList.Text, DateTime.Now.Year.ToString ().Substring (2, 2))), ref md5Value);
 
 					// on lance le threads en mode synchrone. Si le thread existe on le bute avant .
 					if (refreshThr != null && refreshThr.IsAlive == true)
