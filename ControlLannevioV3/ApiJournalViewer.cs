@@ -147,22 +147,22 @@ namespace ControlLannevioV3
 		{
 			try {
 
-				MD5 X_md5 = MD5.Create ();
-				string str_to_encrypt = null;
+				MD5 md5 = MD5.Create ();
+				string str_to_hash = null;
 				DateTime my_dt = System.DateTime.Now;
-				str_to_encrypt = string.Format ("{0}{1}", my_dt.ToString ("yyyy-MM-dd"), param_md5);
+				str_to_hash = string.Format ("{0}{1}", my_dt.ToString ("yyyy-MM-dd"), param_md5);
 
-				X_md5.ComputeHash (System.Text.Encoding.UTF8.GetBytes (str_to_encrypt));
-				byte[] btt = X_md5.Hash;
-				string value_md5 = BitConverter.ToString (btt, 0);
+				md5.ComputeHash (System.Text.Encoding.UTF8.GetBytes (str_to_hash));
+				byte[] hash = md5.Hash;
+				string value_md5 = BitConverter.ToString (hash, 0);
 
 				value_md5 = value_md5.Replace ("-", "");
 
-				string my_t;
-				my_t = string.Format ("http://journal.example/journal/affichageechanges.php?typeAuth=md5&lannevio={0}&md5sum={1}", param_userKey, value_md5);
+				string url;
+				url = string.Format ("http://journal.example/journal/affichageechanges.php?typeAuth=md5&lannevio={0}&md5sum={1}", param_userKey, value_md5);
 
 				changeLabelInfoText ("Récupération des données");
-                String s_xml = getHttpContent (my_t);
+                String s_xml = getHttpContent (url);
 				changeLabelInfoText ("Analyse des données");
 
                 valueRx.Clear ();
@@ -361,11 +361,11 @@ namespace ControlLannevioV3
 		/// <summary>
 		/// Appel synchrone dans un thread de fetchDataFromServer
 		/// </summary>
-		/// <param name="oo"></param>
-		private void fetchDataFromServerThr (Object oo)
+		/// <param name="param_args"></param>
+		private void fetchDataFromServerThr (Object param_args)
 		{
 			Object[] o;
-			o = (Object[])oo;
+			o = (Object[])param_args;
 			string s_xml = (string)o [2];
 			fetchDataFromServer ((string)o [0], (string)o [1], ref s_xml);
 		}
@@ -373,9 +373,9 @@ namespace ControlLannevioV3
 		/// <summary>
 		/// Threadsafe changelabel
 		/// </summary>
-		/// <param name="p0"></param>
-		private delegate void ChangeLabelInfoTextHandler(string p0);
-		private void changeLabelInfoText(string p0)
+		/// <param name="param_text"></param>
+		private delegate void ChangeLabelInfoTextHandler(string param_text);
+		private void changeLabelInfoText(string param_text)
 		{
 			Object[] o = null;
 			IAsyncResult r = null;
@@ -386,7 +386,7 @@ namespace ControlLannevioV3
 			if (this.InvokeRequired)
 			{    
 				ChangeLabelInfoTextHandler d = new ChangeLabelInfoTextHandler(changeLabelInfoText);
-				o = new Object[] {p0};
+				o = new Object[] {param_text};
 				try
 				{
 					r = this.BeginInvoke(d, o);
@@ -403,7 +403,7 @@ namespace ControlLannevioV3
 			}
 			else
 			{
-				labelInfo.Text = p0;
+				labelInfo.Text = param_text;
 			}
 		}
 
@@ -754,7 +754,7 @@ namespace ControlLannevioV3
 		{
 			string[] row;
 			row = null;
-			DataGridViewColumn r = null;
+			DataGridViewColumn column = null;
 
 			try {
 				if (valueTx == null) {
@@ -766,18 +766,18 @@ namespace ControlLannevioV3
 				if (e.RowIndex > valueTx.Count)
 					return;
 
-				r = dataGridViewMsgSend.Columns [e.ColumnIndex];
+				column = dataGridViewMsgSend.Columns [e.ColumnIndex];
 				row = (string[])valueTx [e.RowIndex];
 
-				if (r.Name == "dateMsgSend")
+				if (column.Name == "dateMsgSend")
 					e.Value = row [0];
-				else if (r.Name == "destinataireMsgSend")
+				else if (column.Name == "destinataireMsgSend")
 					e.Value = row [1];
-				else if (r.Name == "etatMsgSend")
+				else if (column.Name == "etatMsgSend")
 					e.Value = row [2];
-				else if (r.Name == "suiviMsgSend")
+				else if (column.Name == "suiviMsgSend")
 					e.Value = row [3];
-				else if (r.Name == "sujetMsgSend")
+				else if (column.Name == "sujetMsgSend")
 					e.Value = row [4];
 			} catch (Exception e5) {
 
@@ -789,7 +789,7 @@ namespace ControlLannevioV3
 		{
 			string[] row;
 			row = null;
-			DataGridViewColumn r = null;
+			DataGridViewColumn column = null;
 
 			try {
 				if (valueRx == null) {
@@ -801,18 +801,18 @@ namespace ControlLannevioV3
 				if (e.RowIndex > valueRx.Count)
 					return;
 
-				r = dataGridViewMsgReceived.Columns [e.ColumnIndex];
+				column = dataGridViewMsgReceived.Columns [e.ColumnIndex];
 				row = (string[])valueRx [e.RowIndex];
 
-				if (r.Name == "dateMsgReceive")
+				if (column.Name == "dateMsgReceive")
 					e.Value = row [0];
-				else if (r.Name == "emetteurMsgReceive")
+				else if (column.Name == "emetteurMsgReceive")
 					e.Value = row [1];
-				else if (r.Name == "etatMsgReceive")
+				else if (column.Name == "etatMsgReceive")
 					e.Value = row [2];
-				else if (r.Name == "suiviMsgReceive")
+				else if (column.Name == "suiviMsgReceive")
 					e.Value = row [3];
-				else if (r.Name == "sujetMsgReceive")
+				else if (column.Name == "sujetMsgReceive")
 					e.Value = row [4];
 			} catch (Exception e5) {
 
