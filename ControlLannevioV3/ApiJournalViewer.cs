@@ -35,7 +35,7 @@ namespace ControlLannevioV3
 
 				// on peuple la combobox des clefs
 				for (int i = 0; i < keyFileList.Count; i++)
-					comboBoxKeyList.Items.Add ((string)keyFileList [i]);
+					comboBoxKeyList.Items.Add (keyFileList [i]);
 
 				if (keyFileList.Count > 0) {
 					comboBoxKeyList.SelectedIndex = 0;
