@@ -60,8 +60,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.textBoxCur.Text;
-                return pr;
+                return this.textBoxCur.Text;
             }
             set
             {
@@ -72,8 +71,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.textBoxCur.Text;
-                return pr;
+                return this.textBoxCur.Text;
             }
             set
             {
@@ -84,8 +82,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.ldapServer;
-                return pr;
+                return this.ldapServer;
             }
             set
             {
@@ -96,8 +93,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.baseDn;
-                return pr;
+                return this.baseDn;
             }
             set
             {
@@ -108,8 +104,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                Boolean pr = this.useLdap;
-                return pr;
+                return this.useLdap;
             }
             set
             {
