@@ -261,7 +261,7 @@ namespace ControlLannevioV3
         /* Check the input once the user stops typing */
         private void timer_Tick(object sender, EventArgs e)
         {
-            ColumnStyle temp;
+            ColumnStyle buttonColumn;
             timer.Stop();
             try
             {
@@ -270,9 +270,9 @@ namespace ControlLannevioV3
                     if (!buttonShowAnnu.Visible)
                     {
                         this.SuspendLayout();
-                        temp = this.tableLayoutPanel1.ColumnStyles[1];
-                        temp.SizeType = SizeType.Absolute;
-                        temp.Width = 105;
+                        buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                        buttonColumn.SizeType = SizeType.Absolute;
+                        buttonColumn.Width = 105;
                         buttonShowAnnu.Visible = true;
                         buttonShowAnnu.Show();
                         this.ResumeLayout(false);
@@ -308,9 +308,9 @@ namespace ControlLannevioV3
                     if (buttonShowAnnu.Visible == true)
                     {
                         this.SuspendLayout();
-                        temp = this.tableLayoutPanel1.ColumnStyles[1];
-                        temp.SizeType = SizeType.Absolute;
-                        temp.Width = 0;
+                        buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                        buttonColumn.SizeType = SizeType.Absolute;
+                        buttonColumn.Width = 0;
                         buttonShowAnnu.Visible = false;
                         buttonShowAnnu.Hide();
                         this.ResumeLayout(false);
@@ -370,11 +370,11 @@ namespace ControlLannevioV3
         /* Catch when user leave whole control */
         private void controlEmailFinder_Leave(object sender, EventArgs e)
         {
-            ColumnStyle temp;
+            ColumnStyle buttonColumn;
             this.SuspendLayout();
-            temp = this.tableLayoutPanel1.ColumnStyles[1];
-            temp.SizeType = SizeType.Absolute;
-            temp.Width = 0;
+            buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+            buttonColumn.SizeType = SizeType.Absolute;
+            buttonColumn.Width = 0;
             buttonShowAnnu.Visible = false;
             buttonShowAnnu.Hide();
             this.ResumeLayout(false);
@@ -389,13 +389,13 @@ namespace ControlLannevioV3
         /* Catch when user enter into the control */
         private void textBoxCur_Enter(object sender, EventArgs e)
         {
-            ColumnStyle temp;
+            ColumnStyle buttonColumn;
             if (textBoxCur.Text.Length >= 3)
             {
                 this.SuspendLayout();
-                temp = this.tableLayoutPanel1.ColumnStyles[1];
-                temp.SizeType = SizeType.Absolute;
-                temp.Width = 105;
+                buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                buttonColumn.SizeType = SizeType.Absolute;
+                buttonColumn.Width = 105;
                 buttonShowAnnu.Visible = true;
                 buttonShowAnnu.Show();
                 this.ResumeLayout(false);
@@ -403,9 +403,9 @@ namespace ControlLannevioV3
             else
             {
                 this.SuspendLayout();
-                temp = this.tableLayoutPanel1.ColumnStyles[1];
-                temp.SizeType = SizeType.Absolute;
-                temp.Width = 0;
+                buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                buttonColumn.SizeType = SizeType.Absolute;
+                buttonColumn.Width = 0;
                 buttonShowAnnu.Visible = false;
                 buttonShowAnnu.Hide();
                 this.ResumeLayout(false);
