@@ -45,7 +45,7 @@ namespace ControlLannevioV3
             //Create Autocomplete form to show result of researsh
             frmLdap = null;
             frmLdap = new FrmAutoComplete(ldapServer,baseDn);
-            frmLdap.onWindowsClose += new WindowCloseHandler(onFromLdapClose);
+            frmLdap.onWindowsClose += new WindowCloseHandler(onFrmLdapClose);
         }
 
         /* Call at the end off constructor to initialize list auto complete */
@@ -222,7 +222,7 @@ namespace ControlLannevioV3
 
         /* Catch when user selceted the item into Autocomplete
          * Put the value into control */
-        private void onFromLdapClose(string param_selectedEmail)
+        private void onFrmLdapClose(string param_selectedEmail)
         {
             this.textBoxCur.Text = param_selectedEmail;
         }
@@ -352,7 +352,7 @@ namespace ControlLannevioV3
                     frmLdap.Dispose();
                 }
                 frmLdap = new FrmAutoComplete(ldapServer, baseDn);
-                frmLdap.onWindowsClose += new WindowCloseHandler(onFromLdapClose);
+                frmLdap.onWindowsClose += new WindowCloseHandler(onFrmLdapClose);
 
                 frmLdap.setLocation(curLocation);
                 frmLdap.setWidth(this.Size.Width);
