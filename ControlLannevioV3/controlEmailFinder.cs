@@ -45,7 +45,7 @@ namespace ControlLannevioV3
             //Create Autocomplete form to show result of researsh
             frmLdap = null;
             frmLdap = new FrmAutoComplete(ldapServer,baseDn);
-            frmLdap.onWindowsClose += new WindowCloseHandler(onFromLdapClose);
+            frmLdap.onWindowsClose += new WindowCloseHandler(onFrmLdapClose);
         }
 
         /* Call at the end off constructor to initialize list auto complete */
@@ -60,8 +60,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.textBoxCur.Text;
-                return pr;
+                return this.textBoxCur.Text;
             }
             set
             {
@@ -72,8 +71,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.textBoxCur.Text;
-                return pr;
+                return this.textBoxCur.Text;
             }
             set
             {
@@ -84,8 +82,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.ldapServer;
-                return pr;
+                return this.ldapServer;
             }
             set
             {
@@ -96,8 +93,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                String pr = this.baseDn;
-                return pr;
+                return this.baseDn;
             }
             set
             {
@@ -108,8 +104,7 @@ namespace ControlLannevioV3
         {
             get
             {
-                Boolean pr = this.useLdap;
-                return pr;
+                return this.useLdap;
             }
             set
             {
@@ -227,7 +222,7 @@ namespace ControlLannevioV3
 
         /* Catch when user selceted the item into Autocomplete
          * Put the value into control */
-        private void onFromLdapClose(string param_selectedEmail)
+        private void onFrmLdapClose(string param_selectedEmail)
         {
             this.textBoxCur.Text = param_selectedEmail;
         }
@@ -266,7 +261,7 @@ namespace ControlLannevioV3
         /* Check the input once the user stops typing */
         private void timer_Tick(object sender, EventArgs e)
         {
-            ColumnStyle temp;
+            ColumnStyle buttonColumn;
             timer.Stop();
             try
             {
@@ -275,9 +270,9 @@ namespace ControlLannevioV3
                     if (!buttonShowAnnu.Visible)
                     {
                         this.SuspendLayout();
-                        temp = this.tableLayoutPanel1.ColumnStyles[1];
-                        temp.SizeType = SizeType.Absolute;
-                        temp.Width = 105;
+                        buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                        buttonColumn.SizeType = SizeType.Absolute;
+                        buttonColumn.Width = 105;
                         buttonShowAnnu.Visible = true;
                         buttonShowAnnu.Show();
                         this.ResumeLayout(false);
@@ -313,9 +308,9 @@ namespace ControlLannevioV3
                     if (buttonShowAnnu.Visible == true)
                     {
                         this.SuspendLayout();
-                        temp = this.tableLayoutPanel1.ColumnStyles[1];
-                        temp.SizeType = SizeType.Absolute;
-                        temp.Width = 0;
+                        buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                        buttonColumn.SizeType = SizeType.Absolute;
+                        buttonColumn.Width = 0;
                         buttonShowAnnu.Visible = false;
                         buttonShowAnnu.Hide();
                         this.ResumeLayout(false);
@@ -357,7 +352,7 @@ namespace ControlLannevioV3
                     frmLdap.Dispose();
                 }
                 frmLdap = new FrmAutoComplete(ldapServer, baseDn);
-                frmLdap.onWindowsClose += new WindowCloseHandler(onFromLdapClose);
+                frmLdap.onWindowsClose += new WindowCloseHandler(onFrmLdapClose);
 
                 frmLdap.setLocation(curLocation);
                 frmLdap.setWidth(this.Size.Width);
@@ -375,11 +370,11 @@ namespace ControlLannevioV3
         /* Catch when user leave whole control */
         private void controlEmailFinder_Leave(object sender, EventArgs e)
         {
-            ColumnStyle temp;
+            ColumnStyle buttonColumn;
             this.SuspendLayout();
-            temp = this.tableLayoutPanel1.ColumnStyles[1];
-            temp.SizeType = SizeType.Absolute;
-            temp.Width = 0;
+            buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+            buttonColumn.SizeType = SizeType.Absolute;
+            buttonColumn.Width = 0;
             buttonShowAnnu.Visible = false;
             buttonShowAnnu.Hide();
             this.ResumeLayout(false);
@@ -394,13 +389,13 @@ namespace ControlLannevioV3
         /* Catch when user enter into the control */
         private void textBoxCur_Enter(object sender, EventArgs e)
         {
-            ColumnStyle temp;
+            ColumnStyle buttonColumn;
             if (textBoxCur.Text.Length >= 3)
             {
                 this.SuspendLayout();
-                temp = this.tableLayoutPanel1.ColumnStyles[1];
-                temp.SizeType = SizeType.Absolute;
-                temp.Width = 105;
+                buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                buttonColumn.SizeType = SizeType.Absolute;
+                buttonColumn.Width = 105;
                 buttonShowAnnu.Visible = true;
                 buttonShowAnnu.Show();
                 this.ResumeLayout(false);
@@ -408,9 +403,9 @@ namespace ControlLannevioV3
             else
             {
                 this.SuspendLayout();
-                temp = this.tableLayoutPanel1.ColumnStyles[1];
-                temp.SizeType = SizeType.Absolute;
-                temp.Width = 0;
+                buttonColumn = this.tableLayoutPanel1.ColumnStyles[1];
+                buttonColumn.SizeType = SizeType.Absolute;
+                buttonColumn.Width = 0;
                 buttonShowAnnu.Visible = false;
                 buttonShowAnnu.Hide();
                 this.ResumeLayout(false);
