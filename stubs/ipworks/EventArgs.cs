@@ -1,5 +1,5 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the event arguments
-// of Simap, Spop, Ssmtp and Sfilemailer, in the shape of SmimeErrorEventArgs (006_cs): the component
+// of Simap, Spop, Ssmtp and Sfilemailer, in the shape of SmimeErrorEventArgs (nsoftware/): the component
 // writes the internal _X fields, the handler reads X.
 using System;
 

@@ -1,6 +1,6 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the Java-port
-// runtime nsoftware.core.j2cs that 006_cs uses (byte streams, file and memory streams, Vector,
-// StringBuffer, StringTokenizer, File, arraycopy), on the .NET classes. Only the members 006_cs calls.
+// runtime nsoftware.core.j2cs that nsoftware/ uses (byte streams, file and memory streams, Vector,
+// StringBuffer, StringTokenizer, File, arraycopy), on the .NET classes. Only the members nsoftware/ calls.
 using System;
 using System.Collections;
 using System.IO;

@@ -1,7 +1,7 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the public types of
-// nsoftware.IPWorksSMIME that the components of 006_cs use (exceptions, certificate and firewall
+// nsoftware.IPWorksSMIME that the components of nsoftware/ use (exceptions, certificate and firewall
 // wrappers, lists, enums, event arguments, editors, licence providers). Only the members that
-// 006_cs calls; written from those calls.
+// nsoftware/ calls; written from those calls.
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;

@@ -1,6 +1,6 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the S/MIME base of
 // the present engine ipm80d6 (ipm80fe), the engine certificate (ipm80ep) and the ASN.1, PKCS#7,
-// cipher and digest classes ipm80d6 calls. Written from the calls in 006_cs: what Smime's
+// cipher and digest classes ipm80d6 calls. Written from the calls in nsoftware/: what Smime's
 // constructor and properties use keeps its value for real; the S/MIME operations are only reached
 // after the licence check, which refuses every key, so no cipher or ASN.1 codec is written here.
 using System;
