@@ -13,7 +13,7 @@ namespace nsoftware.IPWorksSMIME {
 
 public class Smime : System.ComponentModel.Component, core.ipm80n
 {
-  internal core.ipm80d6 obj; // external communication class
+  internal core.SmimeEngine obj; // external communication class
 
   private System.ComponentModel.License lob; // designer license object
   private String rtk; // designer runtime key
@@ -37,7 +37,7 @@ public class Smime : System.ComponentModel.Component, core.ipm80n
 
     try {
 
-      obj = new core.ipm80d6(this, this);
+      obj = new core.SmimeEngine(this, this);
       obj.c(true);
       obj.f("3DES");
       obj.e(true);

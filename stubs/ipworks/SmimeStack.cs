@@ -1,6 +1,6 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the S/MIME base of
-// the present engine ipm80d6 (ipm80fe), the engine certificate (ipm80ep) and the ASN.1, PKCS#7,
-// cipher and digest classes ipm80d6 calls. Written from the calls in nsoftware/: what Smime's
+// the present engine SmimeEngine (ipm80fe), the engine certificate (ipm80ep) and the ASN.1, PKCS#7,
+// cipher and digest classes SmimeEngine calls. Written from the calls in nsoftware/: what Smime's
 // constructor and properties use keeps its value for real; the S/MIME operations are only reached
 // after the licence check, which refuses every key, so no cipher or ASN.1 codec is written here.
 using System;
@@ -38,9 +38,9 @@ namespace nsoftware.core {
 		internal ipm80dy y() => throw Absent.E;
 	}
 
-	// S/MIME base of ipm80d6: settings, certificates, message, headers and streams.
+	// S/MIME base of SmimeEngine: settings, certificates, message, headers and streams.
 	internal class ipm80fe : ipm80cr {
-		// Settings and state read by ipm80d6.
+		// Settings and state read by SmimeEngine.
 		internal new bool j, k, l, m;
 		internal bool n, o;
 		internal bool alp, alq, alr, als, alt, alu, alv;
@@ -115,7 +115,7 @@ namespace nsoftware.core {
 	#region ASN.1 and PKCS#7
 
 	// The ASN.1 records are reached through fields that the decompiled callers also invoke as methods
-	// (obfuscated IL lets a field and a method share a name) and that ipm80d6 and ipm80e4 (two builds)
+	// (obfuscated IL lets a field and a method share a name) and that SmimeEngine and ipm80e4 (two builds)
 	// give different types: their fields are dynamic.
 	internal class ipm80d3 { internal dynamic a, b, mr; internal byte[] c() => throw Absent.E; internal void d6(ipm80hg p) => throw Absent.E; }
 	internal class ipm80hx { internal dynamic a, b, c; }
@@ -178,14 +178,14 @@ namespace nsoftware.core {
 	// multipart/signed writer.
 	internal class ipm80au : j2cs.ipm80a {
 		internal ipm80au(j2cs.ipm80a f, byte[] limite, byte[] entetes, bool md5, bool sha1, ipm80j empreinte, bool b, bool als,
-			byte[] cle, byte[] module, byte[] certificat, string hachage, bool alp, bool horodatage, ipm80ep[] chaine, ipm80d6 moteur) : base(null) => throw Absent.E;
+			byte[] cle, byte[] module, byte[] certificat, string hachage, bool alp, bool horodatage, ipm80ep[] chaine, SmimeEngine moteur) : base(null) => throw Absent.E;
 	}
 	// SignedData writer and reader, serial number comparison.
 	internal static class ipm80ib {
 		internal static void a(byte[] prefixe, j2cs.ipm80a entree, j2cs.ipm80a sortie, byte[] cle, byte[] module, byte[] certificat,
 			string hachage, bool alp, bool horodatage, ipm80ep[] chaine) => throw Absent.E;
 		internal static string a(j2cs.ipm80a entree, j2cs.ipm80a sortie, ipm80at resultat, string limite, ipm80cr.Texte codec,
-			string r, bool b, ipm80d6 moteur) => throw Absent.E;
+			string r, bool b, SmimeEngine moteur) => throw Absent.E;
 		internal static bool a(string serie1, string serie2) => throw Absent.E;
 	}
 	// RSA PKCS#1 v1.5 (public key encryption, private key decryption).

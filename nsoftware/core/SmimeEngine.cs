@@ -6,11 +6,11 @@ using nsoftware.core.j2cs;
 
 namespace nsoftware.core
 {
-	internal class ipm80d6 : ipm80fe, ipm80n
+	internal class SmimeEngine : ipm80fe, ipm80n
 	{
 		private ipm80n eventListener = null;
 		
-		public ipm80d6(Object owner, Object context) : base(owner, context)
+		public SmimeEngine(Object owner, Object context) : base(owner, context)
 		{
 			if (owner is ipm80n)
 			{
