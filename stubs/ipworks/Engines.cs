@@ -1,5 +1,5 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the engines behind
-// the components of nsoftware/ (ipm80gk for Simap on the present ipm80g9, ipm80it/ipm80aa/ipm80h2 for
+// the components of nsoftware/ (ipm80gk for Simap on the present ImapEngine, ipm80it/ipm80aa/ipm80h2 for
 // Ssmtp and Sfilemailer, nsoftware.core.Spop for Spop) and their event interfaces. Written from the
 // calls in nsoftware/: the properties keep their values for real; the methods are only reached after the
 // licence check, which refuses every key, so they only exist with their callers' signatures.
@@ -38,8 +38,8 @@ namespace nsoftware.core {
 
 	#endregion
 
-	// Engine of Simap: the IMAP client ipm80g9 (nsoftware/) with the S/MIME members.
-	internal class ipm80gk : ipm80g9 {
+	// Engine of Simap: the IMAP client ImapEngine (nsoftware/) with the S/MIME members.
+	internal class ipm80gk : ImapEngine {
 		ipm80ep certificat, signataire;
 		string signature = "";
 		readonly j2cs.ipm80j chaine = new j2cs.ipm80j();

@@ -2,7 +2,7 @@ using System;
 
 namespace nsoftware.core
 {
-    internal class ipm80g9
+    internal class ImapEngine
         : ipm80gf
     {
         private string aclIdentifier = "";
@@ -67,7 +67,7 @@ namespace nsoftware.core
         internal static string uk = "(";
         internal static string ul = ")";
 
-        public ipm80g9(object component, object settings)
+        public ImapEngine(object component, object settings)
             : base(component, settings)
         {
             if (component is ipm80ba)
