@@ -1,6 +1,6 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the string and byte
 // helpers (ipm80ca, ipm80f2, ipm80db, ipm80ff) and the records and tokenizers of the IMAP engine
-// ImapEngine and the NNTP engine ipm80hv of nsoftware/. Only the members nsoftware/ calls; the protocol helpers
+// ImapEngine and the NNTP engine NntpEngine of nsoftware/. Only the members nsoftware/ calls; the protocol helpers
 // are only reached after the licence check, which refuses every key.
 using System;
 using System.Text;

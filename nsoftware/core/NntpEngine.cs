@@ -5,7 +5,7 @@ using nsoftware.core.j2cs;
 
 namespace nsoftware.core
 {
-	internal class ipm80hv : ipm80gf
+	internal class NntpEngine : ipm80gf
 	{
 		private int bytesTransferred = 0;
 		private int currentAction = 0;
@@ -51,7 +51,7 @@ namespace nsoftware.core
 		private int articleInfoLimit = -1;
 		private int groupInfoLimit = -1;
 
-		public ipm80hv(Object A_0, Object A_1) : base(A_0, A_1)
+		public NntpEngine(Object A_0, Object A_1) : base(A_0, A_1)
 		{
 			if (A_0 is ipm80gg)
 			{
