@@ -1,7 +1,7 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): what the certificate
-// manager engine ipm80e4 of nsoftware/ calls: its base ipm80fr, certificate stores, keys, and the Windows
-// CryptoAPI wrappers (nsoftware.Sys.Internal.Public, where ipm80e4's own names for them live). Only
-// the members ipm80e4 calls; ipm80e4 is created nowhere, so nothing here is ever run.
+// manager engine CertMgrEngine of nsoftware/ calls: its base ipm80fr, certificate stores, keys, and the Windows
+// CryptoAPI wrappers (nsoftware.Sys.Internal.Public, where CertMgrEngine's own names for them live). Only
+// the members CertMgrEngine calls; CertMgrEngine is created nowhere, so nothing here is ever run.
 using System;
 using System.Security.Cryptography;
 

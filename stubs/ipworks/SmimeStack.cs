@@ -115,7 +115,7 @@ namespace nsoftware.core {
 	#region ASN.1 and PKCS#7
 
 	// The ASN.1 records are reached through fields that the decompiled callers also invoke as methods
-	// (obfuscated IL lets a field and a method share a name) and that SmimeEngine and ipm80e4 (two builds)
+	// (obfuscated IL lets a field and a method share a name) and that SmimeEngine and CertMgrEngine (two builds)
 	// give different types: their fields are dynamic.
 	internal class ipm80d3 { internal dynamic a, b, mr; internal byte[] c() => throw Absent.E; internal void d6(ipm80hg p) => throw Absent.E; }
 	internal class ipm80hx { internal dynamic a, b, c; }

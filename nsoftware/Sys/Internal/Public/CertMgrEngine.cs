@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 namespace nsoftware.Sys.Internal.Public
 {
-    internal class ipm80e4 : ipm80fr
+    internal class CertMgrEngine : ipm80fr
     {
         private event ipm80j.f storeEnumerated;
         private ipm80ep certificate = new ipm80ep();
@@ -39,7 +39,7 @@ namespace nsoftware.Sys.Internal.Public
         private StringWriter output = null;
         private ipm80h3 owner = null;
 
-        internal ipm80e4(object listener, object parent) : base(parent)
+        internal CertMgrEngine(object listener, object parent) : base(parent)
         {
             if (listener is ipm80h3)
             {
