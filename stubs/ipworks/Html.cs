@@ -1,7 +1,7 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the MIME encoder
-// (ipm80hi, ipm80g5) under SmimeEngine and the HTML mailer ipm80hc of nsoftware/, the HTML parser (ipm80ab)
-// and the records and event interfaces of ipm80hc. Only the members nsoftware/ calls; all of it is only
-// reached after the licence check, which refuses every key (and ipm80hc is created nowhere).
+// (ipm80hi, ipm80g5) under SmimeEngine and the HTML mailer HtmlMailerEngine of nsoftware/, the HTML parser (ipm80ab)
+// and the records and event interfaces of HtmlMailerEngine. Only the members nsoftware/ calls; all of it is only
+// reached after the licence check, which refuses every key (and HtmlMailerEngine is created nowhere).
 using System;
 
 namespace nsoftware.core {

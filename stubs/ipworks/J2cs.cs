@@ -72,7 +72,7 @@ namespace nsoftware.core.j2cs {
 		internal static void a(byte[] src, int i, byte[] dst, int j, int n) { Array.Copy(src, i, dst, j, n); }
 	}
 
-	// java.io.File (used by the HTML mailer ipm80hc).
+	// java.io.File (used by the HTML mailer HtmlMailerEngine).
 	internal class ipm80i {
 		readonly string chemin;
 		internal ipm80i(string chemin) { this.chemin = chemin; }

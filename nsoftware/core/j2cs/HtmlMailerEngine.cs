@@ -9,7 +9,7 @@ using System.IO;
 
 using System;
 
-internal class ipm80hc : ipm80it, ipm80cg {
+internal class HtmlMailerEngine : ipm80it, ipm80cg {
   private int sendState = 0;
   private bool useTempFile = true;
   private bool parseHtml = false;
@@ -29,7 +29,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
   private ipm80ab htmlParser = null;
   private ipm80d5 eventSink = null;
 
-  public ipm80hc(object owner, object runtime) : base(owner, runtime) {
+  public HtmlMailerEngine(object owner, object runtime) : base(owner, runtime) {
     if (owner is ipm80d5) {
       eventSink = (ipm80d5)owner;
     }
