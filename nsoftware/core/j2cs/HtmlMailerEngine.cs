@@ -502,7 +502,7 @@ internal class HtmlMailerEngine : ipm80it, ipm80cg {
 
   private int findPart(string file, ipm80j parts) {
     for (int i = 0; i < parts.c(); i++) {
-      if (((ipm80co)parts.b(i)).e().Equals(file))
+      if (((EmbeddedFile)parts.b(i)).e().Equals(file))
         return i;
     }
 
@@ -545,11 +545,11 @@ internal class HtmlMailerEngine : ipm80it, ipm80cg {
   }
 
   private string getRelatedFile(int index) {
-    return ((ipm80co)relatedParts.b(index)).e();
+    return ((EmbeddedFile)relatedParts.b(index)).e();
   }
 
   private string getRelatedContentType(int index) {
-    return ((ipm80co)relatedParts.b(index)).d();
+    return ((EmbeddedFile)relatedParts.b(index)).d();
   }
 
   public string i() {

@@ -1,11 +1,11 @@
 namespace nsoftware.core;
 
-internal class ipm80co {
+internal class EmbeddedFile {
   protected internal string a;
   protected internal string b;
   protected internal string uf;
 
-  public ipm80co(string file, string contentId, string contentType) {
+  public EmbeddedFile(string file, string contentId, string contentType) {
     a = file;
     b = contentId;
     uf = contentType;
