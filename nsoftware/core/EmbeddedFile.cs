@@ -1,37 +1,37 @@
 namespace nsoftware.core;
 
 internal class EmbeddedFile {
-  protected internal string a;
-  protected internal string b;
-  protected internal string uf;
+  protected internal string file;
+  protected internal string contentId;
+  protected internal string contentType;
 
   public EmbeddedFile(string file, string contentId, string contentType) {
-    a = file;
-    b = contentId;
-    uf = contentType;
+    this.file = file;
+    this.contentId = contentId;
+    this.contentType = contentType;
   }
 
-  public string e() {
-    return a;
+  public string getFile() {
+    return file;
   }
 
-  public string c() {
-    return b;
+  public string getContentId() {
+    return contentId;
   }
 
-  public string d() {
-    return uf;
+  public string getContentType() {
+    return contentType;
   }
 
-  public void e(string file) {
-    a = file;
+  public void setFile(string file) {
+    this.file = file;
   }
 
-  public void c(string contentId) {
-    b = contentId;
+  public void setContentId(string contentId) {
+    this.contentId = contentId;
   }
 
-  public void d(string contentType) {
-    uf = contentType;
+  public void setContentType(string contentType) {
+    this.contentType = contentType;
   }
 }

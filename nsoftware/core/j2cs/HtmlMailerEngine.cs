@@ -502,7 +502,7 @@ internal class HtmlMailerEngine : ipm80it, ipm80cg {
 
   private int findPart(string file, ipm80j parts) {
     for (int i = 0; i < parts.c(); i++) {
-      if (((EmbeddedFile)parts.b(i)).e().Equals(file))
+      if (((EmbeddedFile)parts.b(i)).getFile().Equals(file))
         return i;
     }
 
@@ -545,11 +545,11 @@ internal class HtmlMailerEngine : ipm80it, ipm80cg {
   }
 
   private string getRelatedFile(int index) {
-    return ((EmbeddedFile)relatedParts.b(index)).e();
+    return ((EmbeddedFile)relatedParts.b(index)).getFile();
   }
 
   private string getRelatedContentType(int index) {
-    return ((EmbeddedFile)relatedParts.b(index)).d();
+    return ((EmbeddedFile)relatedParts.b(index)).getContentType();
   }
 
   public string i() {
