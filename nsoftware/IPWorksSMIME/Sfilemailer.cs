@@ -14,7 +14,7 @@ namespace nsoftware.IPWorksSMIME {
   [DefaultEvent("OnTransfer")]
   [LicenseProvider(typeof(SfilemailerExtraValues))]
   public class Sfilemailer : System.ComponentModel.Component, ipm80e7 {
-    internal ipm80h2 obj;
+    internal SfilemailerEngine obj;
     private string rtk;
     private System.ComponentModel.License lob;
 
@@ -38,7 +38,7 @@ namespace nsoftware.IPWorksSMIME {
       if (container != null)
         container.Add(this);
       try {
-        obj = new ipm80h2(this, this);
+        obj = new SfilemailerEngine(this, this);
         obj.q(0);
         obj.v("");
         obj.ae("");

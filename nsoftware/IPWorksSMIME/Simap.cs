@@ -25,7 +25,7 @@ namespace nsoftware.IPWorksSMIME {
 		public delegate void OnStartTransferHandler(object sender, SimapStartTransferEventArgs e);
 		public delegate void OnTransferHandler(object sender, SimapTransferEventArgs e);
 
-		internal ipm80gk obj = null;
+		internal SimapEngine obj = null;
 
 		private string rtk;
 		private System.ComponentModel.License lob;
@@ -56,7 +56,7 @@ namespace nsoftware.IPWorksSMIME {
 			if(container != null) container.Add(this);
 
 			try {
-        obj = new ipm80gk(this, this);
+        obj = new SimapEngine(this, this);
         obj.q(0);
         obj.c(false);
         obj.ai("");

@@ -10,7 +10,7 @@ namespace nsoftware.IPWorksSMIME {
 	[DefaultEvent("OnTransfer")]
 	[LicenseProviderAttribute(typeof(SsmtpExtraValues))]
 	public class Ssmtp : System.ComponentModel.Component, ipm80e9 {
-		internal ipm80aa obj;
+		internal SsmtpEngine obj;
 		private string rtk;
 		private System.ComponentModel.License license;
 		private static readonly object licenseManagerLock = new object();
@@ -44,7 +44,7 @@ namespace nsoftware.IPWorksSMIME {
 		{
 			if (container != null)	container.Add(this);
 			try {
-				obj = new ipm80aa(this, this);
+				obj = new SsmtpEngine(this, this);
 				obj.q(0);
 				obj.v("");
 				obj.ae("");

@@ -1,5 +1,5 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the engines behind
-// the components of nsoftware/ (ipm80gk for Simap on the present ImapEngine, ipm80it/ipm80aa/ipm80h2 for
+// the components of nsoftware/ (SimapEngine for Simap on the present ImapEngine, SmtpEngine/SsmtpEngine/SfilemailerEngine for
 // Ssmtp and Sfilemailer, nsoftware.core.Spop for Spop) and their event interfaces. Written from the
 // calls in nsoftware/: the properties keep their values for real; the methods are only reached after the
 // licence check, which refuses every key, so they only exist with their callers' signatures.
@@ -39,11 +39,11 @@ namespace nsoftware.core {
 	#endregion
 
 	// Engine of Simap: the IMAP client ImapEngine (nsoftware/) with the S/MIME members.
-	internal class ipm80gk : ImapEngine {
+	internal class SimapEngine : ImapEngine {
 		ipm80ep certificat, signataire;
 		string signature = "";
 		readonly j2cs.ipm80j chaine = new j2cs.ipm80j();
-		internal ipm80gk(object composant, object reglages) : base(composant, reglages) {}
+		internal SimapEngine(object composant, object reglages) : base(composant, reglages) {}
 		internal new ipm80ep a() { return certificat; }
 		internal new void b(ipm80ep c) { certificat = c; }
 		internal ipm80ep h() { return signataire; }
@@ -61,13 +61,13 @@ namespace nsoftware.core {
 	}
 
 	// SMTP engine: the message and its headers, the server and the account.
-	internal class ipm80it : ipm80gf {
+	internal class SmtpEngine : ipm80gf {
 		string bcc = "", cc = "", accuse = "", de = "", date = "", id = "", texte = "", autres = "", mdp = "",
 			lecture = "", reponse = "", pour = "", sujet = "", user = "";
 		int importance, priorite, sensibilite;
 		ipm80ep certificat;
 		readonly j2cs.ipm80j destinataires = new j2cs.ipm80j();
-		internal ipm80it(object composant, object reglages) : base(composant, reglages) { w(25); }
+		internal SmtpEngine(object composant, object reglages) : base(composant, reglages) { w(25); }
 		internal string bb() { return bcc; }
 		internal void v(string s) { bcc = s; }
 		internal string bm() { return cc; }
@@ -127,11 +127,11 @@ namespace nsoftware.core {
 	}
 
 	// Engine of Ssmtp (SMTP with S/MIME).
-	internal class ipm80aa : ipm80it {
+	internal class SsmtpEngine : SmtpEngine {
 		string chiffrement = "", signature = "", retour = "";
 		bool certificatInclus, chaineIncluse, extensions;
 		readonly j2cs.ipm80j entetes = new j2cs.ipm80j();
-		internal ipm80aa(object composant, object reglages) : base(composant, reglages) {}
+		internal SsmtpEngine(object composant, object reglages) : base(composant, reglages) {}
 		internal new string g() { return chiffrement; }
 		internal new void b(string s) { chiffrement = s; }
 		internal bool f() { return chaineIncluse; }
@@ -157,11 +157,11 @@ namespace nsoftware.core {
 	}
 
 	// Engine of Sfilemailer (SMTP with attachments and S/MIME).
-	internal class ipm80h2 : ipm80it {
+	internal class SfilemailerEngine : SmtpEngine {
 		string chiffrement = "", signature = "";
 		bool chaineIncluse;
 		readonly j2cs.ipm80j pieces = new j2cs.ipm80j();
-		internal ipm80h2(object composant, object reglages) : base(composant, reglages) {}
+		internal SfilemailerEngine(object composant, object reglages) : base(composant, reglages) {}
 		internal j2cs.ipm80j h() { return pieces; }
 		internal string f() { return chiffrement; }
 		internal new void b(string s) { chiffrement = s; }

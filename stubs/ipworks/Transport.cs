@@ -1,6 +1,6 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the root of the
 // engines (ipm80cr), errors, configuration settings and the transport bases (ipm80fx, ipm80gb,
-// ipm80gf) under the IMAP/NNTP engines of nsoftware/ and the SMTP engine ipm80it. Written from the calls
+// ipm80gf) under the IMAP/NNTP engines of nsoftware/ and the SMTP engine SmtpEngine. Written from the calls
 // in nsoftware/: what the constructors and properties use keeps its value for real; there is no socket,
 // so what is only reached after the licence check throws NotSupportedException.
 using System;

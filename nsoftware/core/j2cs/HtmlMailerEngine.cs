@@ -9,7 +9,7 @@ using System.IO;
 
 using System;
 
-internal class HtmlMailerEngine : ipm80it, ipm80cg {
+internal class HtmlMailerEngine : SmtpEngine, ipm80cg {
   private int sendState = 0;
   private bool useTempFile = true;
   private bool parseHtml = false;
