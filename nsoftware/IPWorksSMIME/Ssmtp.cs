@@ -36,7 +36,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 		#endregion // End HttpContext Helpers
-		public Ssmtp() : this((System.ComponentModel.IContainer)null)
+		public Ssmtp() : this(null)
 		{
 		}
 		private bool rtk_pass=false;
@@ -226,7 +226,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onConnectionStatus, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onConnectionStatus, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -253,7 +253,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onEndTransfer, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onEndTransfer, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -281,7 +281,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onError, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onError, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -302,7 +302,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onExpand, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onExpand, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -330,7 +330,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onPITrail, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onPITrail, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -357,7 +357,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onStartTransfer, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onStartTransfer, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -386,7 +386,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onTransfer, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onTransfer, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}

@@ -1263,15 +1263,15 @@ namespace nsoftware.core
         }
         private void SendCommand(string command)
         {
-            SendCommand(command, (string)null, (string)null, (string)null);
+            SendCommand(command, null, null, null);
         }
         private void SendCommand(string command, string arg1)
         {
-            SendCommand(command, arg1, (string)null, (string)null);
+            SendCommand(command, arg1, null, null);
         }
         private void SendCommand(string command, string arg1, string arg2)
         {
-            SendCommand(command, arg1, arg2, (string)null);
+            SendCommand(command, arg1, arg2, null);
         }
 
         internal void y()
