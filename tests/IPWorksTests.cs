@@ -64,7 +64,7 @@ namespace LannevioV3.Tests
 			Sfilemailer mailer = new Sfilemailer();
 			mailer.InvokeThrough = interfaceUtilisateur;
 			mailer.OnStartTransfer += (s, e) => mailer.OnEndTransfer += (s2, e2) => { };
-			Thread filTravail = new Thread(() => ((nsoftware.core.ipm80dz)mailer).a(0));
+			Thread filTravail = new Thread(() => ((nsoftware.core.IFilemailerEvents)mailer).a(0));
 			filTravail.IsBackground = true;
 			filTravail.Start();
 			bool fini = filTravail.Join(10000);

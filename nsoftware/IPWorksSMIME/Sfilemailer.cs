@@ -13,7 +13,7 @@ using nsoftware.core.j2cs;
 namespace nsoftware.IPWorksSMIME {
   [DefaultEvent("OnTransfer")]
   [LicenseProvider(typeof(SfilemailerExtraValues))]
-  public class Sfilemailer : System.ComponentModel.Component, ipm80e7 {
+  public class Sfilemailer : System.ComponentModel.Component, ISfilemailerHost {
     internal SfilemailerEngine obj;
     private string rtk;
     private System.ComponentModel.License lob;
@@ -232,7 +232,7 @@ namespace nsoftware.IPWorksSMIME {
     }
 
     #region Firing Events
-    void ipm80dz.a(string connectionEvent, int statusCode, string description) {
+    void IFilemailerEvents.a(string connectionEvent, int statusCode, string description) {
       if (connectionStatusHandler != null) {
         SfilemailerConnectionStatusEventArgs e = new SfilemailerConnectionStatusEventArgs();
         e._ConnectionEvent = connectionEvent;
@@ -262,7 +262,7 @@ namespace nsoftware.IPWorksSMIME {
       }
     }
 
-    void ipm80dz.b(int direction) {
+    void IFilemailerEvents.b(int direction) {
       if (endTransferHandler != null) {
         SfilemailerEndTransferEventArgs e = new SfilemailerEndTransferEventArgs();
         e._Direction = direction;
@@ -290,7 +290,7 @@ namespace nsoftware.IPWorksSMIME {
       }
     }
 
-    void ipm80dz.a(int errorCode, string description) {
+    void IFilemailerEvents.a(int errorCode, string description) {
       if (errorHandler != null) {
         SfilemailerErrorEventArgs e = new SfilemailerErrorEventArgs();
         e._ErrorCode = errorCode;
@@ -313,7 +313,7 @@ namespace nsoftware.IPWorksSMIME {
       }
     }
 
-    void ipm80dz.b(int direction, string message) {
+    void IFilemailerEvents.b(int direction, string message) {
       if (piTrailHandler != null) {
         SfilemailerPITrailEventArgs e = new SfilemailerPITrailEventArgs();
         e._Direction = direction;
@@ -342,7 +342,7 @@ namespace nsoftware.IPWorksSMIME {
       }
     }
 
-    void ipm80dz.a(int direction) {
+    void IFilemailerEvents.a(int direction) {
       if (startTransferHandler != null) {
         SfilemailerStartTransferEventArgs e = new SfilemailerStartTransferEventArgs();
         e._Direction = direction;
@@ -370,7 +370,7 @@ namespace nsoftware.IPWorksSMIME {
       }
     }
 
-    void ipm80dz.a(int direction, long bytesTransferred, int percentDone) {
+    void IFilemailerEvents.a(int direction, long bytesTransferred, int percentDone) {
       if (transferHandler != null) {
         SfilemailerTransferEventArgs e = new SfilemailerTransferEventArgs();
         e._Direction = direction;

@@ -11,7 +11,7 @@ namespace nsoftware.IPWorksSMIME {
 	/// </summary>
 	[LicenseProvider(typeof(SimapExtraValues))]
 	[DefaultEvent("OnTransfer")]
-	public class Simap : System.ComponentModel.Component, ipm80fg {
+	public class Simap : System.ComponentModel.Component, ISimapHost {
 
 		public delegate void OnConnectionStatusHandler(object sender, SimapConnectionStatusEventArgs e);
 		public delegate void OnEndTransferHandler(object sender, SimapEndTransferEventArgs e);
@@ -184,7 +184,7 @@ namespace nsoftware.IPWorksSMIME {
 		#endregion
 
 		#region Event implementations
-		void ipm80ba.a(string connectionEvent, int statusCode, string description) {
+		void IImapEvents.a(string connectionEvent, int statusCode, string description) {
     	if (OnConnectionStatus == null) return;
     	SimapConnectionStatusEventArgs e = new SimapConnectionStatusEventArgs();
 			e._ConnectionEvent = connectionEvent;
@@ -213,7 +213,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.b(int direction) {
+		void IImapEvents.b(int direction) {
     	if (OnEndTransfer == null) return;
     	SimapEndTransferEventArgs e = new SimapEndTransferEventArgs();
 			e._Direction = direction;
@@ -240,7 +240,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.bd(int errorCode, string description) {
+		void IImapEvents.bd(int errorCode, string description) {
     	if (OnError == null) return;
     	SimapErrorEventArgs e = new SimapErrorEventArgs();
 			e._ErrorCode = errorCode;
@@ -262,7 +262,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.a(string field, string value) {
+		void IImapEvents.a(string field, string value) {
     	if (OnHeader == null) return;
     	SimapHeaderEventArgs e = new SimapHeaderEventArgs();
 			e._Field = field;
@@ -290,7 +290,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.a(string mailbox, string user, string rights) {
+		void IImapEvents.a(string mailbox, string user, string rights) {
     	if (OnMailboxACL == null) return;
     	SimapMailboxACLEventArgs e = new SimapMailboxACLEventArgs();
 			e._Mailbox = mailbox;
@@ -319,7 +319,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.b(string mailbox, string separator, string flags) {
+		void IImapEvents.b(string mailbox, string separator, string flags) {
     	if (OnMailboxList == null) return;
     	SimapMailboxListEventArgs e = new SimapMailboxListEventArgs();
 			e._Mailbox = mailbox;
@@ -348,7 +348,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.a(string messageId, string subject, string messageDate, string from, string flags, int size) {
+		void IImapEvents.a(string messageId, string subject, string messageDate, string from, string flags, int size) {
     	if (OnMessageInfo == null) return;
     	SimapMessageInfoEventArgs e = new SimapMessageInfoEventArgs();
 			e._MessageId = messageId;
@@ -380,7 +380,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.a(string partId, int size, string contentType, string filename, string contentEncoding, string parameters, string multipartMode) {
+		void IImapEvents.a(string partId, int size, string contentType, string filename, string contentEncoding, string parameters, string multipartMode) {
     	if (OnMessagePart == null) return;
     	SimapMessagePartEventArgs e = new SimapMessagePartEventArgs();
 			e._PartId = partId;
@@ -413,7 +413,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.a(int direction, string message) {
+		void IImapEvents.a(int direction, string message) {
     	if (OnPITrail == null) return;
     	SimapPITrailEventArgs e = new SimapPITrailEventArgs();
 			e._Direction = direction;
@@ -441,7 +441,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.a(int direction) {
+		void IImapEvents.a(int direction) {
     	if (OnStartTransfer == null) return;
     	SimapStartTransferEventArgs e = new SimapStartTransferEventArgs();
 			e._Direction = direction;
@@ -468,7 +468,7 @@ namespace nsoftware.IPWorksSMIME {
   		}
 
 		}
-		void ipm80ba.a(int direction, long bytesTransferred, int percentDone, string text) {
+		void IImapEvents.a(int direction, long bytesTransferred, int percentDone, string text) {
     	if (OnTransfer == null) return;
     	SimapTransferEventArgs e = new SimapTransferEventArgs();
 			e._Direction = direction;

@@ -11,7 +11,7 @@ namespace nsoftware.IPWorksSMIME {
 [DefaultEvent("OnRecipientInfo")]
 [LicenseProvider(typeof(SmimeExtraValues))]
 
-public class Smime : System.ComponentModel.Component, core.ipm80n
+public class Smime : System.ComponentModel.Component, core.ISmimeEvents
 {
   internal core.SmimeEngine obj; // external communication class
 
@@ -141,7 +141,7 @@ public class Smime : System.ComponentModel.Component, core.ipm80n
   public event OnErrorHandler OnError;
   public delegate void OnErrorHandler(object sender, SmimeErrorEventArgs e);
 
-  void core.ipm80n.d1(int errorCode, string description)
+  void core.ISmimeEvents.d1(int errorCode, string description)
   {
     SmimeErrorEventArgs args = new SmimeErrorEventArgs();
     ipm80go exception = null;
@@ -182,7 +182,7 @@ public class Smime : System.ComponentModel.Component, core.ipm80n
   public event OnRecipientInfoHandler OnRecipientInfo;
   public delegate void OnRecipientInfoHandler(object sender, SmimeRecipientInfoEventArgs e);
 
-  void core.ipm80n.ah(string issuer, string serialNumber)
+  void core.ISmimeEvents.ah(string issuer, string serialNumber)
   {
     SmimeRecipientInfoEventArgs args = new SmimeRecipientInfoEventArgs();
     ipm80go exception = null;

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 namespace nsoftware.IPWorksSMIME {
 	[DefaultEvent("OnTransfer")]
 	[LicenseProviderAttribute(typeof(SsmtpExtraValues))]
-	public class Ssmtp : System.ComponentModel.Component, ipm80e9 {
+	public class Ssmtp : System.ComponentModel.Component, ISsmtpHost {
 		internal SsmtpEngine obj;
 		private string rtk;
 		private System.ComponentModel.License license;
@@ -217,7 +217,7 @@ namespace nsoftware.IPWorksSMIME {
 			set { ((ipm80cr)obj).e(value); }
 		}
 
-		void ipm80do.a(string connectionEvent, int statusCode, string description) {
+		void ISmtpEvents.a(string connectionEvent, int statusCode, string description) {
 			if (onConnectionStatus != null) {
 				SsmtpConnectionStatusEventArgs e = new SsmtpConnectionStatusEventArgs();
 				e._ConnectionEvent = connectionEvent;
@@ -246,7 +246,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.b(int direction) {
+		void ISmtpEvents.b(int direction) {
 			if (onEndTransfer != null) {
 				SsmtpEndTransferEventArgs e = new SsmtpEndTransferEventArgs();
 				e._Direction = direction;
@@ -273,7 +273,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.b(int errorCode, string description) {
+		void ISmtpEvents.b(int errorCode, string description) {
 			if (onError != null) {
 				SsmtpErrorEventArgs e = new SsmtpErrorEventArgs();
 				e._ErrorCode = errorCode;
@@ -295,7 +295,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(string address) {
+		void ISmtpEvents.a(string address) {
 			if (onExpand != null) {
 				SsmtpExpandEventArgs e = new SsmtpExpandEventArgs();
 				e._Address = address;
@@ -322,7 +322,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(int direction, string message) {
+		void ISmtpEvents.a(int direction, string message) {
 			if (onPITrail != null) {
 				SsmtpPITrailEventArgs e = new SsmtpPITrailEventArgs();
 				e._Direction = direction;
@@ -350,7 +350,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(int direction) {
+		void ISmtpEvents.a(int direction) {
 			if (onStartTransfer != null) {
 				SsmtpStartTransferEventArgs e = new SsmtpStartTransferEventArgs();
 				e._Direction = direction;
@@ -377,7 +377,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(int direction, long bytesTransferred, int percentDone) {
+		void ISmtpEvents.a(int direction, long bytesTransferred, int percentDone) {
 			if (onTransfer != null) {
 				SsmtpTransferEventArgs e = new SsmtpTransferEventArgs();
 				e._Direction = direction;

@@ -53,7 +53,7 @@ namespace nsoftware.core
         private string authorizationIdentity = "";
         private string partEncoding = ipm80cr.ny;
         private int tagCounter = 0;
-        private ipm80ba owner = null;
+        private IImapEvents owner = null;
         private int messagePartLimit = -1;
         private int messageInfoLimit = -1;
         private int mailboxLimit = -1;
@@ -70,9 +70,9 @@ namespace nsoftware.core
         public ImapEngine(object component, object settings)
             : base(component, settings)
         {
-            if (component is ipm80ba)
+            if (component is IImapEvents)
             {
-                owner = (ipm80ba)component;
+                owner = (IImapEvents)component;
             }
             f(ipm80cr.l);
             try
@@ -88,9 +88,9 @@ namespace nsoftware.core
 
         public override void dh(object component)
         {
-            if (component is ipm80ba)
+            if (component is IImapEvents)
             {
-                owner = (ipm80ba)component;
+                owner = (IImapEvents)component;
             }
 
             base.dh(component);

@@ -42,7 +42,7 @@ namespace nsoftware.core
 		private bool atLineStart = false;
 		private String articleDate = "";
 		private String articleMessageId = "";
-		private ipm80gg events = null;
+		private INntpEvents events = null;
 		private nsoftware.core.j2cs.ipm80j headers = new nsoftware.core.j2cs.ipm80j();
 		private nsoftware.core.j2cs.ipm80j overviews = new nsoftware.core.j2cs.ipm80j();
 		private nsoftware.core.j2cs.ipm80j groups = new nsoftware.core.j2cs.ipm80j();
@@ -53,9 +53,9 @@ namespace nsoftware.core
 
 		public NntpEngine(Object A_0, Object A_1) : base(A_0, A_1)
 		{
-			if (A_0 is ipm80gg)
+			if (A_0 is INntpEvents)
 			{
-				events = (ipm80gg)A_0;
+				events = (INntpEvents)A_0;
 			}
 			try
 			{
@@ -69,9 +69,9 @@ namespace nsoftware.core
 		}
 		public override void dh(Object A_0)
 		{
-			if (A_0 is ipm80gg)
+			if (A_0 is INntpEvents)
 			{
-				events = (ipm80gg)A_0;
+				events = (INntpEvents)A_0;
 			}
 			base.dh(A_0);
 		}

@@ -6,15 +6,15 @@ using nsoftware.core.j2cs;
 
 namespace nsoftware.core
 {
-	internal class SmimeEngine : ipm80fe, ipm80n
+	internal class SmimeEngine : ipm80fe, ISmimeEvents
 	{
-		private ipm80n eventListener = null;
+		private ISmimeEvents eventListener = null;
 		
 		public SmimeEngine(Object owner, Object context) : base(owner, context)
 		{
-			if (owner is ipm80n)
+			if (owner is ISmimeEvents)
 			{
-				eventListener = (ipm80n) owner;
+				eventListener = (ISmimeEvents) owner;
 			}
 		}
 

@@ -115,7 +115,7 @@ namespace nsoftware.core {
 		internal new static object b(ipm80ep c) => throw Absent.E;
 		internal static object d(string nom) => throw Absent.E;
 	}
-	internal interface ipm80h3 {
+	internal interface ICertMgrEvents {
 		void c(byte[] o, string sujet, string emetteur, string serie, int statut, int info);
 		void d(byte[] o, string sujet, string emetteur, string serie, bool clePrivee);
 		void e(int code, string message); void f(string conteneur, int type, string algo, int bits); void g(string nom);

@@ -9,25 +9,25 @@ namespace nsoftware.core {
 
 	#region Event interfaces (implemented by the components)
 
-	internal interface ipm80n { void d1(int code, string description); void ah(string emetteur, string serie); }
-	internal interface ipm80ba {
+	internal interface ISmimeEvents { void d1(int code, string description); void ah(string emetteur, string serie); }
+	internal interface IImapEvents {
 		void a(string evenement, int statut, string description); void b(int sens); void bd(int code, string description);
 		void a(string champ, string valeur); void a(string boite, string user, string droits); void b(string boite, string separateur, string drapeaux);
 		void a(string id, string sujet, string date, string de, string drapeaux, int taille);
 		void a(string partie, int taille, string type, string fichier, string codage, string parametres, string mode);
 		void a(int sens, string message); void a(int sens); void a(int sens, long n, int pourcent, string texte);
 	}
-	internal interface ipm80fg : ipm80ba {}
-	internal interface ipm80do {
+	internal interface ISimapHost : IImapEvents {}
+	internal interface ISmtpEvents {
 		void a(string evenement, int statut, string description); void b(int sens); void b(int code, string description);
 		void a(string adresse); void a(int sens, string message); void a(int sens); void a(int sens, long n, int pourcent);
 	}
-	internal interface ipm80e9 : ipm80do {}
-	internal interface ipm80dz {
+	internal interface ISsmtpHost : ISmtpEvents {}
+	internal interface IFilemailerEvents {
 		void a(string evenement, int statut, string description); void b(int sens); void a(int code, string description);
 		void b(int sens, string message); void a(int sens); void a(int sens, long n, int pourcent);
 	}
-	internal interface ipm80e7 : ipm80dz {}
+	internal interface ISfilemailerHost : IFilemailerEvents {}
 	internal interface ISpopEvents {
 		void FireConnectionStatus(string evenement, int statut, string description); void FireEndTransfer(int sens);
 		void FireError(int code, string description); void FireHeader(string champ, string valeur);

@@ -66,7 +66,7 @@ namespace nsoftware.core {
 		internal void c(string id) => throw Absent.E;
 		internal string d() => throw Absent.E;
 	}
-	internal interface ipm80d5 {
+	internal interface IHtmlMailerEvents {
 		void a(string evenement, int statut, string description); void b(int sens, string message); void a(int sens);
 		void a(int sens, long n, int pourcent); void b(int sens); void a(int code, string description);
 	}

@@ -136,7 +136,7 @@ namespace nsoftware.core {
 
 	#region NNTP
 
-	internal interface ipm80gg {
+	internal interface INntpEvents {
 		void a(string evenement, int statut, string description); void a(int sens); void b(int sens);
 		void a(int sens, long n, int pourcent, byte[] texte, bool fin); void c(int code, string description);
 		void a(string champ, string valeur); void a(string groupe, int premier, int dernier, bool poster);

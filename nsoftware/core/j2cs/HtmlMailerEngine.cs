@@ -27,11 +27,11 @@ internal class HtmlMailerEngine : SmtpEngine, ipm80cg {
   private string tempFilePath = ipm80cr.ny;
   private string outerContentType = "";
   private ipm80ab htmlParser = null;
-  private ipm80d5 eventSink = null;
+  private IHtmlMailerEvents eventSink = null;
 
   public HtmlMailerEngine(object owner, object runtime) : base(owner, runtime) {
-    if (owner is ipm80d5) {
-      eventSink = (ipm80d5)owner;
+    if (owner is IHtmlMailerEvents) {
+      eventSink = (IHtmlMailerEvents)owner;
     }
     plainText = new ipm80h();
     htmlText = new ipm80h();
@@ -40,8 +40,8 @@ internal class HtmlMailerEngine : SmtpEngine, ipm80cg {
   }
 
   public override void dh(object owner) {
-    if (owner is ipm80d5) {
-      eventSink = (ipm80d5)owner;
+    if (owner is IHtmlMailerEvents) {
+      eventSink = (IHtmlMailerEvents)owner;
     }
     base.dh(owner);
   }

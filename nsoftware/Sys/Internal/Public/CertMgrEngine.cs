@@ -37,13 +37,13 @@ namespace nsoftware.Sys.Internal.Public
         ""
     };
         private StringWriter output = null;
-        private ipm80h3 owner = null;
+        private ICertMgrEvents owner = null;
 
         internal CertMgrEngine(object listener, object parent) : base(parent)
         {
-            if (listener is ipm80h3)
+            if (listener is ICertMgrEvents)
             {
-                owner = (ipm80h3)listener;
+                owner = (ICertMgrEvents)listener;
             }
             this.storeEnumerated = new ipm80j.f(this.OnStoreFound);
             this.Reset();
