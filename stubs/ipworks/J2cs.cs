@@ -1,6 +1,6 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the Java-port
-// runtime nsoftware.core.j2cs that 006_cs uses (byte streams, file and memory streams, Vector,
-// StringBuffer, StringTokenizer, File, arraycopy), on the .NET classes. Only the members 006_cs calls.
+// runtime nsoftware.core.j2cs that nsoftware/ uses (byte streams, file and memory streams, Vector,
+// StringBuffer, StringTokenizer, File, arraycopy), on the .NET classes. Only the members nsoftware/ calls.
 using System;
 using System.Collections;
 using System.IO;
@@ -72,7 +72,7 @@ namespace nsoftware.core.j2cs {
 		internal static void a(byte[] src, int i, byte[] dst, int j, int n) { Array.Copy(src, i, dst, j, n); }
 	}
 
-	// java.io.File (used by the HTML mailer ipm80hc).
+	// java.io.File (used by the HTML mailer HtmlMailerEngine).
 	internal class ipm80i {
 		readonly string chemin;
 		internal ipm80i(string chemin) { this.chemin = chemin; }

@@ -1,6 +1,6 @@
 // Stand-in for the IP*Works! S/MIME runtime (nsoftware, not in the first commit): the string and byte
 // helpers (ipm80ca, ipm80f2, ipm80db, ipm80ff) and the records and tokenizers of the IMAP engine
-// ipm80g9 and the NNTP engine ipm80hv of 006_cs. Only the members 006_cs calls; the protocol helpers
+// ImapEngine and the NNTP engine NntpEngine of nsoftware/. Only the members nsoftware/ calls; the protocol helpers
 // are only reached after the licence check, which refuses every key.
 using System;
 using System.Text;
@@ -136,7 +136,7 @@ namespace nsoftware.core {
 
 	#region NNTP
 
-	internal interface ipm80gg {
+	internal interface INntpEvents {
 		void a(string evenement, int statut, string description); void a(int sens); void b(int sens);
 		void a(int sens, long n, int pourcent, byte[] texte, bool fin); void c(int code, string description);
 		void a(string champ, string valeur); void a(string groupe, int premier, int dernier, bool poster);

@@ -9,8 +9,8 @@ using System.Runtime.CompilerServices;
 namespace nsoftware.IPWorksSMIME {
 	[DefaultEvent("OnTransfer")]
 	[LicenseProviderAttribute(typeof(SsmtpExtraValues))]
-	public class Ssmtp : System.ComponentModel.Component, ipm80e9 {
-		internal ipm80aa obj;
+	public class Ssmtp : System.ComponentModel.Component, ISsmtpHost {
+		internal SsmtpEngine obj;
 		private string rtk;
 		private System.ComponentModel.License license;
 		private static readonly object licenseManagerLock = new object();
@@ -36,7 +36,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 		#endregion // End HttpContext Helpers
-		public Ssmtp() : this((System.ComponentModel.IContainer)null)
+		public Ssmtp() : this(null)
 		{
 		}
 		private bool rtk_pass=false;
@@ -44,7 +44,7 @@ namespace nsoftware.IPWorksSMIME {
 		{
 			if (container != null)	container.Add(this);
 			try {
-				obj = new ipm80aa(this, this);
+				obj = new SsmtpEngine(this, this);
 				obj.q(0);
 				obj.v("");
 				obj.ae("");
@@ -217,7 +217,7 @@ namespace nsoftware.IPWorksSMIME {
 			set { ((ipm80cr)obj).e(value); }
 		}
 
-		void ipm80do.a(string connectionEvent, int statusCode, string description) {
+		void ISmtpEvents.a(string connectionEvent, int statusCode, string description) {
 			if (onConnectionStatus != null) {
 				SsmtpConnectionStatusEventArgs e = new SsmtpConnectionStatusEventArgs();
 				e._ConnectionEvent = connectionEvent;
@@ -226,7 +226,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onConnectionStatus, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onConnectionStatus, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -246,14 +246,14 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.b(int direction) {
+		void ISmtpEvents.b(int direction) {
 			if (onEndTransfer != null) {
 				SsmtpEndTransferEventArgs e = new SsmtpEndTransferEventArgs();
 				e._Direction = direction;
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onEndTransfer, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onEndTransfer, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -273,7 +273,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.b(int errorCode, string description) {
+		void ISmtpEvents.b(int errorCode, string description) {
 			if (onError != null) {
 				SsmtpErrorEventArgs e = new SsmtpErrorEventArgs();
 				e._ErrorCode = errorCode;
@@ -281,7 +281,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onError, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onError, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -295,14 +295,14 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(string address) {
+		void ISmtpEvents.a(string address) {
 			if (onExpand != null) {
 				SsmtpExpandEventArgs e = new SsmtpExpandEventArgs();
 				e._Address = address;
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onExpand, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onExpand, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -322,7 +322,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(int direction, string message) {
+		void ISmtpEvents.a(int direction, string message) {
 			if (onPITrail != null) {
 				SsmtpPITrailEventArgs e = new SsmtpPITrailEventArgs();
 				e._Direction = direction;
@@ -330,7 +330,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onPITrail, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onPITrail, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -350,14 +350,14 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(int direction) {
+		void ISmtpEvents.a(int direction) {
 			if (onStartTransfer != null) {
 				SsmtpStartTransferEventArgs e = new SsmtpStartTransferEventArgs();
 				e._Direction = direction;
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onStartTransfer, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onStartTransfer, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}
@@ -377,7 +377,7 @@ namespace nsoftware.IPWorksSMIME {
 			}
 		}
 
-		void ipm80do.a(int direction, long bytesTransferred, int percentDone) {
+		void ISmtpEvents.a(int direction, long bytesTransferred, int percentDone) {
 			if (onTransfer != null) {
 				SsmtpTransferEventArgs e = new SsmtpTransferEventArgs();
 				e._Direction = direction;
@@ -386,7 +386,7 @@ namespace nsoftware.IPWorksSMIME {
 				try {
 					if (invoker != null && invoker.InvokeRequired) {
 						lock(this) {
-							IAsyncResult ar = invoker.BeginInvoke((Delegate) onTransfer, new object[]{this, e});
+							IAsyncResult ar = invoker.BeginInvoke(onTransfer, new object[]{this, e});
 							while (!ar.IsCompleted) ipm80dq.a(this, 10);
 							invoker.EndInvoke(ar);
 						}

@@ -2,7 +2,7 @@ using System;
 
 namespace nsoftware.core
 {
-    internal class ipm80g9
+    internal class ImapEngine
         : ipm80gf
     {
         private string aclIdentifier = "";
@@ -53,7 +53,7 @@ namespace nsoftware.core
         private string authorizationIdentity = "";
         private string partEncoding = ipm80cr.ny;
         private int tagCounter = 0;
-        private ipm80ba owner = null;
+        private IImapEvents owner = null;
         private int messagePartLimit = -1;
         private int messageInfoLimit = -1;
         private int mailboxLimit = -1;
@@ -67,12 +67,12 @@ namespace nsoftware.core
         internal static string uk = "(";
         internal static string ul = ")";
 
-        public ipm80g9(object component, object settings)
+        public ImapEngine(object component, object settings)
             : base(component, settings)
         {
-            if (component is ipm80ba)
+            if (component is IImapEvents)
             {
-                owner = (ipm80ba)component;
+                owner = (IImapEvents)component;
             }
             f(ipm80cr.l);
             try
@@ -88,9 +88,9 @@ namespace nsoftware.core
 
         public override void dh(object component)
         {
-            if (component is ipm80ba)
+            if (component is IImapEvents)
             {
-                owner = (ipm80ba)component;
+                owner = (IImapEvents)component;
             }
 
             base.dh(component);
@@ -1263,15 +1263,15 @@ namespace nsoftware.core
         }
         private void SendCommand(string command)
         {
-            SendCommand(command, (string)null, (string)null, (string)null);
+            SendCommand(command, null, null, null);
         }
         private void SendCommand(string command, string arg1)
         {
-            SendCommand(command, arg1, (string)null, (string)null);
+            SendCommand(command, arg1, null, null);
         }
         private void SendCommand(string command, string arg1, string arg2)
         {
-            SendCommand(command, arg1, arg2, (string)null);
+            SendCommand(command, arg1, arg2, null);
         }
 
         internal void y()

@@ -9,7 +9,7 @@ using System.IO;
 
 using System;
 
-internal class ipm80hc : ipm80it, ipm80cg {
+internal class HtmlMailerEngine : SmtpEngine, ipm80cg {
   private int sendState = 0;
   private bool useTempFile = true;
   private bool parseHtml = false;
@@ -27,11 +27,11 @@ internal class ipm80hc : ipm80it, ipm80cg {
   private string tempFilePath = ipm80cr.ny;
   private string outerContentType = "";
   private ipm80ab htmlParser = null;
-  private ipm80d5 eventSink = null;
+  private IHtmlMailerEvents eventSink = null;
 
-  public ipm80hc(object owner, object runtime) : base(owner, runtime) {
-    if (owner is ipm80d5) {
-      eventSink = (ipm80d5)owner;
+  public HtmlMailerEngine(object owner, object runtime) : base(owner, runtime) {
+    if (owner is IHtmlMailerEvents) {
+      eventSink = (IHtmlMailerEvents)owner;
     }
     plainText = new ipm80h();
     htmlText = new ipm80h();
@@ -40,8 +40,8 @@ internal class ipm80hc : ipm80it, ipm80cg {
   }
 
   public override void dh(object owner) {
-    if (owner is ipm80d5) {
-      eventSink = (ipm80d5)owner;
+    if (owner is IHtmlMailerEvents) {
+      eventSink = (IHtmlMailerEvents)owner;
     }
     base.dh(owner);
   }
@@ -502,7 +502,7 @@ internal class ipm80hc : ipm80it, ipm80cg {
 
   private int findPart(string file, ipm80j parts) {
     for (int i = 0; i < parts.c(); i++) {
-      if (((ipm80co)parts.b(i)).e().Equals(file))
+      if (((EmbeddedFile)parts.b(i)).getFile().Equals(file))
         return i;
     }
 
@@ -545,11 +545,11 @@ internal class ipm80hc : ipm80it, ipm80cg {
   }
 
   private string getRelatedFile(int index) {
-    return ((ipm80co)relatedParts.b(index)).e();
+    return ((EmbeddedFile)relatedParts.b(index)).getFile();
   }
 
   private string getRelatedContentType(int index) {
-    return ((ipm80co)relatedParts.b(index)).d();
+    return ((EmbeddedFile)relatedParts.b(index)).getContentType();
   }
 
   public string i() {
