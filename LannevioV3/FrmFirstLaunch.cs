@@ -153,7 +153,7 @@ namespace LannevioV3
             }
         }
 
-        private void he()
+        private void disposeComponents()
         {
             System.ComponentModel.Container components1 = this.components;
             if (components1 != null)
@@ -166,7 +166,7 @@ namespace LannevioV3
             {
                 try
                 {
-                    he();
+                    disposeComponents();
                 }
                 finally
                 {

@@ -260,7 +260,7 @@ namespace LannevioV3
 			{
 				try
 				{
-					gs();
+					cleanBeforeQuit();
 				}
 				finally
 				{

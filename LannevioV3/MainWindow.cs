@@ -312,7 +312,7 @@ public partial class MainWindow : Form
 
 
 	// Nettoie avant de quitter
-	void gs()
+	void cleanBeforeQuit()
 	{
 		int nCount;
 		Thread t;

@@ -162,7 +162,7 @@ internal partial class Module1
 		return ret;
 	}
 
-	// A la fermeture du programme (MainWindow.gs) : ferme la session CPS encore ouverte.
+	// A la fermeture du programme (MainWindow.cleanBeforeQuit) : ferme la session CPS encore ouverte.
 	internal unsafe static void fp()
 	{
 		if (sessionCPS != 0)
