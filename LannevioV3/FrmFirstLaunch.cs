@@ -131,7 +131,6 @@ namespace LannevioV3
 
         private void changeButtonOKState( bool etat)
         {
-            bool isOk = true;
             if (buttonOk.InvokeRequired == true)
             {
                 ChangeButtonOkState cb = new ChangeButtonOkState(changeButtonOKState);
@@ -142,7 +141,7 @@ namespace LannevioV3
             }
             else
             {
-                if (etat == isOk)
+                if (etat)
                 {
                     this.buttonOk.Enabled = true;
                 }
@@ -155,9 +154,8 @@ namespace LannevioV3
 
         private void disposeComponents()
         {
-            System.ComponentModel.Container components1 = this.components;
-            if (components1 != null)
-                components1.Dispose();
+            if (components != null)
+                components.Dispose();
         }
 
         protected override void Dispose(bool disposing)
@@ -390,7 +388,6 @@ namespace LannevioV3
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            bool cc = true;
             if (textBoxMdp.Text.Length < 8)
             {
                 this.Visible = false;
@@ -409,7 +406,7 @@ namespace LannevioV3
 
             mdpMailGest = textBoxMdp.Text;
 
-            if (textBoxPrivateKey.Text.Length == 0 && cpsOK == cc )
+            if (textBoxPrivateKey.Text.Length == 0 && cpsOK)
             {
                 this.Visible = false;
                 MessageBox.Show(" le chiffrage s/MIME n'est actif qu'une fois votre clef privée renseignée");

@@ -100,8 +100,7 @@ namespace LannevioV3
 						dlMailObj[0] = popDl;
 						popDl.retrieveMail(null);
 						checkMail = true;
-						object[] t = new object[]{};
-						toolStripStatusLabelActionRetrieveMail.Text = string.Format("Connexion au serveur ...",t);
+						toolStripStatusLabelActionRetrieveMail.Text = "Connexion au serveur ...";
 						toolStripContainerMainContainer.BottomToolStripPanel.Show();
 					}
 				}	

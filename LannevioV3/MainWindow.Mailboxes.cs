@@ -34,7 +34,6 @@ namespace LannevioV3
 			FrmWait frm;
 			int count;
 			string emailContent=null;
-			emailContent=null;
 			MailGestWrapper mBoxDest=(MailGestWrapper)((ToolStripMenuItem)sender).Tag;
 			string sourceMbox=null;
 			curMbox.getNomBal (ref sourceMbox);
@@ -137,7 +136,6 @@ namespace LannevioV3
 		}
 		void créerUneNouvelleBoiteToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool isCancel= true;
 			Mbox t;
 			MailGestWrapper newMBox;
 			string name;
@@ -147,7 +145,7 @@ namespace LannevioV3
 			MutexApicrypt.ApiMutexWindowsWrapper balGestMutex;
 			string mBoxName=null;
 			FrmNewBalName frm=new FrmNewBalName();
-			if (frm.getIsCancel()!=isCancel)
+			if (!frm.getIsCancel())
 			{
 				option.load();
 				name=frm.getNomBal();

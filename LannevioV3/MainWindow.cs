@@ -341,23 +341,17 @@ public partial class MainWindow : Form
 			while(nCount < this.arrayListThread.Count);
 		}    
 
-		MailGestWrapper cm;
+		if (this.curMbox != null) {
+			string unique, nomBal;
 
-		cm = this.curMbox;
-		if (cm != null) {
-			string unique, mbn;
-
-			cm.saveAll();
+			curMbox.saveAll();
 			unique=""; 
-			mbn=unique;
-			unique=mbn;
-			curMbox.getNomBal(ref mbn);
-			option.ParamLastUse.LastMboxName = mbn;
+			nomBal="";
+			curMbox.getNomBal(ref nomBal);
+			option.ParamLastUse.LastMboxName = nomBal;
 
-			EmailWrapper mail;
-			mail = curMailContainer;
-			if (mail != null) {
-				mail.getIDUnique(ref unique);
+			if (curMailContainer != null) {
+				curMailContainer.getIDUnique(ref unique);
 				option.ParamLastUse.LastMessageUniqueID = unique;
 			}
 			else {

@@ -193,7 +193,6 @@ namespace LannevioV3
             }
             else
             {
-                int tmpi = treeViewOption.Nodes[0].Nodes.Count;
                 treeViewOption.Nodes[0].Nodes.RemoveAt(7);
             }
 		}
@@ -1916,7 +1915,7 @@ namespace LannevioV3
         {
             if (this.checkBoxCryptMailgest.Checked != globalParam.CryptMBox)
             {
-                DialogResult res = MessageBox.Show("Attention l\'activation ou la désactivation du cryptage de boite nécéssite un compctage des boites l\'opération prendra quelques minutes");
+                MessageBox.Show("Attention l\'activation ou la désactivation du cryptage de boite nécéssite un compctage des boites l\'opération prendra quelques minutes");
             }
             if (textBoxAdrEmail.Text.Length == 0)
             {
@@ -2490,7 +2489,7 @@ namespace LannevioV3
                 key = (string)certifKeyList[0];
                 string lannevioVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 string divers = System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(String.Format("\rOS : {0}\rNombre de processeur : {1} \rVersion .net : {2} \r" ,System.Environment.OSVersion.ToString(),System.Environment.ProcessorCount,System.Environment.Version)));
-                System.IDisposable disposableCrypt = (object)crypt as System.IDisposable;
+                System.IDisposable disposableCrypt = crypt as System.IDisposable;
                 if (disposableCrypt != null)
                 {
                     disposableCrypt.Dispose();
