@@ -186,8 +186,8 @@ namespace LannevioV3
                 System.Collections.ArrayList accountArray = accountList.ListAccount;
                 for (int i = 0; i < accountArray.Count; i++)
                 {
-                    AV3Account curAv3accout = (AV3Account)accountArray[i];
-                    string[] row = new string[] { curAv3accout.AccountName, curAv3accout.AccountBaseFolder };
+                    AV3Account curAv3Account = (AV3Account)accountArray[i];
+                    string[] row = new string[] { curAv3Account.AccountName, curAv3Account.AccountBaseFolder };
                     this.dataGridViewShowAccountList.Rows.Add(row);
                 }
             }
@@ -2900,8 +2900,8 @@ namespace LannevioV3
             System.Collections.ArrayList accountArray = listAccountAV3.ListAccount;
             for (int i = 0; i < accountArray.Count; i++)
             {
-                AV3Account curAv3accout = (AV3Account)accountArray[i];
-                string[] row = new string[] { curAv3accout.AccountName, curAv3accout.AccountBaseFolder };
+                AV3Account curAv3Account = (AV3Account)accountArray[i];
+                string[] row = new string[] { curAv3Account.AccountName, curAv3Account.AccountBaseFolder };
                 this.dataGridViewShowAccountList.Rows.Add(row);
             }
             dataGridViewShowAccountList.Refresh();
@@ -2919,8 +2919,8 @@ namespace LannevioV3
             System.Collections.ArrayList accountArray = listAccountAV3.ListAccount;
             for (int i = 0; i < accountArray.Count; i++)
             {
-                AV3Account curAv3accout = (AV3Account)accountArray[i];
-                string[] row = new string[] { curAv3accout.AccountName, curAv3accout.AccountBaseFolder };
+                AV3Account curAv3Account = (AV3Account)accountArray[i];
+                string[] row = new string[] { curAv3Account.AccountName, curAv3Account.AccountBaseFolder };
                 this.dataGridViewShowAccountList.Rows.Add(row);
             }
             dataGridViewShowAccountList.Refresh();
