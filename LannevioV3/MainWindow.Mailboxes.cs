@@ -61,7 +61,7 @@ namespace LannevioV3
 				// on vide l'identifiant unique du mesage pour sa future insersion dans la bonne boite
 				if (emailContent!=null) {
 					msgToMove=new EmailWrapper(true);
-					msgToMove.initFromEml((String)emailContent,emailContent.Length);
+					msgToMove.initFromEml(emailContent,emailContent.Length);
 					if (msgToMove!=null) {
 						msgToMove.setIDUnique("");
 						mBoxDest.putEmail(msgToMove);
