@@ -2,7 +2,7 @@
  * Stand-in de dllapi.dll, la bibliothèque de chiffrement Apicrypt (code extérieur, voir README,
  * « Stand-ins (stubs/) »). Bibliothèque native libdllapi.so (dllmap ".\dllapi.dll" de App.config) qui
  * fait pour de vrai, avec OpenSSL (libcrypto), les huit fonctions déclarées dans
- * 005_MailStore/src/MailStore/MailStore___Ncrypt_slashes_Extern.cs.
+ * MailStore/Natif/Module1.Dllapi.cs.
  *
  * Dossier des clefs K : une clef est le fichier K/clefs/{nom}.1AA (AA = année sur deux chiffres) ;
  * toute extension est acceptée, le fichier le plus récent l'emporte. Clef AES = SHA-256 du fichier.
