@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-// Type natif du moteur MailStore (C++) : mutex (ApiMutex), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+// Type natif du moteur MailStore (C++) : mutex (ApiMutex), opaque, manipulé par pointeur seulement.
 [NativeCppClass]
 internal struct ApiMutex
 {

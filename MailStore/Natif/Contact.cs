@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-// Type natif du moteur MailStore (C++) : fiche de contact (MailStore::Contact), opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+// Type natif du moteur MailStore (C++) : fiche de contact (MailStore::Contact), opaque, manipulé par pointeur seulement.
 namespace MailStore
 {
 	[NativeCppClass]

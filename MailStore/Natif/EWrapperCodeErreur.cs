@@ -1,4 +1,4 @@
-// Type natif du moteur MailStore (C++) : code retour de CWrapper_pkcs11 (DESIGN.md, décision 1).
+// Type natif du moteur MailStore (C++) : code retour de CWrapper_pkcs11.
 internal enum EWrapperCodeErreur
 {
 }

@@ -1,4 +1,4 @@
-// Type natif du moteur MailStore (C++) : jeux de caractères de CharsetConverter (DESIGN.md, décision 1).
+// Type natif du moteur MailStore (C++) : jeux de caractères de CharsetConverter.
 namespace CharsetConverterCharset
 {
 	internal enum listeCharset

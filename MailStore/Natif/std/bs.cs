@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-// Type natif du moteur MailStore (C++) : itérateur STL passé par valeur, opaque, manipulé par pointeur seulement (DESIGN.md, décision 1).
+// Type natif du moteur MailStore (C++) : itérateur STL passé par valeur, opaque, manipulé par pointeur seulement.
 namespace std
 {
 	[NativeCppClass]
