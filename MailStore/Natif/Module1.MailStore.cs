@@ -496,7 +496,7 @@ internal partial class Module1
 
 	internal unsafe static int EmailGetLastPartIndex(Email* email, sbyte** paramPartIndex)
 	{
-		int paramOffset = (int)arx((std.cb*)((nint)email + 7364)) - 1;
+		int paramOffset = (int)arx((std.vector_char_ptr*)((nint)email + 7364)) - 1;
 		*(int*)((nint)email + 76) = paramOffset;
 		EmailGetPartIndexAt(email, paramOffset, paramPartIndex);
 		return 0;
@@ -513,13 +513,13 @@ internal partial class Module1
 		{
 			ahq(email, data, *(int*)((nint)email + 96));
 		}
-		*count = (int)arx((std.cb*)((nint)email + 7364));
+		*count = (int)arx((std.vector_char_ptr*)((nint)email + 7364));
 		return 0;
 	}
 
 	internal unsafe static int EmailGetPartIndexAt(Email* email, int paramOffset, sbyte** paramPartIndex)
 	{
-		std.cb* parts = (std.cb*)((nint)email + 7364);
+		std.vector_char_ptr* parts = (std.vector_char_ptr*)((nint)email + 7364);
 		uint data = (uint)(*(int*)((nint)email + 28));
 		if (data == 0)
 		{
@@ -1245,7 +1245,7 @@ internal partial class Module1
 
 	internal unsafe static int MailPartClear(MailPart* part)
 	{
-		std.cb* lines = (std.cb*)((nint)part + 72);
+		std.vector_char_ptr* lines = (std.vector_char_ptr*)((nint)part + 72);
 		for (uint index = 0u; index < arx(lines); index++)
 		{
 			MailPartFreeBuffer(part, (void**)arz(lines, index));
@@ -1324,7 +1324,7 @@ internal partial class Module1
 	{
 		if (*(sbyte*)((nint)part + 140) == 1)
 		{
-			MailPart** child = asi((std.bz*)((nint)part + 144), (uint)iPartPosition);
+			MailPart** child = asi((std.vector_MailPart_ptr*)((nint)part + 144), (uint)iPartPosition);
 			*param_pChildPart = *child;
 		}
 		else
@@ -1336,13 +1336,13 @@ internal partial class Module1
 
 	internal unsafe static int MailPartGetChildCount(MailPart* part, int* paramIChildCount)
 	{
-		*paramIChildCount = (int)ash((std.bz*)((nint)part + 144));
+		*paramIChildCount = (int)ash((std.vector_MailPart_ptr*)((nint)part + 144));
 		return 0;
 	}
 
 	internal unsafe static int MailPartGetRawChildCount(MailPart* part, int* paramIRawChildCount)
 	{
-		*paramIRawChildCount = (int)ash((std.bz*)((nint)part + 108));
+		*paramIRawChildCount = (int)ash((std.vector_MailPart_ptr*)((nint)part + 108));
 		return 0;
 	}
 
@@ -1354,7 +1354,7 @@ internal partial class Module1
 
 	internal unsafe static int MailPartClearRawChildren(MailPart* part)
 	{
-		asm((std.bz*)((nint)part + 108));
+		asm((std.vector_MailPart_ptr*)((nint)part + 108));
 		*(sbyte*)((nint)part + 104) = 0;
 		return 0;
 	}
@@ -1363,7 +1363,7 @@ internal partial class Module1
 	{
 		if (*(sbyte*)((nint)part + 104) == 1)
 		{
-			MailPart** child = asi((std.bz*)((nint)part + 108), (uint)iRawPartPosition);
+			MailPart** child = asi((std.vector_MailPart_ptr*)((nint)part + 108), (uint)iRawPartPosition);
 			*param_pRawChildPart = *child;
 		}
 		else
@@ -1379,7 +1379,7 @@ internal partial class Module1
 		{
 			apf(part, *(int*)part, *(int*)((nint)part + 4));
 		}
-		*otp = (int)arx((std.cb*)((nint)part + 72));
+		*otp = (int)arx((std.vector_char_ptr*)((nint)part + 72));
 		return 0;
 	}
 

@@ -56,17 +56,17 @@ internal partial class Module1
     [DllImport("msvcp90.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.r* aqv(global::std.r* p0, global::std.r* p1);
+    public static extern unsafe global::std.basic_string* aqv(global::std.basic_string* p0, global::std.basic_string* p1);
 
     [DllImport("msvcp90.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void aqw(global::std.r* p0);
+    public static extern unsafe void aqw(global::std.basic_string* p0);
 
     [DllImport("msvcp90.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte* aqx(global::std.r* p0);
+    public static extern unsafe sbyte* aqx(global::std.basic_string* p0);
 
     [DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -309,155 +309,155 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cb* aru(global::std.cb* p0);
+    public static extern unsafe global::std.vector_char_ptr* aru(global::std.vector_char_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void arv(global::std.cb* p0);
+    public static extern unsafe void arv(global::std.vector_char_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cc* arw(global::std.cb* p0, global::std.cc* p1);
+    public static extern unsafe global::std.vector_char_ptr_iterator* arw(global::std.vector_char_ptr* p0, global::std.vector_char_ptr_iterator* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint arx(global::std.cb* p0);
+    public static extern unsafe uint arx(global::std.vector_char_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte** ary(global::std.cb* p0, uint p1);
+    public static extern unsafe sbyte** ary(global::std.vector_char_ptr* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte** arz(global::std.cb* p0, uint p1);
+    public static extern unsafe sbyte** arz(global::std.vector_char_ptr* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void asa(global::std.cb* p0, sbyte** p1);
+    public static extern unsafe void asa(global::std.vector_char_ptr* p0, sbyte** p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void asb(global::std.cb* p0);
+    public static extern unsafe void asb(global::std.vector_char_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cc* asc(global::std.cc* p0);
+    public static extern unsafe global::std.vector_char_ptr_iterator* asc(global::std.vector_char_ptr_iterator* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.bz* asd(global::std.bz* p0);
+    public static extern unsafe global::std.vector_MailPart_ptr* asd(global::std.vector_MailPart_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.bz* asd(global::std.bz* p0, global::std.bz* p1);
+    public static extern unsafe global::std.vector_MailPart_ptr* asd(global::std.vector_MailPart_ptr* p0, global::std.vector_MailPart_ptr* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void ase(global::std.bz* p0);
+    public static extern unsafe void ase(global::std.vector_MailPart_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cd* asf(global::std.bz* p0, global::std.cd* p1);
+    public static extern unsafe global::std.vector_MailPart_ptr_iterator* asf(global::std.vector_MailPart_ptr* p0, global::std.vector_MailPart_ptr_iterator* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cd* asg(global::std.bz* p0, global::std.cd* p1);
+    public static extern unsafe global::std.vector_MailPart_ptr_iterator* asg(global::std.vector_MailPart_ptr* p0, global::std.vector_MailPart_ptr_iterator* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint ash(global::std.bz* p0);
+    public static extern unsafe uint ash(global::std.vector_MailPart_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe MailPart** asi(global::std.bz* p0, uint p1);
+    public static extern unsafe MailPart** asi(global::std.vector_MailPart_ptr* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe MailPart** asj(global::std.bz* p0, uint p1);
+    public static extern unsafe MailPart** asj(global::std.vector_MailPart_ptr* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void ask(global::std.bz* p0, MailPart** p1);
+    public static extern unsafe void ask(global::std.vector_MailPart_ptr* p0, MailPart** p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cd* asl(global::std.bz* p0, global::std.cd* p1, global::std.bs p2);
+    public static extern unsafe global::std.vector_MailPart_ptr_iterator* asl(global::std.vector_MailPart_ptr* p0, global::std.vector_MailPart_ptr_iterator* p1, global::std.bs p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void asm(global::std.bz* p0);
+    public static extern unsafe void asm(global::std.vector_MailPart_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cd* asn(global::std.cd* p0);
+    public static extern unsafe global::std.vector_MailPart_ptr_iterator* asn(global::std.vector_MailPart_ptr_iterator* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe MailPart** aso(global::std.cd* p0);
+    public static extern unsafe MailPart** aso(global::std.vector_MailPart_ptr_iterator* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cd* asp(global::std.cd* p0, global::std.cd* p1, int p2);
+    public static extern unsafe global::std.vector_MailPart_ptr_iterator* asp(global::std.vector_MailPart_ptr_iterator* p0, global::std.vector_MailPart_ptr_iterator* p1, int p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cd* asq(global::std.cd* p0, global::std.cd* p1, int p2);
+    public static extern unsafe global::std.vector_MailPart_ptr_iterator* asq(global::std.vector_MailPart_ptr_iterator* p0, global::std.vector_MailPart_ptr_iterator* p1, int p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.ce* asr(global::std.ce* p0);
+    public static extern unsafe global::std.vector_char_ptr_ptr* asr(global::std.vector_char_ptr_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void ass(global::std.ce* p0);
+    public static extern unsafe void ass(global::std.vector_char_ptr_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint ast(global::std.ce* p0);
+    public static extern unsafe uint ast(global::std.vector_char_ptr_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte*** asu(global::std.ce* p0, uint p1);
+    public static extern unsafe sbyte*** asu(global::std.vector_char_ptr_ptr* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void asv(global::std.ce* p0, sbyte*** p1);
+    public static extern unsafe void asv(global::std.vector_char_ptr_ptr* p0, sbyte*** p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.ca* asw(global::std.ca* p0);
+    public static extern unsafe global::std.vector_uchar_ptr* asw(global::std.vector_uchar_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.ca* asw(global::std.ca* p0, global::std.ca* p1);
+    public static extern unsafe global::std.vector_uchar_ptr* asw(global::std.vector_uchar_ptr* p0, global::std.vector_uchar_ptr* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void asx(global::std.ca* p0);
+    public static extern unsafe void asx(global::std.vector_uchar_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe uint asy(global::std.ca* p0);
+    public static extern unsafe uint asy(global::std.vector_uchar_ptr* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe byte** asz(global::std.ca* p0, uint p1);
+    public static extern unsafe byte** asz(global::std.vector_uchar_ptr* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void ata(global::std.ca* p0, byte** p1);
+    public static extern unsafe void ata(global::std.vector_uchar_ptr* p0, byte** p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cc* atb(global::std.cb* p0, global::std.cc* p1);
+    public static extern unsafe global::std.vector_char_ptr_iterator* atb(global::std.vector_char_ptr* p0, global::std.vector_char_ptr_iterator* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte** atc(global::std.cc* p0);
+    public static extern unsafe sbyte** atc(global::std.vector_char_ptr_iterator* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cc* atd(global::std.cc* p0, global::std.cc* p1, int p2);
+    public static extern unsafe global::std.vector_char_ptr_iterator* atd(global::std.vector_char_ptr_iterator* p0, global::std.vector_char_ptr_iterator* p1, int p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -465,7 +465,7 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cd* asp(global::std.cd* p0);
+    public static extern unsafe global::std.vector_MailPart_ptr_iterator* asp(global::std.vector_MailPart_ptr_iterator* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -478,7 +478,7 @@ internal partial class Module1
     [DllImport("msvcp90.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.r* aqv(global::std.r* p0, sbyte* p1);
+    public static extern unsafe global::std.basic_string* aqv(global::std.basic_string* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -658,7 +658,7 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe global::std.cc* ato(global::std.cc* p0);
+    public static extern unsafe global::std.vector_char_ptr_iterator* ato(global::std.vector_char_ptr_iterator* p0);
 
     [DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]

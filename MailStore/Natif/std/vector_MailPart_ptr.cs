@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace std
 {
 	[NativeCppClass]
-	internal struct bz
+	internal struct vector_MailPart_ptr
 	{
 	}
 }

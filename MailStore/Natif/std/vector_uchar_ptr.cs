@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace std
 {
 	[NativeCppClass]
-	internal struct ca
+	internal struct vector_uchar_ptr
 	{
 	}
 }

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace std
 {
 	[NativeCppClass]
-	internal struct ce
+	internal struct vector_char_ptr_ptr
 	{
 	}
 }

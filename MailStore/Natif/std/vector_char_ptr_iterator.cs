@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace std
 {
 	[NativeCppClass]
-	internal struct cc
+	internal struct vector_char_ptr_iterator
 	{
 	}
 }

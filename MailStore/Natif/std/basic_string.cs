@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace std
 {
 	[NativeCppClass]
-	internal struct r
+	internal struct basic_string
 	{
 	}
 }
