@@ -23,17 +23,15 @@ internal class MyTripleDes
 		desProvide = new RijndaelManaged();
 		keySize = 128;
 		blockSize = desProvide.BlockSize;
-		ASCIIEncoding aSCIIEncoding = new ASCIIEncoding();
-		SHA1CryptoServiceProvider sHA1CryptoServiceProvider = new SHA1CryptoServiceProvider();
-		byte[] array = sHA1CryptoServiceProvider.ComputeHash(aSCIIEncoding.GetBytes(password));
-		int num = keySize / 8;
-		keySize = num;
-		int num2 = blockSize / 8;
-		blockSize = num2;
-		byte[] array2 = (key = new byte[num]);
-		vector = new byte[num2];
-		Array.Copy(array, array2, num);
-		Array.Copy(array, vector, blockSize);
+		ASCIIEncoding ascii = new ASCIIEncoding();
+		SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
+		byte[] hash = sha1.ComputeHash(ascii.GetBytes(password));
+		keySize = keySize / 8;
+		blockSize = blockSize / 8;
+		key = new byte[keySize];
+		vector = new byte[blockSize];
+		Array.Copy(hash, key, keySize);
+		Array.Copy(hash, vector, blockSize);
 		try
 		{
 			desProvide.Padding = PaddingMode.PKCS7;
@@ -54,9 +52,9 @@ internal class MyTripleDes
 		try
 		{
 			desProvide.Padding = PaddingMode.PKCS7;
-			ICryptoTransform cryptoTransform = (cryptUtils = desProvide.CreateEncryptor(key, vector));
-			byte[] array = (output = cryptoTransform.TransformFinalBlock(input, 0, inSize));
-			*outSize = array.Length;
+			cryptUtils = desProvide.CreateEncryptor(key, vector);
+			output = cryptUtils.TransformFinalBlock(input, 0, inSize);
+			*outSize = output.Length;
 		}
 		catch (CryptographicException)
 		{
@@ -69,8 +67,8 @@ internal class MyTripleDes
 	{
 		try
 		{
-			byte[] array = (output = uncryptUtils.TransformFinalBlock(input, 0, inSize));
-			*outSize = array.Length;
+			output = uncryptUtils.TransformFinalBlock(input, 0, inSize);
+			*outSize = output.Length;
 		}
 		catch (CryptographicException)
 		{
@@ -78,8 +76,8 @@ internal class MyTripleDes
 			uncryptUtils = desProvide.CreateDecryptor(key, vector);
 			try
 			{
-				byte[] array2 = (output = uncryptUtils.TransformFinalBlock(input, 0, inSize));
-				*outSize = array2.Length;
+				output = uncryptUtils.TransformFinalBlock(input, 0, inSize);
+				*outSize = output.Length;
 			}
 			catch (CryptographicException)
 			{
