@@ -96,8 +96,7 @@ internal partial class Module1
 		}
 		int* position = (int*)((nint)book + 64);
 		(*position)++;
-		uint posGet = (uint)(*position);
-		abq(book, posGet, oContact);
+		abq(book, (uint)(*position), oContact);
 		return 0;
 	}
 
@@ -364,41 +363,41 @@ internal partial class Module1
 	internal static byte ReflectByte(byte Xin)
 	{
 		byte result = 0;
-		if ((byte)(Xin & 1) != 0)
+		if ((Xin & 1) != 0)
 		{
 			result = 128;
 		}
 		Xin >>= 1;
-		if ((byte)(Xin & 1) != 0)
+		if ((Xin & 1) != 0)
 		{
 			result |= 0x40;
 		}
 		Xin >>= 1;
-		if ((byte)(Xin & 1) != 0)
+		if ((Xin & 1) != 0)
 		{
 			result |= 0x20;
 		}
 		Xin >>= 1;
-		if ((byte)(Xin & 1) != 0)
+		if ((Xin & 1) != 0)
 		{
 			result |= 0x10;
 		}
 		Xin >>= 1;
-		if ((byte)(Xin & 1) != 0)
+		if ((Xin & 1) != 0)
 		{
 			result |= 8;
 		}
 		Xin >>= 1;
-		if ((byte)(Xin & 1) != 0)
+		if ((Xin & 1) != 0)
 		{
 			result |= 4;
 		}
 		Xin >>= 1;
-		if ((byte)(Xin & 1) != 0)
+		if ((Xin & 1) != 0)
 		{
 			result |= 2;
 		}
-		if ((byte)(Xin & 2) != 0)
+		if ((Xin & 2) != 0)
 		{
 			result |= 1;
 		}
@@ -489,8 +488,7 @@ internal partial class Module1
 	{
 		int* position = (int*)((nint)email + 76);
 		(*position)++;
-		int paramOffset = *position;
-		EmailGetPartIndexAt(email, paramOffset, paramPartIndex);
+		EmailGetPartIndexAt(email, *position, paramPartIndex);
 		return 0;
 	}
 
@@ -780,8 +778,6 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		intPtr = new IntPtr(*(int*)((nint)utils + 12));
-		gCHandle = (GCHandle)intPtr;
 		if (((ApiSignaturePC.ApiSignaturePCWrapper)gCHandle.Target).checkIfCPS() != 0)
 		{
 			*(sbyte*)isCPS = 0;
@@ -848,8 +844,7 @@ internal partial class Module1
 			return -2;
 		}
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(param_privateKeyPasswd);
-		sbyte* ptr = (sbyte*)intPtr.ToPointer();
-		int result = akt(utils, ptr);
+		int result = akt(utils, (sbyte*)intPtr.ToPointer());
 		Marshal.FreeHGlobal(intPtr);
 		return result;
 	}
@@ -857,8 +852,7 @@ internal partial class Module1
 	internal unsafe static int CryptUtilsSetApicryptFolder(MailStore.EmailCryptUtilsWindows* utils, string param_apicryptFolder)
 	{
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(param_apicryptFolder);
-		sbyte* ptr = (sbyte*)intPtr.ToPointer();
-		aku(utils, ptr);
+		aku(utils, (sbyte*)intPtr.ToPointer());
 		Marshal.FreeHGlobal(intPtr);
 		return 0;
 	}
@@ -866,8 +860,7 @@ internal partial class Module1
 	internal unsafe static int CryptUtilsSetApicryptUserKey(MailStore.EmailCryptUtilsWindows* utils, string param_apicryptUserKey)
 	{
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(param_apicryptUserKey);
-		sbyte* ptr = (sbyte*)intPtr.ToPointer();
-		akv(utils, ptr);
+		akv(utils, (sbyte*)intPtr.ToPointer());
 		Marshal.FreeHGlobal(intPtr);
 		return 0;
 	}
@@ -883,8 +876,7 @@ internal partial class Module1
 	internal unsafe static int CryptUtilsSetBase(MailStore.EmailCryptUtilsWindows* utils, string _base)
 	{
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(_base);
-		sbyte* param_base = (sbyte*)intPtr.ToPointer();
-		int result = akx(utils, param_base);
+		int result = akx(utils, (sbyte*)intPtr.ToPointer());
 		Marshal.FreeHGlobal(intPtr);
 		return result;
 	}
@@ -923,8 +915,7 @@ internal partial class Module1
 			versionEXE = "";
 		}
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(versionEXE);
-		sbyte* versionEXE2 = (sbyte*)intPtr.ToPointer();
-		int result = ala(utils, versionEXE2);
+		int result = ala(utils, (sbyte*)intPtr.ToPointer());
 		Marshal.FreeHGlobal(intPtr);
 		return result;
 	}
@@ -936,8 +927,7 @@ internal partial class Module1
 			authority = "";
 		}
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(authority);
-		sbyte* authority2 = (sbyte*)intPtr.ToPointer();
-		int result = alb(utils, authority2);
+		int result = alb(utils, (sbyte*)intPtr.ToPointer());
 		Marshal.FreeHGlobal(intPtr);
 		return result;
 	}
@@ -1120,22 +1110,21 @@ internal partial class Module1
 		{
 			return -10;
 		}
-		amm(gest, mailIndex, (short)1);
+		amm(gest, mailIndex, 1);
 		return 0;
 	}
 
 	internal unsafe static Email* MailGestGetFirstEmail(MailGest* gest)
 	{
 		*(int*)((nint)gest + 28) = 0;
-		return amm(gest, 0, (short)1);
+		return amm(gest, 0, 1);
 	}
 
 	internal unsafe static Email* MailGestGetNextEmail(MailGest* gest)
 	{
 		int* position = (int*)((nint)gest + 28);
 		(*position)++;
-		int paramOffsetEmail = *position;
-		return amm(gest, paramOffsetEmail, (short)1);
+		return amm(gest, *position, 1);
 	}
 
 	internal unsafe static int MailGestAddEmail(MailGest* gest, Email* message, sbyte* uniqueID)
@@ -1145,12 +1134,12 @@ internal partial class Module1
 
 	internal unsafe static Email* MailGestGetEmail(MailGest* gest, int paramOffsetEmail)
 	{
-		return amj(gest, paramOffsetEmail, (short)1);
+		return amj(gest, paramOffsetEmail, 1);
 	}
 
 	internal unsafe static Email* MailGestLoadEmail(MailGest* gest, int paramOffsetEmail)
 	{
-		return amm(gest, paramOffsetEmail, (short)1);
+		return amm(gest, paramOffsetEmail, 1);
 	}
 
 	internal unsafe static int MailGestReserved1(MailGest* gest)
