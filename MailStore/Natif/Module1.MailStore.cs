@@ -242,7 +242,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static int ContactSetPositions(MailStore.Contact* contact, uint posDebut, uint Posfin)
+	internal unsafe static int ContactSetPositions(MailStore.Contact* contact, uint posDebut, uint posFin)
 	{
 		return 0;
 	}
@@ -259,23 +259,23 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static int ContactGetStartPosition(MailStore.Contact* contact, int* t)
+	internal unsafe static int ContactGetStartPosition(MailStore.Contact* contact, int* oPosition)
 	{
 		if ((*(sbyte*)((nint)contact + 1169) == 0) && (*(short*)((nint)contact + 1104) == 3))
 		{
 			adl(contact);
 		}
-		*t = *(int*)((nint)contact + 1140);
+		*oPosition = *(int*)((nint)contact + 1140);
 		return 0;
 	}
 
-	internal unsafe static int ContactGetEndPosition(MailStore.Contact* contact, int* t)
+	internal unsafe static int ContactGetEndPosition(MailStore.Contact* contact, int* oPosition)
 	{
 		if ((*(sbyte*)((nint)contact + 1169) == 0) && (*(short*)((nint)contact + 1104) == 3))
 		{
 			adl(contact);
 		}
-		*t = *(int*)((nint)contact + 1144);
+		*oPosition = *(int*)((nint)contact + 1144);
 		return 0;
 	}
 
@@ -590,13 +590,13 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static int EmailGetDataSize(Email* email, int* oIValre)
+	internal unsafe static int EmailGetDataSize(Email* email, int* oDataSize)
 	{
 		if (*(int*)((nint)email + 28) == 0)
 		{
 			return -1;
 		}
-		*oIValre = *(int*)((nint)email + 96);
+		*oDataSize = *(int*)((nint)email + 96);
 		return 0;
 	}
 
@@ -773,12 +773,12 @@ internal partial class Module1
 	internal unsafe static int CryptUtilsCheckCps(MailStore.EmailCryptUtilsWindows* utils, bool* isCPS)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)((nint)utils + 12));
-		GCHandle gCHandle = (GCHandle)intPtr;
-		if (gCHandle.Target == null)
+		GCHandle handle = (GCHandle)intPtr;
+		if (handle.Target == null)
 		{
 			return 0;
 		}
-		if (((ApiSignaturePC.ApiSignaturePCWrapper)gCHandle.Target).checkIfCPS() != 0)
+		if (((ApiSignaturePC.ApiSignaturePCWrapper)handle.Target).checkIfCPS() != 0)
 		{
 			*(sbyte*)isCPS = 0;
 			*(sbyte*)((nint)utils + 53) = 0;
@@ -868,8 +868,8 @@ internal partial class Module1
 	internal unsafe static int CryptUtilsSetApiSignature(MailStore.EmailCryptUtilsWindows* utils, ApiSignaturePC.ApiSignaturePCWrapper param_objApiSign)
 	{
 		IntPtr intPtr = new IntPtr(*(int*)((nint)utils + 12));
-		GCHandle gCHandle = (GCHandle)intPtr;
-		gCHandle.Target = param_objApiSign;
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Target = param_objApiSign;
 		return 0;
 	}
 
@@ -1303,9 +1303,9 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static int MailPartIsContentParsed(MailPart* part, bool* paramIsContentedParsed)
+	internal unsafe static int MailPartIsContentParsed(MailPart* part, bool* paramIsContentParsed)
 	{
-		*(sbyte*)paramIsContentedParsed = *(sbyte*)((nint)part + 140);
+		*(sbyte*)paramIsContentParsed = *(sbyte*)((nint)part + 140);
 		return 0;
 	}
 
@@ -1362,24 +1362,24 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static int MailPartGetLineCount(MailPart* part, int* otp)
+	internal unsafe static int MailPartGetLineCount(MailPart* part, int* oLineCount)
 	{
 		if (*(sbyte*)((nint)part + 29) == 1)
 		{
 			apf(part, *(int*)part, *(int*)((nint)part + 4));
 		}
-		*otp = (int)arx((std.vector_char_ptr*)((nint)part + 72));
+		*oLineCount = (int)arx((std.vector_char_ptr*)((nint)part + 72));
 		return 0;
 	}
 
 	internal unsafe static sbyte* MailPartFindNoCase(MailPart* part, sbyte* originalString, sbyte* substring)
 	{
-		sbyte* str = _strlwr(_strdup(originalString));
-		sbyte* str2 = _strlwr(_strdup(substring));
-		sbyte* found = strstr(str, str2);
-		sbyte* result = (found == null) ? null : (originalString + (found - str));
-		free(str);
-		free(str2);
+		sbyte* lowerOriginal = _strlwr(_strdup(originalString));
+		sbyte* lowerSubstring = _strlwr(_strdup(substring));
+		sbyte* found = strstr(lowerOriginal, lowerSubstring);
+		sbyte* result = (found == null) ? null : (originalString + (found - lowerOriginal));
+		free(lowerOriginal);
+		free(lowerSubstring);
 		return result;
 	}
 
