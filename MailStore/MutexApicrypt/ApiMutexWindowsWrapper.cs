@@ -4,7 +4,6 @@ using System.Threading;
 namespace MutexApicrypt
 {
 	// verrou partagé par les boites (global) ou propre à une boite (local), cf. MailGestWrapper.setApiMutex
-	// MainWindow le nomme aussi MutexDraravo.ApiMutexWindowsWrapper : c'est la même classe
 	public class ApiMutexWindowsWrapper : IDisposable
 	{
 		private Mutex mutex;
