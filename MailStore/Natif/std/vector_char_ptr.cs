@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+
+// Type natif du moteur MailStore (C++) : vector<char*>, opaque, manipulé par pointeur seulement.
+namespace std
+{
+	[NativeCppClass]
+	internal struct vector_char_ptr
+	{
+	}
+}
