@@ -12,7 +12,7 @@ internal class MyTripleDes
 
 	private byte[] vector;
 
-	private RijndaelManaged desProvide;
+	private RijndaelManaged aesProvider;
 
 	private ICryptoTransform cryptUtils;
 
@@ -20,9 +20,9 @@ internal class MyTripleDes
 
 	public MyTripleDes(string password)
 	{
-		desProvide = new RijndaelManaged();
+		aesProvider = new RijndaelManaged();
 		keySize = 128;
-		blockSize = desProvide.BlockSize;
+		blockSize = aesProvider.BlockSize;
 		ASCIIEncoding ascii = new ASCIIEncoding();
 		SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
 		byte[] hash = sha1.ComputeHash(ascii.GetBytes(password));
@@ -34,9 +34,9 @@ internal class MyTripleDes
 		Array.Copy(hash, vector, blockSize);
 		try
 		{
-			desProvide.Padding = PaddingMode.PKCS7;
-			cryptUtils = desProvide.CreateEncryptor(key, vector);
-			uncryptUtils = desProvide.CreateDecryptor(key, vector);
+			aesProvider.Padding = PaddingMode.PKCS7;
+			cryptUtils = aesProvider.CreateEncryptor(key, vector);
+			uncryptUtils = aesProvider.CreateDecryptor(key, vector);
 		}
 		catch (Exception)
 		{
@@ -51,8 +51,8 @@ internal class MyTripleDes
 	{
 		try
 		{
-			desProvide.Padding = PaddingMode.PKCS7;
-			cryptUtils = desProvide.CreateEncryptor(key, vector);
+			aesProvider.Padding = PaddingMode.PKCS7;
+			cryptUtils = aesProvider.CreateEncryptor(key, vector);
 			output = cryptUtils.TransformFinalBlock(input, 0, inSize);
 			*outSize = output.Length;
 		}
@@ -72,8 +72,8 @@ internal class MyTripleDes
 		}
 		catch (CryptographicException)
 		{
-			desProvide.Padding = PaddingMode.PKCS7;
-			uncryptUtils = desProvide.CreateDecryptor(key, vector);
+			aesProvider.Padding = PaddingMode.PKCS7;
+			uncryptUtils = aesProvider.CreateDecryptor(key, vector);
 			try
 			{
 				output = uncryptUtils.TransformFinalBlock(input, 0, inSize);
