@@ -109,7 +109,7 @@ namespace LannevioV3
 			if (apiSignature == null)
 				return "Module CPS non détecté";
 			if (codePorteur == null || codePorteur.Length == 0)
-				return new string[] { "OK", "Carte CPS non trouvée", "Saisie abandonnée", "Code porteur refusé" }[-new CertifCPSRetrieve().getCertificatForEmailWidthGUI(adresse)];
+				return new string[] { "OK", "Carte CPS non trouvée", "Saisie abandonnée", "Code porteur refusé" }[-new CertifCPSRetrieve().getCertificatForEmailWithGUI(adresse)];
 			if (apiSignature.checkIfCPS() != 0)
 				return "Carte CPS non trouvée";
 			sbyte* myca = (sbyte*)Module1.malloc(25048 * 2);

@@ -2391,7 +2391,7 @@ namespace LannevioV3
 		private int getPublicCertif(string email,ref string publicKey)
 		{
 			MailStore.CertifCPSRetrieve certifRetrieve = new MailStore.CertifCPSRetrieve();
-			if (certifRetrieve.getCertificatForEmailWidthGUI(email) == 0)
+			if (certifRetrieve.getCertificatForEmailWithGUI(email) == 0)
 			{
 				publicKey = certifRetrieve.X509;
 				return 0;

@@ -16,7 +16,7 @@ namespace MailStore
 		}
 
 		// 0 = certificat lu dans X509 ; -1 carte absente, -2 saisie abandonnée, -3 code porteur refusé
-		public unsafe int getCertificatForEmailWidthGUI(string email)
+		public unsafe int getCertificatForEmailWithGUI(string email)
 		{
 			using (ApiSignaturePCWrapper apiSignature = new ApiSignaturePCWrapper())
 			{
